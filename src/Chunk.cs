@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Chunk:MonoBehaviour
+{
+	public Transform start;
+	public Transform end;
+
+	public float getWidth ()
+	{
+		// The width is the distance between the start and end anchors, assuming they lie on
+		// opposite sides of the origin.
+		return Mathf.Abs (start.localPosition.x + end.localPosition.x);
+	}
+
+	public void PlaceAfterChunk(Chunk previousChunk)
+	{
+		// Shifts this chunk so that its start anchor lands on the previous chunk's end anchor.
+		transform.position = previousChunk.end.position - start.localPosition;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; it only exists as a component.
+/// </summary>
+public class ChunksRendererDisabler : MonoBehaviour {
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CoinsNextLevelActivator : Command 
+{
+	public override void Execute()
+	{
+		
+	}
+}

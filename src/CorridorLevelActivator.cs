@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CorridorLevelActivator :Command {
+
+    public override void Execute()
+    {
+        SingletonBehaviour<NextLevel>.Instance.StartLevelCorridor();
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using DG.Tweening;
+
+public abstract class GuiAnimation : MonoBehaviour
+{
+	public float animationDuration;
+
+	public abstract void AnimationLogic(float duration);
+
+	public bool isAnimating;
+	
+	public void CloseWithAnimation()
+	{
+		isAnimating = true;
+		// A zero duration closes at once and takes no token, so increments and decrements stay
+		// paired.
+		if (animationDuration == 0)
+		{
+			ActualClose();
+			return;
+		}
+		// The token stays held until ActualClose, which blocks queued tutorials meanwhile.
+		SingletonBehaviour<ViewSwitcher>.Instance.viewSwitchTokens++;
+		CancelInvoke();
+		AnimationLogic(animationDuration);
+		Invoke("ActualClose", animationDuration);
+	}
+
+	private void ActualClose()
+	{
+		isAnimating = false;
+		gameObject.SetActive(false);
+		SingletonBehaviour<ViewSwitcher>.Instance.viewSwitchTokens--;
+	}
+}

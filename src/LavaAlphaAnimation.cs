@@ -1,0 +1,35 @@
+using UnityEngine;
+using DG.Tweening;
+using SVGImporter;
+
+public class LavaAlphaAnimation : MonoBehaviour
+{
+	public SVGRenderer svg;
+	public float period;
+
+	[Range(0 , 1)]
+	public float minAlpha;
+
+	private Tween t;
+
+	private void OnEnable()
+	{
+		var color = Color.white;
+		var c1 = color;
+		c1.a = minAlpha;
+
+		// Resets to full alpha before the tween is reused, so Restart begins from opaque.
+		svg.color = color;
+
+		// Builds the tween once and restarts it later, so enabling again never piles up tweens.
+		if (t == null)
+		{
+			t = DOTween.To( () => svg.color , 
+				x => svg.color = x  , 
+				c1, 
+				period).SetLoops(-1 , LoopType.Yoyo).SetEase(Ease.Linear);
+		}
+		else
+			t.Restart();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NextLevelActivator : Command {
+
+    public override void Execute()
+    {
+        SingletonBehaviour<NextLevel>.Instance.StartNextLevel();
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using Random = UnityEngine.Random;
+using DG.Tweening;
+
+public class PillarsChunk : AbstractChunk 
+{
+    public int maxPillars;
+
+    public List<Pillar> pillars;
+    public string[] segments;
+
+    public float minRepeatRate;
+    public float maxRepeatRate;
+
+    private Vector3 startPoint;
+    
+    public override void Build(int chunkIndex)
+    {        
+        // Pillar count is random, from one up to the chunk index plus one, capped by maxPillars.
+        for (int i = 0, pillarCount = Mathf.Clamp(Random.Range(1, chunkIndex + 2), 1, maxPillars); i < pillarCount; i++)
+            AddPillar(chunkIndex);
+
+        begin.localPosition = Vector3.zero;
+
+        // The chunk ends where the last pillar ended.
+        end.localPosition = startPoint;
+    }
+
+    public override float BottomPosition()
+    {
+        return 0;
+    }
+
+    public override void TearDown()
+    {
+        // The cursor and list are cleared before the chunk returns to the pool, so its next Build
+        // starts from zero.
+        startPoint = Vector3.zero;
+
+        foreach (var pillar in pillars)
+            pillar.gameObject.PutBack();
+
+        pillars.Clear();
+
+        gameObject.PutBack();
+    }
+
+    private void Awake()
+    {
+        pillars = new List<Pillar>();
+        startPoint = Vector3.zero;
+    }
+    
+    private void AddPillar(int chunkIndex)
+    {
+        var prefab = ObjectPool.Instance.GetObject(segments[Random.Range(0, segments.Length)]);
+
+        var p = prefab.GetComponent<Pillar>();
+
+        prefab.transform.SetParent(transform);
+        // Aligns this pillar's begin marker with the current cursor.
+        prefab.transform.localPosition = startPoint - p.begin.localPosition; 
+
+        // Each pillar gets its own random period of 2.5 to 4 seconds.
+        var r = Random.Range(2.5f, 4f);
+
+        p.Set(r);
+        prefab.SetActive(true);
+
+        // Moves the cursor by the pillar's begin-to-end span.
+        startPoint += p.end.localPosition - p.begin.localPosition;
+        pillars.Add(p);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResetRespawnPointsCommand : OrderedCommand {
+
+  public override void Execute()
+  {
+    RespawnPoint.Instance.ResetCheckpoints();
+  }
+}

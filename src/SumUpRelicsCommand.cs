@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SumUpRelicsCommand : MonoBehaviour {
+
+  void Start () {
+  
+  }
+  
+  void Update () {
+  
+  }
+}
