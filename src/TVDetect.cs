@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Whether the game runs on a TV, which switches some views and distances. This host is not one.
+/// </summary>
+public class TVDetect : SingletonBehaviour<TVDetect>
+{
+	public bool isTV = false;
+}

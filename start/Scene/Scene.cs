@@ -1,0 +1,19 @@
+// The scene as the engine would load it: each area adds its objects (blank art), then the first frame runs.
+using UnityEngine;
+
+public static class Scene {
+	public static void Build() {
+		Engine.Reset();
+		Debug.errors.Clear();
+		ApplicationIsQuitting.isQuit = false;
+		CommonScene.Build();
+		Engine.Frame();
+	}
+
+	// A new object under parent (or at the root), active, with the given components.
+	public static GameObject Add(string name, Transform parent, params System.Type[] types) {
+		var go = new GameObject(name, types);
+		if (parent != null) go.transform.SetParent(parent, false);
+		return go;
+	}
+}

@@ -1,0 +1,19 @@
+// Each test builds the start's scene on a data folder of its own; tests run one at a time (one engine).
+using System;
+using System.IO;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestScene {
+	// A new scene on a new data folder, or on the given one to see what an earlier scene saved.
+	public static string Build(string dataDir = null) {
+		dataDir ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		Scene.Build();
+		return dataDir;
+	}
+
+	public static void Do(params string[] lines) {
+		foreach (var line in lines) Host.Do(line);
+	}
+}
