@@ -24,6 +24,8 @@ public class AchievementPanel : MonoBehaviour
             interstitialCommand.Execute();
 
 		relic.enabled = false;
+		if ((int)Heroes.Instance.current.markedRelic != HeroData.noMarkedRelic)
+			ShowRelic();
 
         // The skin is read before progressing, so the level-up animation can show the change from
         // old skin to new.

@@ -41,6 +41,7 @@ public class AchievementView : MonoBehaviour
         
 		switch (completeState)
 		{
+			case AchievementStates.COMPLETED:
 			case AchievementStates.ALREADY_COMPLETED:
 				
 				// An already-completed achievement that has a successor still plays the hand-over
@@ -62,6 +63,8 @@ public class AchievementView : MonoBehaviour
 			break;
 			
 			case AchievementStates.INCOMPLETE:
+			case AchievementStates.INPROGRESS:
+			case AchievementStates.HIDDEN:
 				
 				IncompleteState(achievement, previousFrac);
 			break;

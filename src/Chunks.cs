@@ -136,6 +136,10 @@ public class Chunks : SingletonBehaviour <Chunks> {
 
 	void Update() {
 		if(doGenerate && !finishedMakingLevel) MakeLevel();
+		// The chunk under the player drives its hurry-upper.
+		Transform player = SingletonBehaviour<PlayerControl>.Instance.GetPlayerTransform();
+		AbstractChunk onChunk = player == null ? null : chunks.FirstOrDefault(c => c.begin.position.x <= player.position.x && player.position.x < c.end.position.x);
+		if(onChunk != null) SingletonBehaviour<HurryUppers>.Instance.PlayerNowOnChunk(onChunk);
 	}
 
 	void MakeLevel() {

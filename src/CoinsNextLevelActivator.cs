@@ -4,6 +4,6 @@ public class CoinsNextLevelActivator : Command
 {
 	public override void Execute()
 	{
-		
+		Coins.Instance.NextLevelCoins();
 	}
 }

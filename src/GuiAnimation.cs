@@ -12,15 +12,14 @@ public abstract class GuiAnimation : MonoBehaviour
 	public void CloseWithAnimation()
 	{
 		isAnimating = true;
-		// A zero duration closes at once and takes no token, so increments and decrements stay
-		// paired.
+		// The token stays held until ActualClose, which blocks queued tutorials meanwhile.
+		SingletonBehaviour<ViewSwitcher>.Instance.viewSwitchTokens++;
+		// A zero duration closes at once.
 		if (animationDuration == 0)
 		{
 			ActualClose();
 			return;
 		}
-		// The token stays held until ActualClose, which blocks queued tutorials meanwhile.
-		SingletonBehaviour<ViewSwitcher>.Instance.viewSwitchTokens++;
 		CancelInvoke();
 		AnimationLogic(animationDuration);
 		Invoke("ActualClose", animationDuration);

@@ -135,7 +135,7 @@ public class HeroCounter
 	{
 		// add the old money to check the whole
 		coinsTotal = coinsTotal + SingletonBehaviour<Coins>.Instance.coinsInSession;
-		metersTotal = metersTotal + SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
+		metersTotal = metersTotal + (int)SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
 
 		timesPlayed = timesPlayed + 1;
 		// Keeps the best level ever reached, never lowering it.
@@ -161,12 +161,12 @@ public class HeroCounter
 
 	public int GetMetersThisGame ()
 	{
-		return this.metersThisGame + SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
+		return this.metersThisGame + (int)SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
 	}
 
 	public int GetMetersTotal ()
 	{
-		return this.metersTotal + SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
+		return this.metersTotal + (int)SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
 	}
 
 	/// <summary>
@@ -177,7 +177,7 @@ public class HeroCounter
 	{
 		Debug.Log ("reset counter");
 		coinsTotal = -SingletonBehaviour<Coins>.Instance.coinsInSession;
-		metersTotal = -SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
+		metersTotal = -(int)SingletonBehaviour<Levels>.Instance.GetMetersRanTotal ();
 		timesPlayed = 0;
 		levelReached = 1;
 	}

@@ -26,15 +26,14 @@ public class HeroMovieControl : SingletonBehaviour<HeroMovieControl>
 
 	protected override void Awake ()
 	{
-		// Awake builds one empty list per action. The count of four must match the
-		// HeroMovieActions values used as indexes.
+		// Awake builds one empty list per action, so every HeroMovieActions value indexes a slot.
 		base.Awake ();
 
 		// Make the master list
 		paths = new List<List<Vector3>> ();
 
 		// One empty path for each of the movie actions
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < System.Enum.GetValues (typeof (HeroMovieActions)).Length; i++)
 		{
 			paths.Add (new List<Vector3> ());
 		}
@@ -63,8 +62,7 @@ public class HeroMovieControl : SingletonBehaviour<HeroMovieControl>
 	*/
 	public void SetPath (HeroMovieActions forAction, List<Vector3> path)
 	{
-		// This replaces the list rather than copying it. forAction must index one of the four
-		// slots.
+		// This replaces the list rather than copying it.
 		paths [(int)forAction] = path;
 	}
 

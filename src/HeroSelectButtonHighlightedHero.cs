@@ -145,7 +145,7 @@ public class HeroSelectButtonHighlightedHero : HighlightedHero
 
     void PayUnlock()
     {
-        HeroSelect.Instance.SetHighlighted(heroData);
+        HeroSelect.Instance.SetHighlighted(heroData, true);
         Purchasing.Instance.StartPurchaseCharacter(Heroes.Instance.GetHeroIndex(heroData), ReloadScreen);
     }
 

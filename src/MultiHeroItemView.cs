@@ -33,7 +33,7 @@ public class MultiHeroItemView : MonoBehaviour
         if (myHero == null)
             return;
 
-        HeroSelect.Instance.SetHighlighted(myHero);
+        HeroSelect.Instance.SetHighlighted(myHero, true);
         ViewSwitcher.Instance.Back();
     }
     

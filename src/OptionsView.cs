@@ -11,10 +11,12 @@ public class OptionsView : MonoBehaviour {
 
     void OnEnable()
     {
+        UpdateAll(true);
     }
 
     void Update()
     {
+        UpdateAll();
     }
 
     /// <summary>

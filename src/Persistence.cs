@@ -16,7 +16,7 @@ public class Persistence : SingletonBehaviour<Persistence> {
     private AbstractDocumentStorage docStorage;
 
     public void SaveGame(int position) {
-        if (position > SingletonBehaviour<PersistenceSavesList>.Instance.maxSaves) return;
+        if (position >= SingletonBehaviour<PersistenceSavesList>.Instance.maxSaves) return;
         Dictionary<string, string> gameState = GetGameStateFromGame();
         string fileName = GetFileName(position);
         docStorage.SaveDocument(gameState, fileName);
@@ -24,7 +24,7 @@ public class Persistence : SingletonBehaviour<Persistence> {
     }
 
     public void LoadGame(int position) {
-        if (position > SingletonBehaviour<PersistenceSavesList>.Instance.maxSaves) return;
+        if (position >= SingletonBehaviour<PersistenceSavesList>.Instance.maxSaves) return;
         string fileName = GetFileName(position);
         Dictionary<string, string> gameState = docStorage.LoadDocument<Dictionary<string, string>>(fileName);
         if(gameState == null) return;
@@ -32,7 +32,7 @@ public class Persistence : SingletonBehaviour<Persistence> {
     }
 
     public void DeleteGame(int position) {
-        if (position > SingletonBehaviour<PersistenceSavesList>.Instance.maxSaves) return;
+        if (position >= SingletonBehaviour<PersistenceSavesList>.Instance.maxSaves) return;
         string fileName = GetFileName(position);
         if (File.Exists(fileName)) File.Delete(fileName);
         SingletonBehaviour<PersistenceSavesList>.Instance.ReloadSaves();

@@ -1,12 +1,8 @@
 using UnityEngine;
 
-public class SumUpRelicsCommand : MonoBehaviour {
+public class SumUpRelicsCommand : Command {
 
-  void Start () {
-  
-  }
-  
-  void Update () {
-  
+  public override void Execute () {
+    Relics.Instance.SumUpRelics();
   }
 }

@@ -46,6 +46,6 @@ public class UnlockHighlightedHero : HighlightedHero
 
     void UnlockBuffered()
     {
-
+        buffered.Unlock();
     }
 }

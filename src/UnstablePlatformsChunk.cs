@@ -40,8 +40,10 @@ public class UnstablePlatformsChunk : AbstractChunk
 
 	public override void TearDown()
 	{
+		foreach (var p in platforms) p.gameObject.PutBack();
 		platforms.Clear();
 		foreach (var v in decos) v.PutBack();
+		decos.Clear();
 		gameObject.PutBack();
 	}
 	
@@ -71,8 +73,9 @@ public class UnstablePlatformsChunk : AbstractChunk
 		var platformObj = ObjectPool.Instance.GetObject(platformPrefab);
 		platformObj.transform.SetParent(transform);
 		var platform = platformObj.GetComponent<UnstablePlatform>();
-		platformObj.transform.localPosition = new Vector3(generatedUpTo, height, 0);
 		platformObj.SetActive(true);
+		// Build places the platform and returns its real length, a whole number of blocks.
+		length = platform.Build((int)length, height, generatedUpTo, meltTime);
 		// begin is aligned to the first platform's height so the previous chunk connects at that
 		// level.
 		if (platforms.Count == 0) {

@@ -46,6 +46,7 @@ public class ViewData : MonoBehaviour
 	public void Hide()
 	{
 		isActive = false;
+		scheduledShow = false;
 		if (animations == null || animations.Count == 0)
 		{
 			GetViewParts().ForEach(go => Hide(go));

@@ -63,6 +63,8 @@ public static class Host {
 	// What the screen shows: every active Text.
 	public static string Show() {
 		var s = new System.Text.StringBuilder();
+		s.AppendLine("view " + ViewSwitcher.Instance.ActiveView());
+		// coins, hero: (issue 4-5)
 		foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled))
 			s.AppendLine("text " + t.name + ": " + t.text);
 		return s.ToString();

@@ -7,6 +7,15 @@ public static class Scene {
 		Debug.errors.Clear();
 		ApplicationIsQuitting.isQuit = false;
 		CommonScene.Build();
+		ViewsScene.Build();
+		HeroesScene.Build();
+		PlayerScene.Build();
+		LevelsScene.Build();
+		EnemiesScene.Build();
+		ResultsScene.Build();
+		MoviesScene.Build();
+		ChestsScene.Build();
+		SavesScene.Build();
 		Engine.Frame();
 	}
 

@@ -55,7 +55,7 @@ namespace UnityEngine {
 
 		// Called by the engine loop after FixedUpdate: moves bodies, then sends the contact messages.
 		internal static void Step() {
-			float dt = Time.fixedDeltaTime;
+			float dt = Time.deltaTime;
 			foreach (var body in Object.FindObjectsOfType<Rigidbody2D>()) {
 				if (body.bodyType == RigidbodyType2D.Static) continue;
 				if (body.bodyType == RigidbodyType2D.Dynamic) body.velocity += gravity * body.gravityScale * dt;
@@ -136,6 +136,7 @@ namespace UnityEngine {
 		}
 	}
 
+	[Serializable]
 	public struct LayerMask {
 		public int value;
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };

@@ -1,0 +1,9 @@
+public enum AchievementStates
+{
+	INCOMPLETE,
+	JUST_COMPLETED,
+	ALREADY_COMPLETED,
+	COMPLETED,
+	INPROGRESS,
+	HIDDEN
+}

@@ -1,0 +1,6 @@
+public enum CoinNumberTypes
+{
+	THIS_GAME,
+	TOTAL,
+	TOTAL_BEFORE_THIS_GAME
+}

@@ -1,0 +1,5 @@
+public enum EndGameMethods
+{
+	NORMAL_DEAD,
+	DROWN
+}

@@ -1,0 +1,7 @@
+public enum HelicopterActionNames
+{
+	LAND,
+	TAKEOFF,
+	DESCEND,
+	UP
+}

@@ -1,0 +1,8 @@
+public enum HeroDifficulty
+{
+	BANAL,
+	BRUTAL,
+	EASY,
+	NORMAL,
+	HARD
+}

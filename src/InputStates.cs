@@ -1,0 +1,5 @@
+public enum InputStates
+{
+	UP,
+	DOWN
+}

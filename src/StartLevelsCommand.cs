@@ -1,0 +1,6 @@
+public enum StartLevelsCommand
+{
+	START_LEVELS,
+	NEXT_LEVEL,
+	LEVEL_TRANSITION
+}

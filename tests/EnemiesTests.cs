@@ -1,0 +1,271 @@
+#if ENEMIES
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class EnemiesTests {
+	static Player Hero => PlayerControl.Instance.playerMover;
+
+	// One of the scene's hazard segments, placed at x.
+	static GameObject Place(string segment, float x) {
+		var go = ObjectPool.Instance.GetObject("Segments/" + segment);
+		go.transform.position = new Vector3(x, 0);
+		go.SetActive(true);
+		return go;
+	}
+
+	// A chunk of one of the scene's hazard chunk descriptions at x, as Chunks lays it.
+	static CompositeChunk Chunk(string name, float x) {
+		var go = new GameObject("Chunk", typeof(CompositeChunk));
+		var chunk = go.GetComponent<CompositeChunk>();
+		chunk.begin = new GameObject("Begin").transform;
+		chunk.begin.SetParent(go.transform, false);
+		chunk.end = new GameObject("End").transform;
+		chunk.end.SetParent(go.transform, false);
+		go.transform.position = new Vector3(x, 0);
+		TestScene.Do("wait 0");
+		var description = EnemiesScene.HazardChunks.First(c => c.name == name);
+		chunk.Build(description, 0);
+		Chunks.Instance.chunks.Add(chunk);
+		HurryUppers.Instance.AddHurryUpper(chunk, description);
+		return chunk;
+	}
+
+	[Fact]
+	public void LingeringOnAChunkBringsTheWarningAndJavelinsUntilStopped() {
+		TestScene.Build();
+		Chunk("Spikes", 0);
+		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
+		Cheats.Instance.invulnerability = true;
+		Hero.transform.position = new Vector3(1, 0.5f);
+		var upper = (HurryUpperFallingProjectiles)HurryUppers.Instance.activeHurryUppers.Values.Single();
+		// 2 s a segment, times 2 / sqrt(level) below level 4.
+		Assert.Equal(4 / Mathf.Sqrt(Levels.Instance.currentLevel), upper.countDown, 3);
+		TestScene.Do(System.FormattableString.Invariant($"wait {upper.countDown - 0.1f}"));
+		Assert.False(HurryUppers.Instance.warningObject.showing);
+		Assert.Null(GameObject.Find("Danger"));
+		TestScene.Do("wait 1.5");
+		Assert.True(HurryUppers.Instance.warningObject.showing);
+		Assert.Contains("text DangerText: HURRY UP!", Host.Show());
+		var spawns = HurryUppers.Instance.hurryUpperSpawnsContainer;
+		Assert.NotEmpty(spawns.GetComponentsInChildren<HurryUpperJavelin>());
+
+		GameObject.Find("HurryUpperStopCommand").GetComponent<Command>().Execute();
+		TestScene.Do("wait 0.1");
+		Assert.Empty(spawns.GetComponentsInChildren<HurryUpperJavelin>());
+		Assert.False(HurryUppers.Instance.warningObject.showing);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void GoSignShowsAfterThreeSecondsWithoutProgressForTwoSeconds() {
+		TestScene.Build();
+		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
+		TestScene.Do("wait 4.9");
+		Assert.DoesNotContain("GO!", Host.Show());
+		TestScene.Do("wait 0.2");
+		Assert.Contains("text GoSignText: GO!", Host.Show());
+		TestScene.Do("wait 2");
+		Assert.DoesNotContain("GO!", Host.Show());
+	}
+
+	[Fact]
+	public void HurryUpperCountsDownOnlyWhileThePlayerIsOnItsChunk() {
+		TestScene.Build();
+		Chunk("Spikes", 0);
+		Chunk("Spikes", 8);
+		var uppers = HurryUppers.Instance.activeHurryUppers.Values.Cast<HurryUpperFallingProjectiles>().ToArray();
+		float start = uppers[0].countDown;
+		Hero.transform.position = new Vector3(9, 0.5f);
+		TestScene.Do("wait 1");
+		Assert.Equal(start, uppers[0].countDown);
+		Assert.Equal(start - 1, uppers[1].countDown, 1);
+		Hero.transform.position = new Vector3(-5, 5);
+		TestScene.Do("wait 1");
+		Assert.Equal(start - 1, uppers[1].countDown, 1);
+	}
+
+	[Fact]
+	public void ChaserFollowsTheTrailAndKillsAtItsKillDistance() {
+		TestScene.Build();
+		Place("Spikes", 0);
+		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
+		Hero.transform.position = new Vector3(1, 0.5f);
+		TestScene.Do("click ChaserOn");
+		TestScene.Do("wait 2");
+		var chaser = Chaser.Instance.chaserObject;
+		Assert.InRange(chaser.transform.position.x, -9f, -6f);
+		Assert.Equal(Chaser.Instance.ChaserBarFrac(), GameObject.Find("ChaserFill").GetComponent<Image>().fillAmount, 2);
+		Assert.DoesNotContain("DANGER!", Host.Show());
+		Assert.False(Fail.Instance.isFinished);
+		TestScene.Do("wait 2");
+		Assert.Contains("text ChaserDangerText: DANGER!", Host.Show());
+		TestScene.Do("wait 2");
+		Assert.True(Fail.Instance.isFinished);
+		Assert.True(Vector3.Distance(chaser.transform.position, Hero.transform.position) <= 0.5f);
+
+		TestScene.Do("click ChaserOff");
+		Assert.False(chaser.activeSelf);
+		Assert.False(Chaser.Instance.isWorking);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void EnemyPatrolsIsStompedAndCollected() {
+		TestScene.Build();
+		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
+		Place("Enemy", 0);
+		var enemy = Enemies.Instance.enemyContainer.GetComponentInChildren<EnemyTrigger>();
+		Assert.Equal(1, Enemies.Instance.enemyCount);
+		float x = enemy.transform.position.x;
+		TestScene.Do("wait 1");
+		Assert.NotEqual(x, enemy.transform.position.x);
+		Assert.InRange(enemy.transform.position.x, 1.9f, 10.1f);
+
+		Hero.transform.position = enemy.transform.position + Vector3.up * 2;
+		TestScene.Do("wait 0.5");
+		Assert.True(enemy.isDead);
+		Assert.True(Hero.velocity.y > 0);
+		Assert.False(Fail.Instance.isFinished);
+		TestScene.Do("wait 2");
+		Assert.False(enemy.gameObject.activeSelf);
+
+		Place("Enemy", 20);
+		Assert.Equal(1, Enemies.Instance.enemyCount);
+		TestScene.Do("click CollectEnemies");
+		Assert.Equal(0, Enemies.Instance.enemyCount);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void EnemyTouchingThePlayerFromTheSideKillsIt() {
+		TestScene.Build();
+		Place("Enemy", 0);
+		var enemy = Enemies.Instance.enemyContainer.GetComponentInChildren<EnemyTrigger>();
+		TestScene.Do("wait 0.2");
+		Hero.transform.position = enemy.transform.position + Vector3.right * 0.8f;
+		TestScene.Do("wait 0.5");
+		Assert.True(Fail.Instance.isFinished);
+		Assert.False(enemy.isDead);
+		Assert.Equal("attack", enemy.GetComponent<Spine.Unity.SkeletonAnimation>().state.GetCurrent(0).Animation.Name);
+		Assert.False(Hero.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void SpikesKillUnlessInvulnerableOrInAMovie() {
+		TestScene.Build();
+		Place("Spikes", 0);
+		Cheats.Instance.invulnerability = true;
+		Hero.transform.position = new Vector3(4, 0.5f);
+		TestScene.Do("wait 1");
+		Assert.False(Fail.Instance.isFinished);
+		Cheats.Instance.invulnerability = false;
+		HeroMovieControl.Instance.controlledByMovie = true;
+		TestScene.Do("wait 1.5");
+		Assert.False(Fail.Instance.isFinished);
+		HeroMovieControl.Instance.controlledByMovie = false;
+		TestScene.Do("wait 1.5");
+		Assert.True(Fail.Instance.isFinished);
+	}
+
+	[Fact]
+	public void FallingPillarShakesTheCameraAndCrushesWhatIsUnderIt() {
+		TestScene.Build();
+		Place("TemplePillar", 0);
+		var camera = Camera.main.transform;
+		Vector3 rest = camera.position;
+		Hero.transform.position = new Vector3(1, 0.5f);
+		TestScene.Do("wait 0.4");
+		Assert.True(Tremors.Instance.strength > 0);
+		Assert.NotEqual(rest, camera.position);
+		Assert.False(Fail.Instance.isFinished);
+		TestScene.Do("wait 1");
+		Assert.Equal(0, Tremors.Instance.strength);
+		Assert.Equal(rest, camera.position);
+
+		Hero.transform.position = new Vector3(4, 0.5f);
+		TestScene.Do("wait 3");
+		Assert.True(Fail.Instance.isFinished);
+	}
+
+	[Fact]
+	public void TremorsAreFeltLessFartherAwayAndTheStrongestWins() {
+		TestScene.Build();
+		var source = new GameObject("Source").transform;
+		source.position = Camera.main.transform.position + Vector3.right * 20;
+		Tremors.Instance.GiveTremors(10, source);
+		Assert.Equal(0, Tremors.Instance.strength);
+		source.position = Camera.main.transform.position + Vector3.right * 7.5f;
+		Tremors.Instance.GiveTremors(10, source);
+		Assert.Equal(5, Tremors.Instance.strength, 3);
+		Tremors.Instance.GiveTremors(2, source);
+		Assert.Equal(5, Tremors.Instance.strength, 3);
+	}
+
+	[Fact]
+	public void IcicleShakesWhenThePlayerIsNearAndFallsOnIt() {
+		TestScene.Build();
+		Place("Icicle", 0);
+		var icicle = GameObject.Find("Icicle").GetComponent<IcycleControl>();
+		Hero.transform.position = new Vector3(1, 0.5f);
+		TestScene.Do("wait 0.2");
+		Assert.Equal(IcycleStates.STATIC, icicle.currentState);
+		Hero.transform.position = new Vector3(2.5f, 0.5f);
+		TestScene.Do("wait 0.2");
+		Assert.Equal(IcycleStates.SHAKING, icicle.currentState);
+		Hero.transform.position = new Vector3(3.8f, 0.5f);
+		TestScene.Do("wait 0.1");
+		Assert.Equal(IcycleStates.FALLING, icicle.currentState);
+		TestScene.Do("wait 1");
+		Assert.True(Fail.Instance.isFinished);
+		Assert.False(icicle.daCollider.enabled);
+	}
+
+	[Fact]
+	public void HeroFallingTooLongDies() {
+		TestScene.Build();
+		Hero.transform.position = new Vector3(100, 50);
+		TestScene.Do("wait 2.9");
+		Assert.False(Fail.Instance.isFinished);
+		TestScene.Do("wait 0.2");
+		Assert.True(Fail.Instance.isFinished);
+	}
+
+	[Fact]
+	public void UnstablePlatformCollapsesBlockByBlockOnceLandedOn() {
+		TestScene.Build();
+		var platform = ObjectPool.Instance.GetObject(EnemiesScene.UnstablePlatformPrefab).GetComponent<UnstablePlatform>();
+		platform.gameObject.SetActive(true);
+		Assert.Equal(4, platform.Build(9, 0, 0, 2));
+		Hero.transform.position = new Vector3(2, 1);
+		TestScene.Do("wait 1");
+		Assert.True(platform.landedOn.value);
+		Assert.InRange(platform.nowWidth, 1, 3);
+		Assert.False(platform.segments[0].sprite.enabled);
+		Assert.Equal(platform.nowWidth, platform.ground.size.x);
+		Assert.Equal(4 - platform.nowWidth / 2f, platform.ground.offset.x);
+		TestScene.Do("wait 2");
+		Assert.Equal(0, platform.nowWidth);
+		Assert.True(Hero.transform.position.y < 0);
+	}
+
+	[Fact]
+	public void MovingHazardsMoveWithThePlayerNear() {
+		TestScene.Build();
+		Cheats.Instance.invulnerability = true;
+		string[] names = { "CastleSaws", "LavaRocks", "Mountain", "Jungle", "Temple", "Tomb" };
+		var placed = names.Select((name, i) => Place(name, i * 20).transform).ToArray();
+		string Pose(Transform t) => string.Join(";", t.GetComponentsInChildren<Transform>().Select(c => c.localPosition + "" + c.localRotation + c.localScale));
+		var before = placed.Select(Pose).ToArray();
+		for (int i = 0; i < placed.Length; i++) {
+			Hero.transform.position = new Vector3(i * 20 + 4, 0.5f);
+			TestScene.Do("wait 1.5");
+			Assert.NotEqual(before[i], Pose(placed[i]));
+		}
+		Assert.True(placed[3].GetComponentInChildren<PlantControl>().fumesParticle.isPlaying || placed[3].GetComponentInChildren<SpikedPlantControl>().isBigPlant);
+		Assert.Contains(placed[5].GetComponentsInChildren<ParticleSystem>(), p => p.isPlaying);
+		Assert.Empty(Debug.errors);
+	}
+}
+#endif
