@@ -11,6 +11,7 @@ public class ContinueGame : SingletonBehaviour<ContinueGame>
 
 	[Header("Links")]
 	public GameObject continueInterface;
+	public Command giveUpCommand;
 
 	public void ShowContinueInterface()
 	{
@@ -54,6 +55,6 @@ public class ContinueGame : SingletonBehaviour<ContinueGame>
 	public void GiveUp()
 	{
 		CloseContinueInterface(false);
-		SingletonBehaviour<EndGame>.Instance.End();
+		giveUpCommand.Execute();
 	}
 }

@@ -64,7 +64,8 @@ public static class Host {
 	public static string Show() {
 		var s = new System.Text.StringBuilder();
 		s.AppendLine("view " + ViewSwitcher.Instance.ActiveView());
-		// coins, hero: (issue 4-5)
+		s.AppendLine("coins " + (int)Coins.Instance.coinsTotal);
+		s.AppendLine("hero " + Heroes.Instance.current.GetName());
 		foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled))
 			s.AppendLine("text " + t.name + ": " + t.text);
 		return s.ToString();

@@ -144,7 +144,7 @@ public class EnemiesTests {
 		Place("Enemy", 0);
 		var enemy = Enemies.Instance.enemyContainer.GetComponentInChildren<EnemyTrigger>();
 		TestScene.Do("wait 0.2");
-		Hero.transform.position = enemy.transform.position + Vector3.right * 0.8f;
+		Hero.transform.position = enemy.transform.position + new Vector3(-0.6f, -0.1f);
 		TestScene.Do("wait 0.5");
 		Assert.True(Fail.Instance.isFinished);
 		Assert.False(enemy.isDead);
@@ -172,17 +172,18 @@ public class EnemiesTests {
 	[Fact]
 	public void FallingPillarShakesTheCameraAndCrushesWhatIsUnderIt() {
 		TestScene.Build();
-		Place("TemplePillar", 0);
 		var camera = Camera.main.transform;
-		Vector3 rest = camera.position;
 		Hero.transform.position = new Vector3(1, 0.5f);
+		TestScene.Do("wait 3");
+		Vector3 rest = camera.position;
+		Place("TemplePillar", 0);
 		TestScene.Do("wait 0.4");
 		Assert.True(Tremors.Instance.strength > 0);
-		Assert.NotEqual(rest, camera.position);
+		Assert.True(Vector3.Distance(rest, camera.position) > 1e-4f);
 		Assert.False(Fail.Instance.isFinished);
 		TestScene.Do("wait 1");
 		Assert.Equal(0, Tremors.Instance.strength);
-		Assert.Equal(rest, camera.position);
+		Assert.True(Vector3.Distance(rest, camera.position) < 0.01f);
 
 		Hero.transform.position = new Vector3(4, 0.5f);
 		TestScene.Do("wait 3");
@@ -237,8 +238,8 @@ public class EnemiesTests {
 		TestScene.Build();
 		var platform = ObjectPool.Instance.GetObject(EnemiesScene.UnstablePlatformPrefab).GetComponent<UnstablePlatform>();
 		platform.gameObject.SetActive(true);
-		Assert.Equal(4, platform.Build(9, 0, 0, 2));
-		Hero.transform.position = new Vector3(2, 1);
+		Assert.Equal(4, platform.Build(9, 3, 0, 2));
+		Hero.transform.position = new Vector3(2, 4);
 		TestScene.Do("wait 1");
 		Assert.True(platform.landedOn.value);
 		Assert.InRange(platform.nowWidth, 1, 3);
@@ -247,7 +248,7 @@ public class EnemiesTests {
 		Assert.Equal(4 - platform.nowWidth / 2f, platform.ground.offset.x);
 		TestScene.Do("wait 2");
 		Assert.Equal(0, platform.nowWidth);
-		Assert.True(Hero.transform.position.y < 0);
+		Assert.True(Hero.transform.position.y < 2);
 	}
 
 	[Fact]

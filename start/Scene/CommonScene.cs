@@ -8,5 +8,6 @@ public static class CommonScene {
 		Scene.Add("TVDetect", root.transform, typeof(TVDetect));
 		Scene.Add("Pseudorandom", root.transform, typeof(Pseudorandom));
 		Scene.Add("ApplicationIsQuitting", root.transform, typeof(ApplicationIsQuitting));
+		Scene.Add("Cheats", root.transform, typeof(Cheats));
 	}
 }

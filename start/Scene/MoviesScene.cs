@@ -4,7 +4,6 @@
 // helicopter); the camera bars (Caseton); the pause button; Tutorials with its view in the PLATFORMER part
 // (TutorialCover, TutorialHand, TutorialText). HeliLand and HeliTakeoff start the two helicopter movies
 // that no script starts.
-#if MOVIES
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -29,14 +28,14 @@ public static class MoviesScene {
 		// helicopter on its ground point, then jumps in (the jump lands on the path's third point).
 		Path(HeroMovieActions.CAVE_WALK_IN, root, start + Vector3.left * 4, start);
 		Path(HeroMovieActions.WALK_TO_CAVE, root, new Vector3(LevelEnd, start.y), new Vector3(LevelEnd + 4, start.y));
-		Vector3 ground = start + Vector3.right * 6;
+		Vector3 ground = start + Vector3.right * 10;
 		Path(HeroMovieActions.HELICOPTER_WALK_TO, root, start, ground + Vector3.left * 2);
 		Path(HeroMovieActions.HELICOPTER_JUMP, root, ground + Vector3.left * 2, ground + Vector3.left, ground);
 
 		var movies = Scene.Add("Movies", root, typeof(Movies)).GetComponent<Movies>();
 		movies.playerOriginalAttach = hero.transform.parent;
 		movies.camFollow = Object.FindObjectOfType<CameraFollow>();
-		movies.showGo = Object.FindObjectOfType<GoInfo>();
+		movies.showGo = ViewsScene.Part(ViewNames.PLATFORMER).GetComponentInChildren<GoInfo>(true);
 		movies.showPause = Scene.Add("PauseButton", ViewsScene.Part(ViewNames.PLATFORMER));
 		movies.showPause.SetActive(false);
 
@@ -160,9 +159,3 @@ public static class MoviesScene {
 	static void Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick) =>
 		Scene.Add(name, parent, typeof(Button)).GetComponent<Button>().onClick.AddListener(onClick);
 }
-#else
-public static class MoviesScene {
-	public static void Build() {
-	}
-}
-#endif

@@ -1,7 +1,178 @@
-// The scene's objects for issue 6 (blank art).
+// The scene's objects for issue 6 (blank art): ground and a wall on the Ground layer, the hero standing on it,
+// its controls (the slider, and the left/right/jump buttons that UseButtons swaps in), a rope, the camera
+// with its limits and the jump arc. HeroState is the host's picture of the hero (where it is, what it does).
+using System;
+using System.Collections.Generic;
+using Spine.Unity;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class PlayerScene {
 	public static void Build() {
+		var root = Scene.Add("Platformer", null).transform;
+		int ground = LayerMask.NameToLayer("Ground");
+		Box("Floor", root, new Vector2(20, -0.5f), new Vector2(50, 1), ground);
+		Box("Wall", root, new Vector2(14.5f, 3), new Vector2(1, 6), ground);
+
+		var hero = Scene.Add("Hero", root, typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(Controller2D), typeof(Player), typeof(PlayerMetersUpdater));
+		hero.tag = "Player";
+		hero.transform.position = new Vector3(0, 0.5f);
+		hero.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.8f);
+		hero.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+		var controller = hero.GetComponent<Controller2D>();
+		controller.collisionMask = 1 << ground;
+		var player = hero.GetComponent<Player>();
+		// The hero's look: its animation follows its state, a trail grows in jumps, dust flies on the ground.
+		var spine = Scene.Add("HeroSpine", hero.transform, typeof(SkeletonAnimation), typeof(HeroSpineAnimator)).GetComponent<HeroSpineAnimator>();
+		spine.skeleton = spine.GetComponent<SkeletonAnimation>();
+		spine.idle = "idle"; spine.run = "run"; spine.fast_run = "fast_run"; spine.jump = "jump"; spine.somersault = "somersault";
+		spine.slowingDown = "slowing_down"; spine.landing = "landing"; spine.skewSlide = "skew_slide"; spine.wallClimb = "wall_climb"; spine.swinging = "swinging";
+		var look = hero.AddComponent<HeroSpineAnimationControl>();
+		look.playerController = controller;
+		look.playerMover = player;
+		look.spineAnimator = spine;
+		var trail = Scene.Add("HeroTrail", hero.transform, typeof(TrailRenderer), typeof(HeroTrail)).GetComponent<HeroTrail>();
+		trail.trail = trail.GetComponent<TrailRenderer>();
+		trail.player = player;
+		var dust = Scene.Add("HeroDust", hero.transform, typeof(ParticleSystem), typeof(HeroDustParticles)).GetComponent<HeroDustParticles>();
+		dust.particles = dust.GetComponent<ParticleSystem>();
+		dust.heroMovement = controller;
+
+		var control = Scene.Add("PlayerControl", root, typeof(PlayerControl)).GetComponent<PlayerControl>();
+		control.deadZone = 0.1f;
+		var meters = hero.GetComponent<PlayerMetersUpdater>();
+		meters.playerMover = player;
+		meters.playerControl = control;
+
+		// The slider: x 0..1 across it is -1..1 of steering; the handle follows it.
+		var controls = Scene.Add("Controls", root, typeof(RectTransform), typeof(CanvasGroup));
+		var group = controls.GetComponent<CanvasGroup>();
+		control.inputCanvasGroup = group;
+		var slider = Scene.Add("Slider", controls.transform, typeof(RectTransform), typeof(PlayerControlTouchHandler), typeof(PlayerControlCanvasGroupInteraction));
+		var handle = Scene.Add("Handle", slider.transform, typeof(RectTransform), typeof(PlayerControlHandleMover));
+		var touch = slider.GetComponent<PlayerControlTouchHandler>();
+		touch.rectTransform = (RectTransform)slider.transform;
+		touch.rectTransform.sizeDelta = new Vector2(160, 40);
+		touch.handleRect = (RectTransform)handle.transform;
+		touch.canvasGroup = group;
+		Interaction(slider, touch, group);
+		var mover = handle.GetComponent<PlayerControlHandleMover>();
+		mover.maxChangeSpeed = 10;
+		mover.minChangeSpeed = 2;
+		mover.maxX = 80;
+		mover.touchHandler = touch;
+		mover.handledRect = touch.handleRect;
+
+		// The other controls: steer left or right, jump on a button.
+		var alt = Scene.Add("AltControls", controls.transform, typeof(PlayerControlAltTouchHandler), typeof(PlayerControlCanvasGroupInteraction));
+		var buttons = alt.GetComponent<PlayerControlAltTouchHandler>();
+		Interaction(alt, buttons, group);
+		Button("Left", alt.transform, buttons.GoingLeft);
+		Button("Right", alt.transform, buttons.GoingRight);
+		Button("Jump", alt.transform, buttons.Jumpo);
+		alt.SetActive(false);
+		Button("UseButtons", controls.transform, () => { slider.SetActive(false); alt.SetActive(true); });
+		Button("UseSlider", controls.transform, () => { alt.SetActive(false); slider.SetActive(true); });
+
+		// The jump arc: dots along where a release would send the hero.
+		var trajectory = Scene.Add("Trajectory", root, typeof(TrajectoryDrawer)).GetComponent<TrajectoryDrawer>();
+		trajectory.player = player;
+		trajectory.controller = controller;
+		trajectory.animTime = 0.5f;
+		trajectory.points = new List<TrajectoryPoint>();
+		for (int i = 0; i < 8; i++)
+			trajectory.points.Add(Scene.Add("TrajectoryPoint" + i, trajectory.transform, typeof(SpriteRenderer), typeof(TrajectoryPoint)).GetComponent<TrajectoryPoint>());
+		control.trajectory = trajectory.gameObject;
+
+		BuildRope(root, new Vector3(6, 4.5f));
+
+		// The camera follows the hero between the limit points.
+		var limits = Scene.Add("CamControl", root, typeof(CamControl));
+		Scene.Add("CameraMinPoint", limits.transform, typeof(CameraMinPoint)).transform.position = new Vector3(0, 0);
+		Scene.Add("CameraMaxPoint", limits.transform, typeof(CameraMaxPoint)).transform.position = new Vector3(10, 0);
+		var cam = Scene.Add("Main Camera", root, typeof(Camera), typeof(CameraFollow));
+		cam.tag = "MainCamera";
+		var follow = cam.GetComponent<CameraFollow>();
+		follow.cam = cam.GetComponent<Camera>();
+		follow.target = controller;
+		follow.player = player;
+		follow.focusAreaSize = new Vector2(2, 3);
+		follow.verticalOffset = 1;
+		follow.lookAheadDstX = 3;
+		follow.lookSmoothTimeX = 0.5f;
+		follow.verticalSmoothTime = 0.2f;
+		follow.scaleFactor = 0.3f;
+		follow.maxCamSize = 7;
+
+		var state = Scene.Add("HeroState", root, typeof(Text), typeof(HeroState)).GetComponent<HeroState>();
+		state.player = player;
+		state.arc = trajectory;
+		state.cam = follow.cam;
+	}
+
+	// A rope of three parts hanging from top, each part the next one's parent, with a catch trigger and a drop
+	// point at its lower end.
+	static void BuildRope(Transform root, Vector3 top) {
+		var ropes = Scene.Add("Ropes", root);
+		var rope = Scene.Add("Rope", ropes.transform, typeof(Rigidbody2D), typeof(RopeSwingControl)).GetComponent<RopeSwingControl>();
+		rope.transform.position = top;
+		rope.swingTime = 1;
+		rope.swingInitAngle = 20;
+		rope.swingDir = 1;
+		rope.ropeTime = 3;
+		rope.body = rope.GetComponent<Rigidbody2D>();
+		rope.body.bodyType = RigidbodyType2D.Kinematic;
+		rope.catchPoint = Scene.Add("RopeCatchPoint", ropes.transform).transform;
+		var parts = new List<RopeSwingAnim>();
+		var drops = new List<Transform>();
+		Transform parent = rope.transform;
+		for (int i = 0; i < 3; i++) {
+			var part = Scene.Add("RopePart" + i, parent, typeof(BoxCollider2D), typeof(RopeSwingAnim), typeof(RopeCathTrigger));
+			part.layer = LayerMask.NameToLayer("Rope");
+			part.transform.localPosition = i == 0 ? Vector3.zero : Vector3.down;
+			var box = part.GetComponent<BoxCollider2D>();
+			box.size = new Vector2(0.2f, 1);
+			box.offset = new Vector2(0, -0.5f);
+			part.GetComponent<RopeCathTrigger>().control = rope;
+			var drop = Scene.Add("DropPoint" + i, part.transform).transform;
+			drop.localPosition = Vector3.down;
+			parts.Add(part.GetComponent<RopeSwingAnim>());
+			drops.Add(drop);
+			parent = part.transform;
+		}
+		rope.parts = parts.ToArray();
+		rope.dropPoints = drops.ToArray();
+	}
+
+	static void Box(string name, Transform parent, Vector2 centre, Vector2 size, int layer) {
+		var go = Scene.Add(name, parent, typeof(BoxCollider2D));
+		go.layer = layer;
+		go.transform.position = centre;
+		go.GetComponent<BoxCollider2D>().size = size;
+	}
+
+	static void Interaction(GameObject go, Behaviour handler, CanvasGroup group) {
+		var interaction = go.GetComponent<PlayerControlCanvasGroupInteraction>();
+		interaction.playerControl = handler;
+		interaction.group = group;
+	}
+
+	static void Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick) {
+		Scene.Add(name, parent, typeof(Button)).GetComponent<Button>().onClick.AddListener(onClick);
+	}
+
+	// The host's picture of the hero: its place, what it does, where the camera looks and how many arc dots show.
+	public class HeroState : MonoBehaviour {
+		public Player player;
+		public TrajectoryDrawer arc;
+		public Camera cam;
+
+		void LateUpdate() {
+			var c = player.controller.collisions;
+			string doing = player.gotRope ? "on rope" : player.wallSliding ? "wall sliding" : c.below ? "on ground" : player.jumping ? "jumping" : "falling";
+			GetComponent<Text>().text = string.Format(System.Globalization.CultureInfo.InvariantCulture,
+				"x {0:F2} y {1:F2} {2}, speed {3:F2}, camera x {4:F2}, arc {5} dots", player.transform.position.x, player.transform.position.y,
+				doing, player.velocity.magnitude, cam.transform.position.x, arc.points.FindAll(p => p.gameObject.activeSelf).Count);
+		}
 	}
 }

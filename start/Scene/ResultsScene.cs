@@ -80,7 +80,7 @@ public static class ResultsScene {
 		toMenu = Button("GameOverOk", over, () => { panel.ResetProc(); toMenu.Execute(); }).AddComponent<EnterView>();
 		toMenu.viewToEnter = ViewNames.MENU;
 		Button("Forfeit", platformer, null).AddComponent<ForfeitGameCommand>();
-		var pause = UnityEngine.Object.FindObjectOfType<PauseView>(true);
+		var pause = platformer.GetComponentInChildren<PauseView>(true);
 		Button("PauseForfeit", pause.transform, () => { pause.Forfeit(); sumUp.SumUp(); });
 
 		// Where the last run ended, marked on the next runs.
