@@ -1,4 +1,4 @@
-// The first four index the path slots of HeroMovieControl; the portal actions fall outside them.
+// The first four have movers (HeroMovieControl.HeroMovieAction); the portal actions only keep their paths.
 public enum HeroMovieActions
 {
 	WALK_TO_CAVE,

@@ -111,29 +111,39 @@ public class EnemiesTests {
 		Assert.Empty(Debug.errors);
 	}
 
-	[Fact]
-	public void EnemyPatrolsIsStompedAndCollected() {
-		TestScene.Build();
-		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
-		Place("Enemy", 0);
-		var enemy = Enemies.Instance.enemyContainer.GetComponentInChildren<EnemyTrigger>();
-		Assert.Equal(1, Enemies.Instance.enemyCount);
-		float x = enemy.transform.position.x;
-		TestScene.Do("wait 1");
-		Assert.NotEqual(x, enemy.transform.position.x);
-		Assert.InRange(enemy.transform.position.x, 1.9f, 10.1f);
+	// Starts the levels on the TEST cheat's level made of the named hazard chunks.
+	static void StartLevel(params string[] chunks) {
+		Cheats.Instance.levelsToGenerate = LevelsToGenerate.TEST;
+		Cheats.Instance.testLevel.chunks = EnemiesScene.HazardChunks.Where(c => chunks.Contains(c.name)).ToArray();
+		TestScene.Do("click StartLevels", "wait 0.1");
+	}
 
-		Hero.transform.position = enemy.transform.position + Vector3.up * 2;
+	[Fact]
+	public void EnemiesPatrolTheirSegmentsAreStompedForCoinsAndCollected() {
+		TestScene.Build();
+		StartLevel("Enemy");
+		var segments = Chunks.Instance.chunks.OfType<CompositeChunk>().SelectMany(c => c.segments).Where(s => s.name.StartsWith("Enemy")).ToArray();
+		var enemies = Enemies.Instance.enemyContainer.GetComponentsInChildren<EnemyTrigger>();
+		Assert.Equal(segments.Length, Enemies.Instance.enemyCount);
+		Assert.True(enemies.Length > 1);
+		TestScene.Do("wait 1");
+		foreach (var enemy in enemies)
+			Assert.Contains(segments, s => enemy.transform.position.x >= s.transform.position.x + 1.9f && enemy.transform.position.x <= s.transform.position.x + 10.1f);
+		var first = enemies.OrderBy(e => e.transform.position.x).First();
+		float x = first.transform.position.x;
 		TestScene.Do("wait 0.5");
-		Assert.True(enemy.isDead);
+		Assert.NotEqual(x, first.transform.position.x);
+
+		Hero.transform.position = first.transform.position + Vector3.up * 2;
+		TestScene.Do("wait 0.5");
+		Assert.True(first.isDead);
 		Assert.True(Hero.velocity.y > 0);
 		Assert.False(Fail.Instance.isFinished);
+		Assert.Equal(Heroes.Instance.current.GetHeroLevel(), (int)Coins.Instance.coinsInSession);
 		TestScene.Do("wait 2");
-		Assert.False(enemy.gameObject.activeSelf);
+		Assert.False(first.gameObject.activeSelf);
 
-		Place("Enemy", 20);
-		Assert.Equal(1, Enemies.Instance.enemyCount);
-		TestScene.Do("click CollectEnemies");
+		TestScene.Do("click StopLevels");
 		Assert.Equal(0, Enemies.Instance.enemyCount);
 		Assert.Empty(Debug.errors);
 	}

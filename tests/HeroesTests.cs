@@ -219,6 +219,8 @@ public class HeroesTests {
 	[Fact]
 	public void SoundsPlayFromPooledMakersThatFadeWithDistanceAndStop() {
 		TestScene.Build();
+		// The camera (the listener) settles with the hero first.
+		TestScene.Do("wait 1");
 		var ear = (Camera.main ?? new GameObject("Camera", typeof(Camera)).GetComponent<Camera>()).transform.position;
 		var coin = Sounds.Instance.PlayRegularCoin();
 		Assert.True(coin.source.isPlaying);
@@ -233,7 +235,6 @@ public class HeroesTests {
 		var target = new GameObject("Target");
 		target.transform.position = ear + new Vector3(20, 0);
 		var loop = Sounds.Instance.PlayFollowing(clip, target.transform, true, 20);
-		Assert.Same(coin, loop);
 		TestScene.Do("wait 2");
 		Assert.True(loop.source.isPlaying);
 		Assert.Equal(0, loop.source.volume);

@@ -30,10 +30,15 @@ public class PlayerTests {
 		Assert.Equal(1f, Hero().directionalInput.x);
 		Assert.Equal(6f, Hero().velocity.x, 1);
 		Assert.Equal(0.4f, Y(), 3);
+		// The handle eases toward the finger at the slider's end.
+		var handle = (RectTransform)GameObject.Find("Handle").transform;
+		Assert.InRange(handle.anchoredPosition.x, 60f, 80f);
 		float x = X();
 
 		TestScene.Do("up Slider", "wait 0.1");
+		Assert.Equal(0f, handle.anchoredPosition.x);
 		Assert.True(Hero().jumping);
+		Assert.True(X() > x);
 		Assert.Equal(0f, Hero().directionalInput.x);
 		Assert.True(Y() > 1);
 		Assert.Equal(Hero().jumpMoveSpeed, Hero().velocity.x);
@@ -172,15 +177,18 @@ public class PlayerTests {
 	[Fact]
 	public void MetersRunCountOnlyGroundedGains() {
 		TestScene.Build();
-		TestScene.Do("down Slider 0.5", "drag Slider 0.7", "wait 0.5");
+		// Meters count from the level's respawn point.
+		float from = Chunks.Instance.currentLevel.respawnPointLocation.x;
+		TestScene.Do("down Slider 0.5", "drag Slider 0.7", "wait 1.5");
 		float meters = Levels.Instance.metersRanInThisLevel;
-		Assert.Equal(X(), meters, 1);
+		Assert.True(meters > 0);
+		Assert.Equal(X() - from, meters, 1);
 		TestScene.Do("up Slider", "wait 0.1");
 		Assert.True(Hero().jumping);
 		Assert.Equal(meters, Levels.Instance.metersRanInThisLevel, 3);
 		TestScene.Do("wait 0.5");
 		Assert.False(Hero().jumping);
-		Assert.Equal(X(), Levels.Instance.metersRanInThisLevel, 1);
+		Assert.Equal(X() - from, Levels.Instance.metersRanInThisLevel, 1);
 	}
 
 	[Fact]
@@ -219,7 +227,7 @@ public class PlayerTests {
 		Assert.False(dust.isPlaying);
 
 		TestScene.Do("click UseButtons", "wait 0.5");
-		Assert.Equal(spine.run, spine.currentAnimation);
+		Assert.Equal(spine.fast_run, spine.currentAnimation);
 		Assert.True(dust.isPlaying);
 
 		// A jump at full steering is short against the clip, so a somersault follows.
@@ -229,9 +237,10 @@ public class PlayerTests {
 		TestScene.Do("wait 0.1");
 		Assert.Equal(spine.somersault, spine.currentAnimation);
 
-		TestScene.Do("wait 2.5", "click Jump", "wait 0.6");
-		Assert.True(Hero().wallSliding);
-		Assert.Equal(spine.wallClimb, spine.currentAnimation);
+		// The jump ends on the rope.
+		TestScene.Do("wait 0.3");
+		Assert.True(Hero().gotRope);
+		Assert.Equal(spine.swinging, spine.currentAnimation);
 		Assert.Empty(Debug.errors);
 	}
 }

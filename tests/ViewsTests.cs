@@ -184,4 +184,27 @@ public class ViewsTests {
 		Assert.True(popup.activeSelf);
 		Assert.InRange(bar.bar.fillAmount, 0.4f, 0.6f);
 	}
+
+	[Fact]
+	public void ARunPausesFromItsButtonAndWhenFocusIsLost() {
+		TestScene.Build();
+		TestScene.Do("wait 1", "focus off", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(GameObject.FindObjectOfType<AutoPauser>().pauseView.gameObject.activeSelf);
+
+		SlideboyPrefs.passedTutorialLevel = true;
+		TestScene.Do("click EnterHeroSelect", "wait 1", "click HeroButton", "wait 1", "click StartLevels", "wait 3");
+		Assert.Equal(ViewNames.PLATFORMER, Switcher.ActiveView());
+		TestScene.Do("click PauseButton", "wait 0.1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("text PauseLabel: PAUSED", Host.Show());
+		TestScene.Do("click ResumeButton", "wait 0.5");
+		Assert.Equal(1, Time.timeScale);
+		Assert.DoesNotContain("PAUSED", Host.Show());
+
+		TestScene.Do("focus off", "wait 0.1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("text PauseLabel: PAUSED", Host.Show());
+		Assert.Empty(Debug.errors);
+	}
 }

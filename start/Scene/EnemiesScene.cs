@@ -298,6 +298,15 @@ public static class EnemiesScene {
 			chunk.hurryUpperName = JavelinsPrefab;
 			HazardChunks.Add(chunk);
 		}
+		// Each level carries the enemy and its flavour's hazards; the TEST cheat's level carries them all.
+		string[][] hazards = { new[] { "Jungle", "Spikes" }, new[] { "TemplePillar", "Temple" }, new[] { "Icicle", "Mountain", "LavaRocks" },
+			new[] { "CastleSaws" }, new[] { "Tomb", "Spikes" } };
+		foreach (var level in Chunks.Instance.levels)
+			level.chunks = level.chunks.Concat(HazardChunks.Where(c => c.name == "Enemy" || hazards[(int)level.flavor].Contains(c.name))).ToArray();
+		var test = UnityEngine.Object.Instantiate(Chunks.Instance.levels[0]);
+		test.name = "Hazards";
+		test.chunks = HazardChunks.ToArray();
+		Cheats.Instance.testLevel = test;
 	}
 
 	// A ground segment prefab of the given width, registered as Segments/<name>; hazards go under it.

@@ -12,8 +12,6 @@ public static class HeroesScene {
 	// Heroes and their achievements, coins, sounds and music (issue 4).
 	public static void BuildHeroesAndCoins() {
 		var root = Scene.Add("HeroesAndCoins", null);
-		// The developer switches (all off), which the heroes read as they load.
-		Scene.Add("Cheats", root.transform, typeof(Cheats));
 
 		// The heroes, in the order of their saved index: the first is the tutorial's (BRUTAL).
 		var heroes = Scene.Add("Heroes", root.transform, typeof(Heroes)).GetComponent<Heroes>();
@@ -55,7 +53,7 @@ public static class HeroesScene {
 		Button<MusicActivator>(root, "StartMusic").startMusic = true;
 		Button<MusicActivator>(root, "StopMusic");
 
-		// AchievementsInGame(root); // TEMP until HeroMovieControl is in the scene (issue 10)
+		AchievementsInGame(root);
 		Fill<AchievementViewFill>("GUI/Collect Coins Fill");
 		Fill<AchievementViewFill>("GUI/Collect Coins Fill Total");
 		Fill<AchievementViewFill>("GUI/Score Meters Fill");

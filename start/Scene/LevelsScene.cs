@@ -1,6 +1,6 @@
 // The scene's objects for issue 7 (blank art): Levels and Chunks with the level data (a level description per
 // flavour, the corridor, their chunk descriptions and segment sets), the fillers, special effects and relics, the
-// pooled prefabs they ask for, and the buttons StartLevels (StartLevels + ChunksActivator), DropRelics and
+// pooled prefabs they ask for, and the buttons PlayLevels (StartLevels + ChunksActivator), DropRelics and
 // StopLevels; the label LevelInfo shows the level built. The older map generation builds its map far below.
 using System;
 using System.Linq;
@@ -49,7 +49,7 @@ public static class LevelsScene {
 		relics.relicPrefabName = "Levels/Relic";
 		relics.relicContainer = Scene.Add("RelicContainer", root.transform);
 
-		var start = Button("StartLevels", root, typeof(CommandSet));
+		var start = Button("PlayLevels", root, typeof(CommandSet));
 		Scene.Add("StartLevelsStep", start.transform, typeof(StartLevels)).GetComponent<StartLevels>().nextLevels = StartLevelsCommand.START_LEVELS;
 		var activate = Scene.Add("ActivateChunks", start.transform, typeof(ChunksActivator)).GetComponent<ChunksActivator>();
 		activate.doActivate = true;

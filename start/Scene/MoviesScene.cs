@@ -1,9 +1,9 @@
 // The scene's objects for issue 10 (blank art): Movies with one PlayMakerFSM a movie, each holding its
-// "Start Movie" actions; the helicopter with its attach and ground points; the hero's movie control with the
-// switch on the hero and the paths of its walks (the cave mouth at the level start, the exit cave, the
-// helicopter); the camera bars (Caseton); the pause button; Tutorials with its view in the PLATFORMER part
-// (TutorialCover, TutorialHand, TutorialText). HeliLand and HeliTakeoff start the two helicopter movies
-// that no script starts.
+// "Start Movie" actions; the helicopter (its attach point, its ground point at the respawn point); the hero's
+// movie control with the switch on the hero; the walks' paths and the entrance portal at the level start
+// (LevelStart), the exit portal and the walk into it in the level's end segment; the portal prefab; the camera
+// bars (Caseton); the pause button; Tutorials with its view in the PLATFORMER part (TutorialCover, TutorialHand,
+// TutorialText). HeliLand and HeliTakeoff start the two helicopter movies that no script starts.
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -11,10 +11,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static class MoviesScene {
+	public const string PortalPrefab = "Movies/Portal";
+
 	public static void Build() {
 		var root = Scene.Add("MoviesArea", null).transform;
 		var hero = Object.FindObjectOfType<Player>();
-		Vector3 start = hero.transform.position;
 
 		var control = Scene.Add("HeroMovieControl", root, typeof(HeroMovieControl)).GetComponent<HeroMovieControl>();
 		control.playerControl = Object.FindObjectOfType<PlayerControl>();
@@ -24,13 +25,26 @@ public static class MoviesScene {
 		control.controlSwitch.spineAnimControl = hero.GetComponentInChildren<HeroSpineAnimationControl>();
 		control.controlSwitch.dustParticles = hero.GetComponentInChildren<HeroDustParticles>();
 		control.controlSwitch.fallKillDetect = hero.GetComponentInChildren<HeroFallKill>();
-		// The hero walks out of the cave to where it starts, into the exit cave past the level's end, and to the
-		// helicopter on its ground point, then jumps in (the jump lands on the path's third point).
-		Path(HeroMovieActions.CAVE_WALK_IN, root, start + Vector3.left * 4, start);
-		Path(HeroMovieActions.WALK_TO_CAVE, root, new Vector3(LevelEnd, start.y), new Vector3(LevelEnd + 4, start.y));
-		Vector3 ground = start + Vector3.right * 10;
-		Path(HeroMovieActions.HELICOPTER_WALK_TO, root, start, ground + Vector3.left * 2);
-		Path(HeroMovieActions.HELICOPTER_JUMP, root, ground + Vector3.left * 2, ground + Vector3.left, ground);
+		// The hero walks out of the cave mouth (the entrance portal) before the level's start (the first chunk
+		// begins at x 0) to the respawn point; it walks to the helicopter landed there and jumps in (on the path's
+		// third point). The exit cave (the exit portal) and the walk into it lie in the level's end segment, past
+		// its LevelTrigger.
+		var levelStart = Scene.Add("LevelStart", root).transform;
+		Path(HeroMovieActions.CAVE_WALK_IN, levelStart, new Vector3(-2, 0), new Vector3(2, 0));
+		Path(HeroMovieActions.HELICOPTER_WALK_TO, levelStart, new Vector3(-4, 0), Vector3.zero);
+		Path(HeroMovieActions.HELICOPTER_JUMP, levelStart, Vector3.zero, new Vector3(1, 0), new Vector3(2, 0));
+		var portal = new GameObject("Portal", typeof(PortalPath));
+		portal.GetComponent<PortalPath>().forAction = HeroMovieActions.ENTER_PORTAL;
+		portal.GetComponent<PortalPath>().path = new List<Transform> { Point(portal.transform, new Vector3(-1, 0)), Point(portal.transform, new Vector3(1, 0)) };
+		portal.SetActive(false);
+		Resources.Register(PortalPrefab, portal);
+		var chunks = Object.FindObjectOfType<Chunks>();
+		foreach (var level in chunks.levels) level.portalName = PortalPrefab;
+		chunks.levelCorridor.portalName = PortalPrefab;
+		Portal("EntrancePortal", levelStart, new Vector3(-2, 0), true);
+		var levelEnd = Resources.Load<GameObject>("Segments/LevelEnd").transform;
+		Path(HeroMovieActions.WALK_TO_CAVE, levelEnd, new Vector3(8, 0), new Vector3(11, 0));
+		Portal("ExitPortal", levelEnd, new Vector3(11, 0), false);
 
 		var movies = Scene.Add("Movies", root, typeof(Movies)).GetComponent<Movies>();
 		movies.playerOriginalAttach = hero.transform.parent;
@@ -42,10 +56,10 @@ public static class MoviesScene {
 		var heli = Scene.Add("Helicopter", root, typeof(HelicopterEnabler)).GetComponent<HelicopterEnabler>();
 		heli.helicopter = Scene.Add("HelicopterBody", heli.transform);
 		heli.helicopterAttachPoint = Scene.Add("AttachPoint", heli.helicopter.transform).transform;
-		heli.helicopterAttachPoint.localPosition = Vector3.down;
 		heli.helicopterGoundPoint = Scene.Add("HeliGround", heli.transform).transform;
-		heli.helicopterGoundPoint.position = ground;
-		heli.helicopter.SetActive(false);
+		heli.helicopterGoundPoint.position = new Vector3(2, 0);
+		// It waits in the sky, active, so the hero it carries stays active.
+		heli.helicopter.transform.position = new Vector3(2, heli.skyHeight);
 		movies.helicopterControl = heli;
 
 		movies.caseton = Scene.Add("Caseton", root, typeof(CameraCaseton)).GetComponent<CameraCaseton>();
@@ -114,6 +128,7 @@ public static class MoviesScene {
 			new SwitchScreenPlayMakerAction { toView = ViewNames.NEXT_LEVEL });
 		Button("HeliLand", root, movies.PlayStartLevelHeliLand);
 		Button("HeliTakeoff", root, movies.PlayHeliTakeoff);
+		Scene.Add("MovieState", root, typeof(Text), typeof(MovieState));
 
 		var tutorials = Scene.Add("Tutorials", root, typeof(Tutorials)).GetComponent<Tutorials>();
 		tutorials.maxTutorials = 3;
@@ -131,9 +146,6 @@ public static class MoviesScene {
 			view.tutorialTranslations.Add(new TranslableString { value = text });
 	}
 
-	// Where the level's last chunk ends; the exit cave lies past it.
-	static float LevelEnd => 0;
-
 	static PlayMakerFSM Movie(string name, Transform parent, params FsmStateAction[] actions) {
 		var fsm = Scene.Add(name, parent, typeof(PlayMakerFSM)).GetComponent<PlayMakerFSM>();
 		foreach (var action in actions) fsm.AddAction("Start Movie", action);
@@ -144,18 +156,37 @@ public static class MoviesScene {
 	static FsmStateAction Cam(bool detach) => new CameraDetachFromHeroPlayMakerAction { doDetach = detach };
 	static FsmStateAction Attach(bool attach) => new AttachPlayerToHelicopterPlayMakerAction { doAttach = attach };
 
+	// A path on the ground (the setter lifts each point by the sprite's foot offset, above the hero's centre).
 	static void Path(HeroMovieActions action, Transform parent, params Vector3[] points) {
 		var setter = Scene.Add(action.ToString(), parent, typeof(HeroMovieActionPathSetter)).GetComponent<HeroMovieActionPathSetter>();
 		setter.forAction = action;
 		setter.path = new List<Transform>();
-		foreach (var point in points) {
-			var t = Scene.Add("Point", setter.transform).transform;
-			// The setter lifts each point by the sprite's foot offset.
-			t.position = point + Vector3.down * 0.35f;
-			setter.path.Add(t);
-		}
+		foreach (var point in points) setter.path.Add(Point(setter.transform, point));
+	}
+
+	static Transform Point(Transform parent, Vector3 at) {
+		var t = Scene.Add("Point", parent).transform;
+		t.localPosition = at + Vector3.up * 0.05f;
+		return t;
+	}
+
+	static void Portal(string name, Transform parent, Vector3 at, bool entrance) {
+		var spawner = Scene.Add(name, parent, typeof(PortalSpawner));
+		spawner.transform.localPosition = at;
+		spawner.GetComponent<PortalSpawner>().isEnterance = entrance;
 	}
 
 	static void Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick) =>
 		Scene.Add(name, parent, typeof(Button)).GetComponent<Button>().onClick.AddListener(onClick);
+}
+
+// The host's picture of the movies: who drives the hero, where the helicopter is, the bars, the pause button.
+public class MovieState : MonoBehaviour {
+	void LateUpdate() {
+		var movies = Movies.Instance;
+		GetComponent<Text>().text = string.Format(System.Globalization.CultureInfo.InvariantCulture,
+			"hero moved by {0}, helicopter y {1:F2}{2}, bars {3}, pause {4}", HeroMovieControl.Instance.controlledByMovie ? "movie" : "player",
+			movies.helicopterControl.helicopter.transform.position.y, movies.playerAttachedToHelicopter ? " with the hero" : "",
+			movies.caseton.casetonObject.activeSelf ? "shown" : "hidden", movies.showingPause ? "shown" : "hidden");
+	}
 }

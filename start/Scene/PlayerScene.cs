@@ -1,7 +1,6 @@
 // The scene's objects for issue 6 (blank art): ground and a wall on the Ground layer, the hero standing on it,
 // its controls (the slider, and the left/right/jump buttons that UseButtons swaps in), a rope, the camera
 // with its limits and the jump arc. HeroState is the host's picture of the hero (where it is, what it does).
-using System;
 using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;
@@ -92,6 +91,8 @@ public static class PlayerScene {
 		Scene.Add("CameraMaxPoint", limits.transform, typeof(CameraMaxPoint)).transform.position = new Vector3(10, 0);
 		var cam = Scene.Add("Main Camera", root, typeof(Camera), typeof(CameraFollow));
 		cam.tag = "MainCamera";
+		// Where it settles on the standing hero: the focus area's centre plus the offset, in front of the scene.
+		cam.transform.position = new Vector3(0, 2.5f, -10);
 		var follow = cam.GetComponent<CameraFollow>();
 		follow.cam = cam.GetComponent<Camera>();
 		follow.target = controller;

@@ -1,13 +1,14 @@
 // The scene's objects for issue 9 (blank art): Fail with the bodies' prefabs and their container; the
 // respawn marker (RespawnPoint, HeroRespawn on the hero); the continue offer over the PLATFORMER part
 // (ContinueCoins, ContinueAd, ContinueNo) and TryAgain with its commands; EndGame and ForfeitGame with
-// theirs (Forfeit in the PLATFORMER part, PauseForfeit on the pause view); the GAME_OVER part's results
+// theirs (the back key forfeits in the PLATFORMER part, PauseForfeit on the pause view); the GAME_OVER part's results
 // (BestText, RelicsSummary, AchievementPanel, GameOverOk) and SumUpGameResults; LastDisplay with its
 // marker prefab; NextLevel with its sets (NextLevelButton and CorridorButton in the NEXT_LEVEL part), the
 // level end's LevelTrigger; SavedLevel with its popup (SaveLevel, SkipSave).
-#if RESULTS
 using System;
 using System.Linq;
+using Spine.Unity;
+using SVGImporter;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -26,10 +27,22 @@ public static class ResultsScene {
 		fail.deadContainer = Scene.Add("DeadContainer", root, typeof(DeadContainerClear));
 		Resources.Register(fail.deadPrefab, new GameObject("DeadBody"));
 		Resources.Register(fail.drownPrefab, new GameObject("DrownedBody"));
-		var respawn = Scene.Add("RespawnPoint", root, typeof(RespawnPoint)).GetComponent<RespawnPoint>();
-		respawn.respawnPointTransform = Scene.Add("RespawnMarker", root).transform;
+		var respawn = Scene.Add("Respawn", root, typeof(RespawnPoint)).GetComponent<RespawnPoint>();
+		respawn.respawnPointTransform = Levels.Instance.respawnPoint;
 		respawn.respawnPointTransform.position = hero.transform.position;
 		hero.AddComponent<HeroRespawn>().respawnPoint = respawn.respawnPointTransform;
+
+		// The start of the levels also starts the run: the continue offered again, coins, the respawn points
+		// of the level, the last run's marker, the hero back on.
+		var run = GameObject.Find("StartLevels").GetComponent<CommandSet>();
+		var tryAgain = Step<TryAgain>(run, 0);
+		Step<FailResetCommand>(run, 0);
+		Step<HurryUpperStopCommand>(run, 0);
+		Step<CoinsActivator>(run, 0).doActivate = true;
+		Step<ResetRespawnPointsCommand>(run, 2);
+		Step<LevelRespawnPointCommand>(run, 2);
+		Step<LastDisplayActivator>(run, 2).doActivate = true;
+		HeroOn(run, 3, hero);
 
 		// The run's end: coins saved, the level and its runners stopped.
 		var end = Scene.Add("EndGame", root, typeof(EndGame)).GetComponent<EndGame>();
@@ -49,15 +62,13 @@ public static class ResultsScene {
 		Button("ContinueAd", offer.continueInterface.transform, offer.ContinueWithAd);
 		offer.giveUpCommand = Button("ContinueNo", offer.continueInterface.transform, offer.GiveUp).AddComponent<EndGameCommand>();
 		offer.continueInterface.SetActive(false);
-		var tryAgain = Scene.Add("TryAgain", root, typeof(TryAgain)).GetComponent<TryAgain>();
-		tryAgain.tryAgainCommands = Set("TryAgainCommands", tryAgain.transform);
+		tryAgain.tryAgainCommands = Set("TryAgainCommands", root);
 		Step<ResetRespawnPointsCommand>(tryAgain.tryAgainCommands, 0);
+		Step<HurryUpperStopCommand>(tryAgain.tryAgainCommands, 0);
 		Step<ChunksActivator>(tryAgain.tryAgainCommands, 1).doActivate = true;
 		var coins = Step<CoinsActivator>(tryAgain.tryAgainCommands, 1);
 		coins.doActivate = coins.fromContinue = true;
-		var heroOn = Step<HeroActivator>(tryAgain.tryAgainCommands, 2);
-		heroOn.doActivate = true;
-		heroOn.hero = hero;
+		HeroOn(tryAgain.tryAgainCommands, 2, hero);
 		Step<FailResetCommand>(tryAgain.tryAgainCommands, 2);
 
 		// Results: the best shown (and overwritten) as the game-over view opens, then the run summed up.
@@ -68,7 +79,7 @@ public static class ResultsScene {
 		Best("MenuBestText", ViewsScene.Part(ViewNames.MENU), null);
 		var summary = Scene.Add("RelicsSummary", over, typeof(RelicsSummaryView)).GetComponent<RelicsSummaryView>();
 		summary.relics = Enumerable.Range(0, Relics.Instance.relics.Length).Select(i => {
-			var view = Scene.Add("Relic" + i, summary.transform, typeof(Image), typeof(RelicView)).GetComponent<RelicView>();
+			var view = Image("Relic" + i, summary.transform).gameObject.AddComponent<RelicView>();
 			view.relicIcon = view.GetComponent<Image>();
 			view.hasSprite = new Sprite();
 			view.dontHaveSprite = new Sprite();
@@ -79,8 +90,11 @@ public static class ResultsScene {
 		EnterView toMenu = null;
 		toMenu = Button("GameOverOk", over, () => { panel.ResetProc(); toMenu.Execute(); }).AddComponent<EnterView>();
 		toMenu.viewToEnter = ViewNames.MENU;
-		Button("Forfeit", platformer, null).AddComponent<ForfeitGameCommand>();
+		// The remote's back button forfeits while playing.
+		var back = Scene.Add("ForfeitKey", platformer, typeof(ForfeitGameCommand), typeof(AtvCommand));
+		back.GetComponent<AtvCommand>().command = back.GetComponent<ForfeitGameCommand>();
 		var pause = platformer.GetComponentInChildren<PauseView>(true);
+		if (pause != null) // TODO: issue 3 pause view
 		Button("PauseForfeit", pause.transform, () => { pause.Forfeit(); sumUp.SumUp(); });
 
 		// Where the last run ended, marked on the next runs.
@@ -126,19 +140,74 @@ public static class ResultsScene {
 		save = Button("SaveLevel", popup.transform, () => { save.Execute(); popup.Execute(); }).AddComponent<SetSavedLevelCommand>();
 		Button("SkipSave", popup.transform, popup.Execute);
 		saved.savePopup.SetActive(false);
+		// The save is offered on the way to the level's end.
+		var offerSave = Scene.Add("SavedLevelTrigger", Resources.Load<GameObject>("Segments/LevelEnd").transform, typeof(BoxCollider2D), typeof(SavedLevelTrigger));
+		offerSave.transform.localPosition = new Vector3(2, 2);
+		offerSave.GetComponent<BoxCollider2D>().size = new Vector2(1, 4);
+		offerSave.GetComponent<BoxCollider2D>().isTrigger = true;
 	}
 
 	// A level built after another, with its own respawn points.
 	static void LevelSteps(CommandSet set) {
+		Step<HurryUpperStopCommand>(set, 0);
 		Step<ChunksActivator>(set, 2).doActivate = true;
 		Step<ResetRespawnPointsCommand>(set, 2);
 		Step<LevelRespawnPointCommand>(set, 3);
 	}
 
+	static void HeroOn(CommandSet set, int order, GameObject hero) {
+		var on = Step<HeroActivator>(set, order);
+		on.doActivate = true;
+		on.hero = hero;
+	}
+
+	// The hero's goals, level bar and face after the run, the level-up banner, the relic the hero is marked with.
 	static AchievementPanel AchievementPanel(Transform parent) {
-		var panel = Scene.Add("AchievementPanel", parent, typeof(AchievementPanel)).GetComponent<AchievementPanel>();
+		var panel = Scene.Add("AchievementPanel", parent, typeof(RectTransform), typeof(AchievementPanel)).GetComponent<AchievementPanel>();
+		var at = panel.transform;
+		panel.views = Enumerable.Range(1, 3).Select(i => Goal(at, "ResultGoal" + i)).ToArray();
+		var level = panel.levelView = Scene.Add("HeroLevel", at, typeof(HeroLevelView)).GetComponent<HeroLevelView>();
+		level.barSprites = Enumerable.Range(0, HeroData.maxLevel).Select(i => new Sprite()).ToArray();
+		level.levelBadgeSprites = Enumerable.Range(0, HeroData.maxLevel).Select(i => new Sprite()).ToArray();
+		level.bar = Image("LevelBar", level.transform);
+		level.maxBar = Image("MaxLevelBar", level.transform);
+		level.levelBadge = Image("LevelBadge", level.transform);
+		level.maxLevelBadge = Image("MaxLevelBadge", level.transform);
+		var face = panel.theFace = level.heroFace = Scene.Add("HeroFace", at, typeof(HeroFace)).GetComponent<HeroFace>();
+		face.heroFace = Image("Face", face.transform);
+		panel.levelUpRevealer = Scene.Add("LevelUpRevealer", at);
+		var up = panel.levelUpAnimation = Scene.Add("LevelUpBanner", panel.levelUpRevealer.transform, typeof(HeroLevelUpGuiAnimation)).GetComponent<HeroLevelUpGuiAnimation>();
+		up.idleAnim = "idle";
+		up.hoorayAnim = "hooray";
+		up.levelUpTransform = (RectTransform)Scene.Add("LevelUpText", up.transform, typeof(RectTransform)).transform;
+		up.skeletonTransform = (RectTransform)Scene.Add("LevelUpHero", up.transform, typeof(RectTransform), typeof(SkeletonGraphic)).transform;
+		up.skeleton = up.skeletonTransform.GetComponent<SkeletonGraphic>();
+		up.entryDuration = 0.5f;
+		up.jumpDuration = 1;
+		up.transitionMoment = 0.5f;
+		up.animationSmoothing = new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(1, 1, 1, 1));
+		panel.levelUpRevealer.SetActive(false);
+		panel.relic = Scene.Add("ResultRelic", at, typeof(SVGImage)).GetComponent<SVGImage>();
 		return panel;
 	}
+
+	// A goal's panel: its progress bar, its prize, and the completed overlay.
+	static AchievementView Goal(Transform parent, string name) {
+		var view = Scene.Add(name, parent, typeof(RectTransform), typeof(AchievementView)).GetComponent<AchievementView>();
+		view.doAnimations = true;
+		view.incomplete = (RectTransform)Scene.Add("Incomplete", view.transform, typeof(RectTransform)).transform;
+		view.aProgressFrac = Image("Progress", view.incomplete);
+		view.aPrize = Scene.Add(name + "Prize", view.incomplete, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+		var completed = Scene.Add("Completed", view.transform, typeof(RectTransform), typeof(CanvasGroup));
+		view.completedFade = completed.GetComponent<CanvasGroup>();
+		view.completedFadeRectTransform = (RectTransform)completed.transform;
+		view.theSound = ScriptableObject.CreateInstance<SoundClip>();
+		view.theSound.clips = new[] { new AudioClip { length = 1 } };
+		view.gameObject.SetActive(false);
+		return view;
+	}
+
+	static Image Image(string name, Transform parent) => Scene.Add(name, parent, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
 
 	static void Best(string name, Transform parent, Command overwrite) {
 		var best = Scene.Add(name, parent, typeof(Text), typeof(BestDisplay)).GetComponent<BestDisplay>();
@@ -171,9 +240,3 @@ public class Shown : MonoBehaviour {
 
 	void OnEnable() => call();
 }
-#else
-public static class ResultsScene {
-	public static void Build() {
-	}
-}
-#endif

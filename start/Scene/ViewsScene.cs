@@ -1,6 +1,6 @@
 // The scene's objects for issue 3 (blank art): the ViewSwitcher with one ViewData a view, each with one part
 // named after the view (MENU, HERO_SELECT, ...; Part(view) hands it to other areas for their objects) that
-// fades in and out; the menu's options and the buttons that go to a view and back.
+// fades in and out; the menu's options, the buttons that go to a view and back, and the pause view.
 using System;
 using System.Collections.Generic;
 using SVGImporter;
@@ -44,6 +44,17 @@ public static class ViewsScene {
 		Button("HeroSelectBack", heroSelect, typeof(BackCommand));
 		Button("LockViews", heroSelect, typeof(BlockInputCommand)).GetComponent<BlockInputCommand>().block = true;
 		Button("UnlockViews", heroSelect, typeof(BlockInputCommand));
+
+		// Pausing a run: the pause button (shown by Movies while a run plays), the pause view, and losing focus.
+		var platformer = Part(ViewNames.PLATFORMER);
+		var pause = Scene.Add("Pause", platformer, typeof(CanvasGroup), typeof(PauseView)).GetComponent<PauseView>();
+		pause.canvas = pause.GetComponent<CanvasGroup>();
+		pause.achievementsPreview = new AchievementView[0];
+		pause.gameObject.SetActive(false);
+		Label("PauseLabel", pause.transform, "PAUSED");
+		Scene.Add("PauseButton", platformer, typeof(Button)).GetComponent<Button>().onClick.AddListener(pause.Pause);
+		Scene.Add("ResumeButton", pause.transform, typeof(Button)).GetComponent<Button>().onClick.AddListener(pause.UnPause);
+		Scene.Add("AutoPauser", root, typeof(AutoPauser)).GetComponent<AutoPauser>().pauseView = pause;
 
 		var options = Scene.Add("Options", menu, typeof(OptionsView)).GetComponent<OptionsView>();
 		options.music = Scene.Add("MusicLabel", options.transform, typeof(Text)).GetComponent<Text>();
