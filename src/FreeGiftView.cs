@@ -23,13 +23,13 @@ public class FreeGiftView : MonoBehaviour
     SingletonBehaviour<FreeGift>.Instance.PlayConfetti();
 
     // The double offer is hidden once used and only shown if an ad is ready.
-    if(SingletonBehaviour<Gifts>.Instance.doubled)
+    if(SingletonBehaviour<Gifts>.Instance.doubled || !SingletonBehaviour<Ads>.Instance.IsIncentAvailable())
     {
       doubleCoins.gameObject.SetActive(false);
     }
-    else if(SingletonBehaviour<Ads>.Instance.IsIncentAvailable())
+    else
     {
-      doubleCoins.gameObject.SetActive(true);
+      doubleCoins.Show();
     }
     Invoke("ShowPlateAndExitButton", giftAnimationTime);
   }

@@ -150,9 +150,35 @@ public class HeroSelectTests {
 	public void TheSpecialOfferOpensAfterSomeHighlights() {
 		OpenHeroSelect();
 		var trigger = Find<SpecialOfferTriggerHighlightHero>();
-		for (int i = 0; i < 8 && View() != ViewNames.SPECIAL_OFFER; i++)
+		for (int i = 0; i < 12 && View() != ViewNames.SPECIAL_OFFER; i++)
 			TestScene.Do("down HeroCarousel 0.5", i % 6 < 3 ? "drag HeroCarousel 0.3" : "drag HeroCarousel 0.7", "up HeroCarousel", "wait 3");
 		Assert.Equal(ViewNames.SPECIAL_OFFER, View());
 		Assert.InRange(trigger.count, trigger.minScrolls, trigger.maxScrolls - 1);
+	}
+
+	[Fact]
+	public void TheRunsRecordsAreReportedOnlyWhenBeaten() {
+		TestScene.Build();
+		TestScene.Do("wait 1");
+		Levels.Instance.currentLevel = 3;
+		Levels.Instance.metersRanInThisLevel = 42;
+		ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
+		string printed = Printed("wait 1");
+		Assert.Contains("SocialLocalUpdater: runventure_total_distance 42", printed);
+		Assert.Contains("Community: run achievement 42", printed);
+		Assert.Contains("SocialLocalUpdater: runventure_top_run 42", printed);
+		Assert.Contains("Community: level achievement 2", printed);
+		Assert.Contains("SocialLocalUpdater: runventure_level_max 3", printed);
+
+		TestScene.Do("click GameOverOk", "wait 1");
+		Levels.Instance.currentLevel = 2;
+		Levels.Instance.metersRanInThisLevel = 10;
+		ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
+		printed = Printed("wait 1");
+		Assert.Contains("SocialLocalUpdater: runventure_total_distance 52", printed);
+		Assert.Contains("Community: run achievement 10", printed);
+		Assert.Contains("Community: level achievement 1", printed);
+		Assert.DoesNotContain("runventure_top_run", printed);
+		Assert.DoesNotContain("runventure_level_max", printed);
 	}
 }

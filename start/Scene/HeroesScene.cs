@@ -329,7 +329,7 @@ public static class HeroesScene {
 		offer.selectItem = select;
 		offer.minScrolls = 3;
 		offer.maxScrolls = 6;
-		offer.minShowTime = 10;
+		offer.minShowTime = 20;
 		var offerView = ViewsScene.Part(ViewNames.SPECIAL_OFFER);
 		Label("SpecialOfferText", offerView, "SPECIAL OFFER: ALL HEROES");
 		Click("SpecialOfferBuy", offerView, () => Purchasing.Instance.StartPurchaseAllCharacters());

@@ -2,7 +2,7 @@
 // "Start Movie" actions; the helicopter (its attach point, its ground point at the respawn point); the hero's
 // movie control with the switch on the hero; the walks' paths and the entrance portal at the level start
 // (LevelStart), the exit portal and the walk into it in the level's end segment; the portal prefab; the camera
-// bars (Caseton); the pause button; Tutorials with its view in the PLATFORMER part (TutorialCover, TutorialHand,
+// bars (Caseton); Tutorials with its view in the PLATFORMER part (TutorialCover, TutorialHand,
 // TutorialText). HeliLand and HeliTakeoff start the two helicopter movies that no script starts.
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
@@ -50,7 +50,8 @@ public static class MoviesScene {
 		movies.playerOriginalAttach = hero.transform.parent;
 		movies.camFollow = Object.FindObjectOfType<CameraFollow>();
 		movies.showGo = ViewsScene.Part(ViewNames.PLATFORMER).GetComponentInChildren<GoInfo>(true);
-		movies.showPause = Scene.Add("PauseButton", ViewsScene.Part(ViewNames.PLATFORMER));
+		// The views' pause button, shown once a movie gives the run to the player.
+		movies.showPause = ViewsScene.Part(ViewNames.PLATFORMER).Find("PauseButton").gameObject;
 		movies.showPause.SetActive(false);
 
 		var heli = Scene.Add("Helicopter", root, typeof(HelicopterEnabler)).GetComponent<HelicopterEnabler>();

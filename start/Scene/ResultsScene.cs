@@ -34,10 +34,9 @@ public static class ResultsScene {
 
 		// The start of the levels also starts the run: the continue offered again, coins, the respawn points
 		// of the level, the last run's marker, the hero back on.
-		var run = GameObject.Find("StartLevels").GetComponent<CommandSet>();
+		var run = UnityEngine.Object.FindObjectOfType<StartLevels>().GetComponentInParent<CommandSet>();
 		var tryAgain = Step<TryAgain>(run, 0);
 		Step<FailResetCommand>(run, 0);
-		Step<HurryUpperStopCommand>(run, 0);
 		Step<CoinsActivator>(run, 0).doActivate = true;
 		Step<ResetRespawnPointsCommand>(run, 2);
 		Step<LevelRespawnPointCommand>(run, 2);
