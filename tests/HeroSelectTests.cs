@@ -164,6 +164,7 @@ public class HeroSelectTests {
 		Levels.Instance.metersRanInThisLevel = 42;
 		ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
 		string printed = Printed("wait 1");
+		File.WriteAllText("/tmp/h5/printed.txt", printed);
 		Assert.Contains("SocialLocalUpdater: runventure_total_distance 42", printed);
 		Assert.Contains("Community: run achievement 42", printed);
 		Assert.Contains("SocialLocalUpdater: runventure_top_run 42", printed);

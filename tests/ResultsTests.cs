@@ -23,7 +23,7 @@ public class ResultsTests {
 	}
 
 	static void WaitFor(Func<bool> done, float seconds) {
-		for (float t = 0; t < seconds && !done(); t += 0.5f) TestScene.Do("wait 0.5");
+		for (float t = 0; t < seconds && !done() && Debug.errors.Count == 0; t += 0.5f) TestScene.Do("wait 0.5");
 	}
 
 	[Fact]
