@@ -30,10 +30,11 @@ public class CompositeChunk : AbstractChunk
 			{
 				Segment segment = set.GetRandom();
 				segment.transform.SetParent(transform);
-				segment.gameObject.SetActive(true);
-				// Prepare may move the segment's end, so it is placed afterwards.
+				// Prepare may move the segment's end, so it is placed afterwards; it is woken last, so what
+				// it holds sees its place as it enables.
 				segment.Prepare(segments.Count, chunkIndex);
 				segment.transform.localPosition = cursor - segment.begin.localPosition;
+				segment.gameObject.SetActive(true);
 				cursor = segment.transform.localPosition + segment.end.localPosition;
 				segments.Add(segment);
 			}

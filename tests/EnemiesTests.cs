@@ -1,4 +1,3 @@
-#if ENEMIES
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,31 +14,26 @@ public class EnemiesTests {
 		return go;
 	}
 
-	// A chunk of one of the scene's hazard chunk descriptions at x, as Chunks lays it.
-	static CompositeChunk Chunk(string name, float x) {
-		var go = new GameObject("Chunk", typeof(CompositeChunk));
-		var chunk = go.GetComponent<CompositeChunk>();
-		chunk.begin = new GameObject("Begin").transform;
-		chunk.begin.SetParent(go.transform, false);
-		chunk.end = new GameObject("End").transform;
-		chunk.end.SetParent(go.transform, false);
-		go.transform.position = new Vector3(x, 0);
-		TestScene.Do("wait 0");
-		var description = EnemiesScene.HazardChunks.First(c => c.name == name);
-		chunk.Build(description, 0);
-		Chunks.Instance.chunks.Add(chunk);
-		HurryUppers.Instance.AddHurryUpper(chunk, description);
-		return chunk;
+	// Starts the levels on the TEST cheat's level made of the named hazard chunks.
+	static void StartLevel(params string[] chunks) {
+		Cheats.Instance.levelsToGenerate = LevelsToGenerate.TEST;
+		Cheats.Instance.testLevel = Object.Instantiate(Chunks.Instance.levels[0]);
+		Cheats.Instance.testLevel.chunks = EnemiesScene.HazardChunks.Where(c => chunks.Contains(c.name)).ToArray();
+		TestScene.Do("click PlayLevels", "wait 0.1");
+		// The start movie walks the hero in first.
+		for (int i = 0; i < 100 && HeroMovieControl.Instance.controlledByMovie; i++) TestScene.Do("wait 0.1");
+		Assert.False(HeroMovieControl.Instance.controlledByMovie);
 	}
 
 	[Fact]
 	public void LingeringOnAChunkBringsTheWarningAndJavelinsUntilStopped() {
 		TestScene.Build();
-		Chunk("Spikes", 0);
+		StartLevel("Spikes");
 		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
 		Cheats.Instance.invulnerability = true;
-		Hero.transform.position = new Vector3(1, 0.5f);
-		var upper = (HurryUpperFallingProjectiles)HurryUppers.Instance.activeHurryUppers.Values.Single();
+		var chunk = Chunks.Instance.chunks[1];
+		Hero.transform.position = chunk.begin.position + new Vector3(1, 0.5f);
+		var upper = (HurryUpperFallingProjectiles)HurryUppers.Instance.activeHurryUppers[chunk];
 		// 2 s a segment, times 2 / sqrt(level) below level 4.
 		Assert.Equal(4 / Mathf.Sqrt(Levels.Instance.currentLevel), upper.countDown, 3);
 		TestScene.Do(System.FormattableString.Invariant($"wait {upper.countDown - 0.1f}"));
@@ -73,11 +67,11 @@ public class EnemiesTests {
 	[Fact]
 	public void HurryUpperCountsDownOnlyWhileThePlayerIsOnItsChunk() {
 		TestScene.Build();
-		Chunk("Spikes", 0);
-		Chunk("Spikes", 8);
-		var uppers = HurryUppers.Instance.activeHurryUppers.Values.Cast<HurryUpperFallingProjectiles>().ToArray();
+		StartLevel("Spikes");
+		var chunks = Chunks.Instance.chunks;
+		var uppers = new[] { 1, 2 }.Select(i => (HurryUpperFallingProjectiles)HurryUppers.Instance.activeHurryUppers[chunks[i]]).ToArray();
 		float start = uppers[0].countDown;
-		Hero.transform.position = new Vector3(9, 0.5f);
+		Hero.transform.position = chunks[2].begin.position + new Vector3(1, 0.5f);
 		TestScene.Do("wait 1");
 		Assert.Equal(start, uppers[0].countDown);
 		Assert.Equal(start - 1, uppers[1].countDown, 1);
@@ -89,7 +83,7 @@ public class EnemiesTests {
 	[Fact]
 	public void ChaserFollowsTheTrailAndKillsAtItsKillDistance() {
 		TestScene.Build();
-		Place("Spikes", 0);
+		StartLevel("Spikes");
 		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
 		Hero.transform.position = new Vector3(1, 0.5f);
 		TestScene.Do("click ChaserOn");
@@ -111,13 +105,6 @@ public class EnemiesTests {
 		Assert.Empty(Debug.errors);
 	}
 
-	// Starts the levels on the TEST cheat's level made of the named hazard chunks.
-	static void StartLevel(params string[] chunks) {
-		Cheats.Instance.levelsToGenerate = LevelsToGenerate.TEST;
-		Cheats.Instance.testLevel.chunks = EnemiesScene.HazardChunks.Where(c => chunks.Contains(c.name)).ToArray();
-		TestScene.Do("click StartLevels", "wait 0.1");
-	}
-
 	[Fact]
 	public void EnemiesPatrolTheirSegmentsAreStompedForCoinsAndCollected() {
 		TestScene.Build();
@@ -129,7 +116,7 @@ public class EnemiesTests {
 		TestScene.Do("wait 1");
 		foreach (var enemy in enemies)
 			Assert.Contains(segments, s => enemy.transform.position.x >= s.transform.position.x + 1.9f && enemy.transform.position.x <= s.transform.position.x + 10.1f);
-		var first = enemies.OrderBy(e => e.transform.position.x).First();
+		var first = enemies.OrderBy(e => e.transform.position.x).Last();
 		float x = first.transform.position.x;
 		TestScene.Do("wait 0.5");
 		Assert.NotEqual(x, first.transform.position.x);
@@ -151,7 +138,8 @@ public class EnemiesTests {
 	[Fact]
 	public void EnemyTouchingThePlayerFromTheSideKillsIt() {
 		TestScene.Build();
-		Place("Enemy", 0);
+		Levels.Instance.currentLevel = 1;
+		Place("Enemy", 20);
 		var enemy = Enemies.Instance.enemyContainer.GetComponentInChildren<EnemyTrigger>();
 		TestScene.Do("wait 0.2");
 		Hero.transform.position = enemy.transform.position + new Vector3(-0.6f, -0.1f);
@@ -279,4 +267,3 @@ public class EnemiesTests {
 		Assert.Empty(Debug.errors);
 	}
 }
-#endif

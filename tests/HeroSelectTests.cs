@@ -19,12 +19,15 @@ public class HeroSelectTests {
 			TestScene.Do("down HeroCarousel 0.5", "drag HeroCarousel 0.3", "up HeroCarousel", "wait 3");
 	}
 
-	// What the game prints while the lines run.
-	static string Printed(params string[] lines) {
+	// What the game prints while the lines run (after the game over view is opened, if asked).
+	static string Printed(bool gameOver, params string[] lines) {
 		var output = Console.Out;
 		var printed = new StringWriter();
 		Console.SetOut(printed);
-		try { TestScene.Do(lines); } finally { Console.SetOut(output); }
+		try {
+			if (gameOver) ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
+			TestScene.Do(lines);
+		} finally { Console.SetOut(output); }
 		return printed.ToString();
 	}
 
@@ -41,7 +44,7 @@ public class HeroSelectTests {
 		TestScene.Do("click HeroButton", "wait 1");
 		Assert.Equal(Hero("Ranger"), Heroes.Instance.current);
 		Assert.Equal(ViewNames.PLATFORMER, View());
-		Assert.DoesNotContain(Debug.errors, e => !e.Contains("AchievementsInGameUpdate"));
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -67,13 +70,14 @@ public class HeroSelectTests {
 		Assert.Equal("$0.99", button.buttonText.text);
 		Assert.Equal("StarsDisabled" + HeroDifficulty.NORMAL, Find<HeroSelectDifficultyHighlightedHero>().starzDisplay.vectorGraphics.name);
 
-		Assert.Contains("Purchasing: character 2 not paid", Printed("click HeroButton", "wait 1"));
+		Assert.Contains("Purchasing: character 2 not paid", Printed(false, "click HeroButton", "wait 1"));
 		Assert.True(monk.IsLocked());
+		Assert.True(GameObject.Find("Hero Item: Monk").GetComponent<HeroCarouselItemView>().padlocks[0].activeSelf);
 		// The hero being bought is highlighted once when hero select is entered again.
 		Assert.Equal(2, HeroSelect.Instance.GetHighlightedIndex());
 		Assert.Equal(0, HeroSelect.Instance.GetHighlightedIndex());
 
-		Assert.Contains("Purchasing: all characters not paid", Printed("click BuyAllButton", "wait 1"));
+		Assert.Contains("Purchasing: all characters not paid", Printed(false, "click BuyAllButton", "wait 1"));
 		Assert.Equal(2, Heroes.Instance.GetUnlockedHeroesCount());
 	}
 
@@ -93,13 +97,15 @@ public class HeroSelectTests {
 		Assert.Equal("ButtonLike", button.image.vectorGraphics.name);
 		Assert.False(button.buttonText.enabled);
 
-		Assert.Contains("ShowFacebook: page opened", Printed("click HeroButton", "wait 0.5"));
+		Assert.Contains("ShowFacebook: page opened", Printed(false, "click HeroButton", "wait 0.5"));
 		Assert.True(pirate.IsLocked());
 		TestScene.Do("wait 1");
 		Assert.False(pirate.IsLocked());
 		Assert.Equal(pirate, HeroSelect.Instance.toHighlight);
+		// Hero select is entered again, so the hero's card drops its padlock.
 		Assert.Equal(ViewNames.HERO_SELECT, View());
-		Assert.Equal("ButtonPlay", button.image.vectorGraphics.name);
+		Assert.False(GameObject.Find("Hero Item: Pirate").GetComponent<HeroCarouselItemView>().padlocks[0].activeSelf);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -129,7 +135,9 @@ public class HeroSelectTests {
 		TestScene.Do("wait 3");
 		Assert.Equal(ViewNames.HERO_SELECT, View());
 		Assert.Equal(Hero("Monk"), Highlighted());
+		Assert.False(GameObject.Find("Hero Item: Monk").GetComponent<HeroCarouselItemView>().padlocks[0].activeSelf);
 		Assert.Equal(0, ViewSwitcher.Instance.viewSwitchTokens);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -162,9 +170,7 @@ public class HeroSelectTests {
 		TestScene.Do("wait 1");
 		Levels.Instance.currentLevel = 3;
 		Levels.Instance.metersRanInThisLevel = 42;
-		ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
-		string printed = Printed("wait 1");
-		File.WriteAllText("/tmp/h5/printed.txt", printed);
+		string printed = Printed(true, "wait 1");
 		Assert.Contains("SocialLocalUpdater: runventure_total_distance 42", printed);
 		Assert.Contains("Community: run achievement 42", printed);
 		Assert.Contains("SocialLocalUpdater: runventure_top_run 42", printed);
@@ -174,8 +180,7 @@ public class HeroSelectTests {
 		TestScene.Do("click GameOverOk", "wait 1");
 		Levels.Instance.currentLevel = 2;
 		Levels.Instance.metersRanInThisLevel = 10;
-		ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
-		printed = Printed("wait 1");
+		printed = Printed(true, "wait 1");
 		Assert.Contains("SocialLocalUpdater: runventure_total_distance 52", printed);
 		Assert.Contains("Community: run achievement 10", printed);
 		Assert.Contains("Community: level achievement 1", printed);

@@ -30,10 +30,12 @@ public class ResultsTests {
 	public void ADeathOffersOneContinueThatCoinsPayAndTheHelicopterBringsTheHeroBack() {
 		StartRun(100);
 		// Water the hero walks into drowns it.
-		var water = new GameObject("Water", typeof(BoxCollider2D), typeof(DeathTrigger));
+		var water = new GameObject("Water");
+		water.SetActive(false);
 		water.transform.position = Hero.transform.position;
-		water.GetComponent<BoxCollider2D>().isTrigger = true;
-		water.GetComponent<DeathTrigger>().deathMethod = EndGameMethods.DROWN;
+		water.AddComponent<BoxCollider2D>().isTrigger = true;
+		water.AddComponent<DeathTrigger>().deathMethod = EndGameMethods.DROWN;
+		water.SetActive(true);
 		TestScene.Do("wait 0.1");
 		Assert.True(Fail.Instance.isFinished);
 		Assert.False(Hero.gameObject.activeSelf);
@@ -55,10 +57,14 @@ public class ResultsTests {
 		WaitFor(() => !HeroMovieControl.Instance.controlledByMovie, 10);
 		Assert.Equal(ViewNames.PLATFORMER, ViewSwitcher.Instance.ActiveView());
 
-		// The second death of the run ends it, coins or not.
+		// The second death of the run ends it, coins or not; the next run offers a continue again.
 		Die();
 		Assert.False(ContinueGame.Instance.ShowingContinueInterface());
 		Assert.Equal(ViewNames.GAME_OVER, ViewSwitcher.Instance.ActiveView());
+		Ads.Instance.incentAvailable = true;
+		TestScene.Do("click GameOverOk", "click PlayLevels", "wait 3");
+		Die();
+		Assert.True(ContinueGame.Instance.ShowingContinueInterface());
 		Assert.Empty(Debug.errors);
 	}
 

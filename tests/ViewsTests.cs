@@ -55,11 +55,11 @@ public class ViewsTests {
 		TestScene.Build();
 		TestScene.Do("wait 0.1");
 		// An additive popup leaves the view below shown, and Back only closes the popup.
-		Switcher.SwitchView(ViewNames.FREE_GIFT);
+		Switcher.SwitchView(ViewNames.MORE_COINS);
 		Switcher.Back();
 		TestScene.Do("wait 0.5");
 		Assert.True(Part(ViewNames.MENU).activeSelf);
-		Assert.False(Part(ViewNames.FREE_GIFT).activeSelf);
+		Assert.False(Part(ViewNames.MORE_COINS).activeSelf);
 		// The unpack view leaves the path, and coming back to hero select drops what came after it.
 		Switcher.SwitchView(ViewNames.HERO_SELECT);
 		Switcher.SwitchView(ViewNames.HERO_UNPACK);
@@ -127,6 +127,7 @@ public class ViewsTests {
 	[Fact]
 	public void OnlyTheFirstShownProfitButtonGetsItsAura() {
 		TestScene.Build();
+		ProfitDirector.Instance.buttons.Clear();
 		var first = ProfitButton("First");
 		var second = ProfitButton("Second");
 		TestScene.Do("wait 0.1");
@@ -192,10 +193,10 @@ public class ViewsTests {
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(GameObject.FindObjectOfType<AutoPauser>().pauseView.gameObject.activeSelf);
 
-		SlideboyPrefs.passedTutorialLevel = true;
-		TestScene.Do("click EnterHeroSelect", "wait 1", "click HeroButton", "wait 1", "click StartLevels", "wait 3");
-		Assert.Equal(ViewNames.PLATFORMER, Switcher.ActiveView());
-		TestScene.Do("click PauseButton", "wait 0.1");
+		// A run plays: Movies shows the pause button.
+		Switcher.SwitchView(ViewNames.PLATFORMER);
+		Movies.Instance.ShowPause(true);
+		TestScene.Do("wait 0.5", "click PauseButton", "wait 0.1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("text PauseLabel: PAUSED", Host.Show());
 		TestScene.Do("click ResumeButton", "wait 0.5");

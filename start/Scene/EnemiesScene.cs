@@ -2,7 +2,6 @@
 // prefab of its own, and a chunk description of each in HazardChunks), the hurry-uppers with their warning and
 // javelins, the "go" sign, the chaser with its danger displays, the tremors, and buttons in the PLATFORMER part
 // that run the chaser's and the enemies' commands (ChaserOn, ChaserOff, CollectEnemies).
-#if ENEMIES
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -298,15 +297,6 @@ public static class EnemiesScene {
 			chunk.hurryUpperName = JavelinsPrefab;
 			HazardChunks.Add(chunk);
 		}
-		// Each level carries the enemy and its flavour's hazards; the TEST cheat's level carries them all.
-		string[][] hazards = { new[] { "Jungle", "Spikes" }, new[] { "TemplePillar", "Temple" }, new[] { "Icicle", "Mountain", "LavaRocks" },
-			new[] { "CastleSaws" }, new[] { "Tomb", "Spikes" } };
-		foreach (var level in Chunks.Instance.levels)
-			level.chunks = level.chunks.Concat(HazardChunks.Where(c => c.name == "Enemy" || hazards[(int)level.flavor].Contains(c.name))).ToArray();
-		var test = UnityEngine.Object.Instantiate(Chunks.Instance.levels[0]);
-		test.name = "Hazards";
-		test.chunks = HazardChunks.ToArray();
-		Cheats.Instance.testLevel = test;
 	}
 
 	// A ground segment prefab of the given width, registered as Segments/<name>; hazards go under it.
@@ -400,9 +390,3 @@ public static class EnemiesScene {
 		return t;
 	}
 }
-#else
-public static class EnemiesScene {
-	public static void Build() {
-	}
-}
-#endif

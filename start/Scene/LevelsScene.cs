@@ -1,7 +1,8 @@
 // The scene's objects for issue 7 (blank art): Levels and Chunks with the level data (a level description per
 // flavour, the corridor, their chunk descriptions and segment sets), the fillers, special effects and relics, the
 // pooled prefabs they ask for, and the buttons PlayLevels (StartLevels + ChunksActivator), DropRelics and
-// StopLevels; the label LevelInfo shows the level built. The older map generation builds its map far below.
+// StopLevels (ChunksActivator + HurryUpperStopCommand); the label LevelInfo shows the level built. The older
+// map generation builds its map far below.
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -55,7 +56,10 @@ public static class LevelsScene {
 		activate.doActivate = true;
 		activate.order = 1;
 		Button("DropRelics", root, typeof(DropRelicsCommand));
-		Button("StopLevels", root, typeof(ChunksActivator));
+		// The level torn down, its hurry-uppers stopped with it.
+		var stop = Button("StopLevels", root, typeof(CommandSet));
+		Scene.Add("DeactivateChunks", stop.transform, typeof(ChunksActivator));
+		Scene.Add("StopHurryUppers", stop.transform, typeof(HurryUpperStopCommand));
 		Scene.Add("LevelInfo", root.transform, typeof(RectTransform), typeof(Text), typeof(LevelLabel));
 
 		// The older map generation: a start chunk, random chunks and an end chunk, built when the map is enabled.

@@ -1,10 +1,11 @@
 // The scene's objects for issue 9 (blank art): Fail with the bodies' prefabs and their container; the
-// respawn marker (RespawnPoint, HeroRespawn on the hero); the continue offer over the PLATFORMER part
-// (ContinueCoins, ContinueAd, ContinueNo) and TryAgain with its commands; EndGame and ForfeitGame with
-// theirs (the back key forfeits in the PLATFORMER part, PauseForfeit on the pause view); the GAME_OVER part's results
-// (BestText, RelicsSummary, AchievementPanel, GameOverOk) and SumUpGameResults; LastDisplay with its
-// marker prefab; NextLevel with its sets (NextLevelButton and CorridorButton in the NEXT_LEVEL part), the
-// level end's LevelTrigger; SavedLevel with its popup (SaveLevel, SkipSave).
+// respawn marker (RespawnPoint, HeroRespawn on the hero); the run's steps added to the start of the levels;
+// the continue offer over the PLATFORMER part (ContinueCoins, ContinueAd, ContinueNo) and TryAgain's
+// commands; EndGame and ForfeitGame with theirs (the back key, ForfeitKey, forfeits while playing;
+// PauseForfeit on the pause view); the GAME_OVER part's results (BestText, RelicsSummary, AchievementPanel,
+// GameOverOk) and SumUpGameResults; LastDisplay with its marker prefab; NextLevel with its sets
+// (NextLevelButton and CorridorButton in the NEXT_LEVEL part, PlayEndMovie in the PLATFORMER part);
+// SavedLevel with its popup (SaveLevel, SkipSave), offered by a SavedLevelTrigger in the level's end.
 using System;
 using System.Linq;
 using Spine.Unity;
@@ -43,7 +44,7 @@ public static class ResultsScene {
 		Step<LastDisplayActivator>(run, 2).doActivate = true;
 		HeroOn(run, 3, hero);
 
-		// The run's end: coins saved, the level and its runners stopped.
+		// The run's end: coins saved, the marker, hurry-uppers and chaser stopped.
 		var end = Scene.Add("EndGame", root, typeof(EndGame)).GetComponent<EndGame>();
 		end.endGameCommands = Set("EndGameCommands", end.transform);
 		Step<CoinsActivator>(end.endGameCommands, 0);
@@ -93,8 +94,7 @@ public static class ResultsScene {
 		var back = Scene.Add("ForfeitKey", platformer, typeof(ForfeitGameCommand), typeof(AtvCommand));
 		back.GetComponent<AtvCommand>().command = back.GetComponent<ForfeitGameCommand>();
 		var pause = platformer.GetComponentInChildren<PauseView>(true);
-		if (pause != null) // TODO: issue 3 pause view
-		Button("PauseForfeit", pause.transform, () => { pause.Forfeit(); sumUp.SumUp(); });
+		Button("PauseForfeit", pause.transform, () => { sumUp.SumUp(); pause.Forfeit(); });
 
 		// Where the last run ended, marked on the next runs.
 		var last = Scene.Add("LastDisplay", root, typeof(LastDisplay)).GetComponent<LastDisplay>();
@@ -106,6 +106,7 @@ public static class ResultsScene {
 		disappear.marker = Scene.Add("Marker", marker.transform, typeof(SpriteRenderer), typeof(LastDisplayHeroHead)).transform;
 		disappear.marker.GetComponent<LastDisplayHeroHead>().sprite = disappear.marker.GetComponent<SpriteRenderer>();
 		disappear.line = Scene.Add("Line", marker.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		marker.SetActive(false);
 		Resources.Register(last.lastPrefabName, marker);
 
 		// The next level and the corridor before it; the level saved for the next start.
