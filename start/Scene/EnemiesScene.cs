@@ -119,7 +119,7 @@ public static class EnemiesScene {
 		return go;
 	}
 
-	// The chaser, its prefab and its danger bar (a PLATFORMER view part).
+	// The chaser and its prefab, which carries its danger bar.
 	static void BuildChaser(Transform root) {
 		var chaser = Scene.Add("Chaser", root, typeof(Chaser)).GetComponent<Chaser>();
 		chaser.chaserContainer = Scene.Add("ChaserContainer", root);
@@ -139,7 +139,7 @@ public static class EnemiesScene {
 		go.GetComponent<ChaserKill>().killDistance = 0.5f;
 		Prefab(ChaserPrefab, go);
 
-		var bar = Scene.Add("ChaserBar", ViewsScene.Part(ViewNames.PLATFORMER), typeof(ChaserDistanceDisplay), typeof(ChaserDangerBarAnimation));
+		var bar = Scene.Add("ChaserBar", go.transform, typeof(ChaserDistanceDisplay), typeof(ChaserDangerBarAnimation));
 		bar.GetComponent<ChaserDistanceDisplay>().fill = Scene.Add("ChaserFill", bar.transform, typeof(Image)).GetComponent<Image>();
 		var danger = bar.GetComponent<ChaserDangerBarAnimation>();
 		danger.dangerTreshold = 0.3f;
@@ -297,6 +297,11 @@ public static class EnemiesScene {
 			chunk.hurryUpperName = JavelinsPrefab;
 			HazardChunks.Add(chunk);
 		}
+		// Each level carries the enemy and its flavour's hazards.
+		string[][] hazards = { new[] { "Jungle", "Spikes" }, new[] { "TemplePillar", "Temple" }, new[] { "Icicle", "Mountain", "LavaRocks" },
+			new[] { "CastleSaws" }, new[] { "Tomb", "Spikes" } };
+		foreach (var level in Chunks.Instance.levels)
+			level.chunks = level.chunks.Concat(HazardChunks.Where(c => c.name == "Enemy" || hazards[(int)level.flavor].Contains(c.name))).ToArray();
 	}
 
 	// A ground segment prefab of the given width, registered as Segments/<name>; hazards go under it.

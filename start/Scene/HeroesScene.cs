@@ -7,6 +7,7 @@ public static class HeroesScene {
 	public static void Build() {
 		BuildHeroesAndCoins();
 		BuildHeroSelect();
+		BuildHeroDisplays();
 	}
 
 	// Heroes and their achievements, coins, sounds and music (issue 4).
@@ -379,5 +380,65 @@ public static class HeroesScene {
 		unpackView.buttons = (RectTransform)Scene.Add("UnpackButtons", unpackView.transform, typeof(RectTransform)).transform;
 		Click("UnpackButton", unpackView.buttons, unpackView.Unpack);
 		Click("UnpackBack", unpackView.buttons, () => ViewSwitcher.Instance.Back());
+	}
+
+	// The hero displays that nothing else calls: the highlighted hero's goals and the hero count (HERO_SELECT),
+	// random heads on the unpack button (MENU), the world and difficulty as a level opens and the steering bar's
+	// look per hero level, shrunk while a movie moves the hero (PLATFORMER), the level-up that pauses the run.
+	public static void BuildHeroDisplays() {
+		T Part<T>(string name, Transform parent) where T : Component => Scene.Add(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>();
+		Text Label(string name, Transform parent) => Part<Text>(name, parent);
+		var select = ViewsScene.Part(ViewNames.HERO_SELECT);
+		var goals = Part<SelectedHeroAchievements>("SelectedHeroGoals", select);
+		goals.selectItem = select.GetComponentInChildren<SelectItem>(true);
+		goals.achievementViews = new[] { AchievementView(goals.transform, "HeroGoal1"), AchievementView(goals.transform, "HeroGoal2"), AchievementView(goals.transform, "HeroGoal3") };
+		foreach (var view in goals.achievementViews) view.isLive = view.doAnimations = false;
+		goals.background = Part<SVGImporter.SVGImage>("GoalsBackground", goals.transform);
+		goals.relic = Part<SVGImporter.SVGImage>("GoalsRelic", goals.transform);
+		goals.text = Label("GoalsText", goals.transform);
+		goals.completeToLvlUpTranslation = new TranslableString { value = "COMPLETE TO LEVEL UP" };
+		goals.levelMaxTranslation = new TranslableString { value = "LEVEL MAX" };
+		goals.emblemUnlockedTranslation = new TranslableString { value = "EMBLEM UNLOCKED" };
+		goals.enabledTextColor = Color.white;
+		goals.disabledTextColor = Color.gray;
+		var count = Part<HeroCountDisplay>("HeroCount", select);
+		count.heroCount = count.gameObject.AddComponent<Text>();
+
+		var head = Part<RandomHeadAnimation>("RandomHead", ViewsScene.Part(ViewNames.MENU).Find("EnterUnlocking"));
+		head.headImage = head.gameObject.AddComponent<Image>();
+		head.updateRate = 0.25f;
+
+		var platformer = ViewsScene.Part(ViewNames.PLATFORMER);
+		var world = Part<StartLevelDisplay>("StartLevel", platformer);
+		world.display = world.gameObject.AddComponent<Text>();
+		world.worldTranslation = new TranslableString { value = "WORLD" };
+		var difficulty = Part<StartDifficultyDisplay>("StartDifficulty", platformer);
+		difficulty.display = difficulty.gameObject.AddComponent<Text>();
+		difficulty.difficultyNames = new List<TranslableString>();
+		foreach (string name in System.Enum.GetNames(typeof(HeroDifficulty))) difficulty.difficultyNames.Add(new TranslableString { value = name });
+
+		var slider = Part<HeroSliderFlavorSet>("HeroSlider", platformer);
+		slider.bar = Part<Image>("HeroSliderBar", slider.transform);
+		slider.handle = Part<SVGImporter.SVGImage>("HeroSliderHandle", slider.transform);
+		slider.bars = new Sprite[HeroData.maxLevel];
+		for (int i = 0; i < slider.bars.Length; i++) slider.bars[i] = new Sprite { name = "SliderBar" + (i + 1) };
+		var fader = slider.gameObject.AddComponent<HeroSliderFaderSet>();
+		fader.fader = (RectTransform)slider.transform;
+		fader.standardScale = 1;
+
+		// The level-up shown by AchievementsInGameUpdate: LevelUpOk hides it again.
+		var levelUp = UnityEngine.Object.FindObjectOfType<AchievementsInGameUpdate>().levelUpAnimation;
+		var cheer = levelUp.AddComponent<HeroLevelUpGuiAnimationTimeScale>();
+		cheer.skeleton = Part<Spine.Unity.SkeletonGraphic>("LevelUpHero", levelUp.transform);
+		cheer.skeletonTransform = (RectTransform)cheer.skeleton.transform;
+		cheer.levelUpTransform = (RectTransform)Label("LevelUpText", levelUp.transform).transform;
+		cheer.levelUpTransform.GetComponent<Text>().text = "LEVEL UP!";
+		cheer.idleAnim = "idle";
+		cheer.hoorayAnim = "hooray";
+		cheer.entryDuration = 0.5f;
+		cheer.jumpDuration = 1;
+		cheer.transitionMoment = 0.5f;
+		cheer.animationSmoothing = new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(1, 1, 1, 1));
+		Part<Button>("LevelUpOk", levelUp.transform).onClick.AddListener(() => levelUp.SetActive(false));
 	}
 }
