@@ -26,11 +26,11 @@ public class HeroDisplaysTests {
 
 		// Scrolled on to a hero marked with a relic, the goals hide; then to a locked hero, the panel folds flat, greyed.
 		Heroes.Instance.heroes[1].MarkWithRelic(0);
-		const string flick = "down HeroCarousel 0.5\ndrag HeroCarousel 0.3\nup HeroCarousel\nwait 3";
-		TestScene.Do(flick.Split('\n'));
+		string[] flick = { "down HeroCarousel 0.5", "drag HeroCarousel 0.3", "up HeroCarousel", "wait 3" };
+		TestScene.Do(flick);
 		Assert.Equal(1, goals.transform.localScale.y);
 		Assert.All(goals.achievementViews, v => Assert.False(v.gameObject.activeSelf));
-		TestScene.Do(flick.Split('\n'));
+		TestScene.Do(flick);
 		Assert.Equal(0, goals.transform.localScale.y);
 		Assert.Equal(Color.gray, Text("GoalsText").color);
 		Assert.Empty(Debug.errors);

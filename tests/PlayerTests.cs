@@ -72,10 +72,10 @@ public class PlayerTests {
 	[Fact]
 	public void TheButtonsSteerTheHeroUpAWallAndOffIt() {
 		TestScene.Build();
-		TestScene.Do("click UseButtons", "wait 2.5");
+		TestScene.Do("click UseButtons", "click Left", "wait 2.5");
 		var hero = Hero();
-		Assert.True(hero.controller.collisions.right);
-		Assert.Equal(14f - 0.25f, X(), 3);
+		Assert.True(hero.controller.collisions.left);
+		Assert.Equal(-6f + 0.25f, X(), 3);
 
 		TestScene.Do("click Jump", "wait 0.6");
 		Assert.True(hero.wallSliding);
@@ -86,13 +86,13 @@ public class PlayerTests {
 		float y = Y();
 		TestScene.Do("click Jump", "wait 0.05");
 		Assert.True(Y() < y);
-		TestScene.Do("click Left", "wait 0.05", "click Jump", "wait 0.05");
+		TestScene.Do("click Right", "wait 0.05", "click Jump", "wait 0.05");
 		Assert.False(hero.wallSliding);
-		Assert.Equal(-hero.wallJumpOff.x, hero.velocity.x);
+		Assert.Equal(hero.wallJumpOff.x, hero.velocity.x);
 		Assert.True(hero.velocity.y > 0);
 		TestScene.Do("wait 1.5");
 		Assert.True(hero.controller.collisions.below);
-		Assert.True(X() < 11);
+		Assert.True(X() > -3);
 	}
 
 	[Fact]

@@ -9,6 +9,8 @@ public static class TestScene {
 	public static string Build(string dataDir = null) {
 		dataDir ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		// The same random numbers in every run, so a level's layout does not vary between runs.
+		UnityEngine.Random.InitState(7);
 		Scene.Build();
 		return dataDir;
 	}

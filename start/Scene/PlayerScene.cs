@@ -10,8 +10,9 @@ public static class PlayerScene {
 	public static void Build() {
 		var root = Scene.Add("Platformer", null).transform;
 		int ground = LayerMask.NameToLayer("Ground");
-		Box("Floor", root, new Vector2(20, -0.5f), new Vector2(50, 1), ground);
-		Box("Wall", root, new Vector2(14.5f, 3), new Vector2(1, 6), ground);
+		// Left of the start, out of the level's way.
+		Box("Floor", root, new Vector2(3, -0.5f), new Vector2(26, 1), ground);
+		Box("Wall", root, new Vector2(-6.5f, 3), new Vector2(1, 6), ground);
 
 		var hero = Scene.Add("Hero", root, typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(Controller2D), typeof(Player), typeof(PlayerMetersUpdater));
 		hero.tag = "Player";
