@@ -187,4 +187,19 @@ public class HeroSelectTests {
 		Assert.DoesNotContain("runventure_top_run", printed);
 		Assert.DoesNotContain("runventure_level_max", printed);
 	}
+
+	[Fact]
+	public void PickingAHeroInTheGridHighlightsItOnceInTheCarousel() {
+		OpenHeroSelect();
+		TestScene.Do("click HeroGridButton", "wait 1");
+		Assert.Equal(ViewNames.HERO_GRID, View());
+		Assert.True(GameObject.Find("GridCell2").GetComponent<MultiHeroItemView>().padlock.activeSelf);
+		Assert.False(GameObject.Find("GridCell1").GetComponent<MultiHeroItemView>().padlock.activeSelf);
+		Assert.False(GameObject.Find("GridCell4").GetComponent<MultiHeroItemView>().container.activeSelf);
+		TestScene.Do("click GridCell2", "wait 1");
+		Assert.Equal(ViewNames.HERO_SELECT, View());
+		Assert.Equal(Hero("Monk"), Highlighted());
+		TestScene.Do("click HeroGridButton", "wait 1", "click HeroGridBack", "wait 1");
+		Assert.Equal(Hero("Scout"), Highlighted());
+	}
 }

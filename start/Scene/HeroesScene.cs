@@ -283,6 +283,51 @@ public static class HeroesScene {
 			bar.badgeNa = new Sprite { name = "BadgeNa" };
 		}
 
+		// HERO_GRID: pages of twelve cells, one a hero, scrolled by HeroGridPages and snapped to a page; picking a
+		// cell highlights its hero once in the carousel, back in HERO_SELECT.
+		var grid = ViewsScene.Part(ViewNames.HERO_GRID);
+		Click("HeroGridButton", view, () => ViewSwitcher.Instance.SwitchView(ViewNames.HERO_GRID));
+		var pages = Part<SelectItem>("HeroGridPages", grid);
+		var pagesRect = (RectTransform)pages.transform;
+		pagesRect.sizeDelta = new Vector2(300, 300);
+		pages.scroll = pages.gameObject.AddComponent<ScrollRect>();
+		// Two pages at least: the locator divides by the scroll range.
+		int pageCount = Mathf.Max(2, (heroData.Length + 11) / 12);
+		pages.items = pages.scroll.content = (RectTransform)Scene.Add("HeroGridItems", pagesRect, typeof(RectTransform)).transform;
+		pages.items.sizeDelta = new Vector2(300 * pageCount, 300);
+		pages.rectLocator = pages.gameObject.AddComponent<ScrollRectLocator>();
+		pages.rectLocator.contentTransform = pages.items;
+		pages.rectLocator.scrollRectTransform = pagesRect;
+		pages.centerCompare = Scene.Add("HeroGridCenter", pagesRect).transform;
+		pages.centerCompare.localPosition = new Vector3(150, 0);
+		pages.highlightAtVelocity = 100;
+		pages.gameObject.AddComponent<MultiHeroHighlightItem>().selector = pages;
+		for (int p = 0; p < pageCount; p++) {
+			var page = Scene.Add("HeroGridPage" + p, pages.items, typeof(RectTransform));
+			page.transform.localPosition = new Vector3(150 + 300 * p, 0);
+			for (int i = 0; i < 12; i++) {
+				var cell = Part<MultiHeroItemView>("GridCell" + (p * 12 + i), page.transform);
+				cell.gameObject.AddComponent<Button>().onClick.AddListener(cell.ShowHero);
+				cell.heroOffset = p * 12;
+				cell.container = Scene.Add("CellContainer", cell.transform);
+				cell.spine = Part<Spine.Unity.SkeletonGraphic>("CellSpine", cell.container.transform);
+				cell.badge = Part<Image>("CellBadge", cell.container.transform);
+				cell.padlock = Scene.Add("CellPadlock", cell.container.transform);
+				cell.lvlMaxBadge = Scene.Add("CellLevelMax", cell.container.transform);
+				cell.lvlMaxBg = Scene.Add("CellLevelMaxBackground", cell.container.transform);
+				cell.progressContainer = Scene.Add("CellProgress", cell.container.transform);
+				cell.achievementsCountBg = Scene.Add("CellCountBackground", cell.progressContainer.transform);
+				cell.achievementsCount = Label("CellCount", cell.achievementsCountBg.transform, "");
+				cell.relicEmblem = Scene.Add("CellRelicEmblem", cell.container.transform);
+				cell.relicImage = Part<SVGImporter.SVGImage>("CellRelic", cell.container.transform);
+				cell.badges = new[] { new Sprite { name = "Badge1" }, new Sprite { name = "Badge2" }, new Sprite { name = "Badge3" } };
+				cell.naBadge = new Sprite { name = "BadgeNa" };
+				cell.lockedMat = locked;
+				cell.unlockMat = unlocked;
+			}
+		}
+		Click("HeroGridBack", grid, () => ViewSwitcher.Instance.Back());
+
 		// The highlighted hero's widgets: arrows, difficulty stars, the main button, buy-all, the offer.
 		var arrows = Part<HeroSelectArrowDisplayHighlightHero>("HeroArrows", view);
 		arrows.selectItem = select;
