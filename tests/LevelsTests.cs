@@ -30,6 +30,8 @@ public class LevelsTests {
 		Assert.True(chunks.finishedMakingLevel);
 		Assert.Equal(built.Count, chunks.fillers.GetComponentsInChildren<GroundFiller>().Length);
 		Assert.Single(chunks.backgroundContainer.GetComponentsInChildren<ParallaxLayer>());
+		// The camera may follow the hero to the level's end.
+		Assert.Equal(built.Last().end.position.x - 6, CamControl.Instance.maxX, 3);
 
 		TestScene.Do("click DropRelics", "wait 0.1");
 		var relics = Relics.Instance.relicContainer.GetComponentsInChildren<Relic>();

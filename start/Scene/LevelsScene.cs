@@ -133,6 +133,8 @@ public static class LevelsScene {
 		Ground(end.gameObject, new Vector3(6, 0), 12);
 		var trigger = Add(end.gameObject, "LevelTrigger", new Vector3(8, 2), typeof(BoxCollider2D), typeof(LevelTrigger));
 		trigger.GetComponent<LevelTrigger>().coll = Box(trigger, null, new Vector2(1, 4), Vector2.zero, true);
+		// The camera follows the hero up to the level's end.
+		Add(end.gameObject, "CameraMaxPoint", new Vector3(6, 0), typeof(CameraMaxPoint));
 
 		var elevator = Segment<ElevatorSegment>("Segments/Elevator", 0);
 		elevator.wideWidth = 6;
