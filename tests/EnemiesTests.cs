@@ -168,6 +168,22 @@ public class EnemiesTests {
 	}
 
 	[Fact]
+	public void FlamesKillTheHeroInThemOnlyWhileTheyBurn() {
+		TestScene.Build();
+		var flames = Place("Temple", 0).GetComponentInChildren<TempleFlamerControl>().particles[0];
+		Hero.transform.position = new Vector3(1.5f, 0.5f);
+		TestScene.Do("wait 0.1");
+		Assert.True(flames.isPlaying);
+		TestScene.Do("wait 1.5");
+		Assert.False(flames.isPlaying);
+		Hero.transform.position = new Vector3(3, 0.5f);
+		TestScene.Do("wait 0.5");
+		Assert.False(Fail.Instance.isFinished);
+		TestScene.Do("wait 1.5");
+		Assert.True(Fail.Instance.isFinished);
+	}
+
+	[Fact]
 	public void FallingPillarShakesTheCameraAndCrushesWhatIsUnderIt() {
 		TestScene.Build();
 		var camera = Camera.main.transform;

@@ -79,6 +79,7 @@ namespace UnityEngine {
 			touching = now;
 			foreach (var p in now) Send(p.Value, before.ContainsKey(p.Key) ? "Stay" : "Enter");
 			foreach (var p in before) if (!now.ContainsKey(p.Key)) Send(p.Value, "Exit");
+			foreach (var particles in Object.FindObjectsOfType<ParticleSystem>()) particles.Collide(all);
 		}
 
 		static void Send(Contact c, string phase) {
