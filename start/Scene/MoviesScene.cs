@@ -127,8 +127,8 @@ public static class MoviesScene {
 			Attach(false),
 			Cam(false),
 			new SwitchScreenPlayMakerAction { toView = ViewNames.NEXT_LEVEL });
-		Button("HeliLand", root, movies.PlayStartLevelHeliLand);
-		Button("HeliTakeoff", root, movies.PlayHeliTakeoff);
+		Scene.Button("HeliLand", root, movies.PlayStartLevelHeliLand);
+		Scene.Button("HeliTakeoff", root, movies.PlayHeliTakeoff);
 		Scene.Add("MovieState", root, typeof(Text), typeof(MovieState));
 
 		var tutorials = Scene.Add("Tutorials", root, typeof(Tutorials)).GetComponent<Tutorials>();
@@ -177,8 +177,6 @@ public static class MoviesScene {
 		spawner.GetComponent<PortalSpawner>().isEnterance = entrance;
 	}
 
-	static void Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick) =>
-		Scene.Add(name, parent, typeof(Button)).GetComponent<Button>().onClick.AddListener(onClick);
 }
 
 // The host's picture of the movies: who drives the hero, where the helicopter is, the bars, the pause button.

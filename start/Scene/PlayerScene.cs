@@ -67,12 +67,12 @@ public static class PlayerScene {
 		var alt = Scene.Add("AltControls", controls.transform, typeof(PlayerControlAltTouchHandler), typeof(PlayerControlCanvasGroupInteraction));
 		var buttons = alt.GetComponent<PlayerControlAltTouchHandler>();
 		Interaction(alt, buttons, group);
-		Button("Left", alt.transform, buttons.GoingLeft);
-		Button("Right", alt.transform, buttons.GoingRight);
-		Button("Jump", alt.transform, buttons.Jumpo);
+		Scene.Button("Left", alt.transform, buttons.GoingLeft);
+		Scene.Button("Right", alt.transform, buttons.GoingRight);
+		Scene.Button("Jump", alt.transform, buttons.Jumpo);
 		alt.SetActive(false);
-		Button("UseButtons", controls.transform, () => { slider.SetActive(false); alt.SetActive(true); });
-		Button("UseSlider", controls.transform, () => { alt.SetActive(false); slider.SetActive(true); });
+		Scene.Button("UseButtons", controls.transform, () => { slider.SetActive(false); alt.SetActive(true); });
+		Scene.Button("UseSlider", controls.transform, () => { alt.SetActive(false); slider.SetActive(true); });
 
 		// The jump arc: dots along where a release would send the hero.
 		var trajectory = Scene.Add("Trajectory", root, typeof(TrajectoryDrawer)).GetComponent<TrajectoryDrawer>();
@@ -157,10 +157,6 @@ public static class PlayerScene {
 		var interaction = go.GetComponent<PlayerControlCanvasGroupInteraction>();
 		interaction.playerControl = handler;
 		interaction.group = group;
-	}
-
-	static void Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick) {
-		Scene.Add(name, parent, typeof(Button)).GetComponent<Button>().onClick.AddListener(onClick);
 	}
 
 	// The host's picture of the hero: its place, what it does, where the camera looks and how many arc dots show.

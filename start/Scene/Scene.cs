@@ -25,4 +25,11 @@ public static class Scene {
 		if (parent != null) go.transform.SetParent(parent, false);
 		return go;
 	}
+
+	// A button that the host reaches with `click NAME`.
+	public static GameObject Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick) {
+		var go = Add(name, parent, typeof(UnityEngine.UI.Button));
+		go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(onClick);
+		return go;
+	}
 }
