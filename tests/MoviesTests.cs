@@ -10,7 +10,7 @@ public class MoviesTests {
 	static GameObject Named(string name) => GameObject.Find(name);
 
 	// The player picks the first hero (the tutorial's) and the level is built: the level's start movie begins.
-	static void StartRun() => TestScene.Do("wait 0.1", "click EnterHeroSelect", "wait 0.5", "click HeroButton", "wait 0.5", "click PlayLevels", "wait 0.1");
+	static void StartRun() => TestScene.StartRun();
 
 	[Fact]
 	public void TheLevelStartsWithTheHeroWalkingOutOfTheCave() {
