@@ -1,6 +1,6 @@
 using UnityEngine;
  
-public class EnterView : Command 
+public class EnterView : OrderedCommand 
 {
 	[Header("Params")]
 	public ViewNames viewToEnter;

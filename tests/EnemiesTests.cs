@@ -19,7 +19,7 @@ public class EnemiesTests {
 		Cheats.Instance.levelsToGenerate = LevelsToGenerate.TEST;
 		Cheats.Instance.testLevel = Object.Instantiate(Chunks.Instance.levels[0]);
 		Cheats.Instance.testLevel.chunks = EnemiesScene.HazardChunks.Where(c => chunks.Contains(c.name)).ToArray();
-		TestScene.Do("click PlayLevels", "wait 0.1");
+		TestScene.StartRun();
 		// The start movie walks the hero in first.
 		for (int i = 0; i < 100 && HeroMovieControl.Instance.controlledByMovie; i++) TestScene.Do("wait 0.1");
 		Assert.False(HeroMovieControl.Instance.controlledByMovie);
@@ -29,7 +29,7 @@ public class EnemiesTests {
 	public void LingeringOnAChunkBringsTheWarningAndJavelinsUntilStopped() {
 		TestScene.Build();
 		StartLevel("Spikes");
-		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
+		Chaser.Instance.Deactivate();
 		Cheats.Instance.invulnerability = true;
 		var chunk = Chunks.Instance.chunks[1];
 		Hero.transform.position = chunk.begin.position + new Vector3(1, 0.5f);
@@ -83,23 +83,25 @@ public class EnemiesTests {
 	[Fact]
 	public void ChaserFollowsTheTrailAndKillsAtItsKillDistance() {
 		TestScene.Build();
+		// On from the run's start: it comes from behind while the hero stands, its bar and warning following.
 		StartLevel("Spikes");
-		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
-		Hero.transform.position = new Vector3(1, 0.5f);
-		TestScene.Do("click ChaserOn");
-		TestScene.Do("wait 2");
 		var chaser = Chaser.Instance.chaserObject;
-		Assert.InRange(chaser.transform.position.x, -9f, -6f);
+		Assert.True(chaser.activeSelf);
+		Assert.InRange(chaser.transform.position.x, -9f, Hero.transform.position.x - 2);
 		Assert.Equal(Chaser.Instance.ChaserBarFrac(), GameObject.Find("ChaserFill").GetComponent<Image>().fillAmount, 2);
 		Assert.DoesNotContain("DANGER!", Host.Show());
-		Assert.False(Fail.Instance.isFinished);
-		TestScene.Do("wait 2");
-		Assert.Contains("text ChaserDangerText: DANGER!", Host.Show());
-		TestScene.Do("wait 2");
+		bool danger = false;
+		for (int i = 0; i < 100 && !Fail.Instance.isFinished; i++) {
+			TestScene.Do("wait 0.1");
+			danger |= Host.Show().Contains("text ChaserDangerText: DANGER!");
+		}
+		Assert.True(danger);
 		Assert.True(Fail.Instance.isFinished);
 		Assert.True(Vector3.Distance(chaser.transform.position, Hero.transform.position) <= 0.5f);
 
-		TestScene.Do("click ChaserOff");
+		// The run's end stops it.
+		TestScene.Do("wait 1.5");
+		Assert.Equal(ViewNames.GAME_OVER, ViewSwitcher.Instance.ActiveView());
 		Assert.False(chaser.activeSelf);
 		Assert.False(Chaser.Instance.isWorking);
 		Assert.Empty(Debug.errors);

@@ -53,7 +53,7 @@ public class HeroDisplaysTests {
 	[Fact]
 	public void ALevelOpensWithItsWorldAndTheDifficultyThenFades() {
 		TestScene.Build();
-		TestScene.Do("click PlayLevels", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 0.5");
+		TestScene.Do("click EnterHeroSelect", "wait 1", "click HeroButton", "wait 0.5");
 		Assert.Equal("WORLD 1", Text("StartLevel").text);
 		Assert.Equal("BRUTAL", Text("StartDifficulty").text);
 		TestScene.Do("wait 2");

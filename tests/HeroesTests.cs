@@ -21,6 +21,25 @@ public class HeroesTests {
 
 	static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
+	// A run started by the player on the hero button (the tutorial level passed), the chaser kept away, until
+	// the start movie gives the hero to the player.
+	static void Run() {
+		SlideboyPrefs.passedTutorialLevel = true;
+		TestScene.StartRun();
+		Chaser.Instance.Deactivate();
+		TestScene.Do("wait 2");
+	}
+
+	// Runs right for a while, then dies; the game-over view shows.
+	static float RunAndDie() {
+		TestScene.Do("down Slider 0.9", "wait 1.5", "up Slider");
+		float meters = Levels.Instance.GetMetersRanTotal();
+		Fail.Instance.HasFailed(EndGameMethods.NORMAL_DEAD);
+		TestScene.Do("wait 1.5");
+		Assert.Equal(ViewNames.GAME_OVER, ViewSwitcher.Instance.ActiveView());
+		return meters;
+	}
+
 	[Fact]
 	public void HeroesLoadWithTheFirstTwoUnlockedAndTheChosenHeroReadBack() {
 		string data = TestScene.Build();
@@ -42,7 +61,9 @@ public class HeroesTests {
 	[Fact]
 	public void ACollectedCoinCountsInTheSessionAndTheTotalIsSavedAtTheEnd() {
 		string data = TestScene.Build();
-		TestScene.Do("click AddCoins", "click StartCoins", "wait 0.1");
+		TestScene.Do("click AddCoins");
+		Coins.Instance.StartCoins();
+		TestScene.Do("wait 0.1");
 		var coin = Coin(new Vector3(5, 0));
 		Assert.Contains(coin, Coins.Instance.activeCoins);
 		Player(new Vector3(5, 0));
@@ -58,7 +79,7 @@ public class HeroesTests {
 
 		// The session's coins are saved only when the session ends.
 		Assert.Equal(100, SlideboyPrefs.coins);
-		TestScene.Do("click EndCoins");
+		Coins.Instance.EndCoins();
 		TestScene.Build(data);
 		Assert.Contains("coins 101", Host.Show());
 		Assert.Empty(Debug.errors);
@@ -67,7 +88,7 @@ public class HeroesTests {
 	[Fact]
 	public void ASpecialCoinSendsFiveBonusCoinsAlongAPath() {
 		TestScene.Build();
-		TestScene.Do("click StartCoins");
+		Coins.Instance.StartCoins();
 		var spot = new GameObject("Spot");
 		spot.SetActive(false);
 		var rule = spot.AddComponent<CoinAppearRule>();
@@ -94,7 +115,7 @@ public class HeroesTests {
 	[Fact]
 	public void ACoinGainPaysTheHerosLevelAndNextLevelClearsTheCoins() {
 		TestScene.Build();
-		TestScene.Do("click StartCoins");
+		Coins.Instance.StartCoins();
 		var gain = ObjectPool.Instance.GetObject("Effects/CoinGain");
 		gain.SetActive(true);
 		Assert.Equal("+1", gain.GetComponent<TextMesh>().text);
@@ -104,7 +125,7 @@ public class HeroesTests {
 
 		var a = Coin(new Vector3(3, 0));
 		var b = Coin(new Vector3(6, 0));
-		TestScene.Do("click NextLevelCoins");
+		Coins.Instance.NextLevelCoins();
 		Assert.Empty(Coins.Instance.activeCoins);
 		Assert.True(a.collected && b.collected);
 		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
@@ -129,7 +150,8 @@ public class HeroesTests {
 		var hero = Heroes.Instance.current;
 		// Played once before: the second run meets "play 2 times".
 		hero.achievements.counter.timesPlayed = 1;
-		TestScene.Do("click StartCoins", "click StartAchievements", "wait 1");
+		Run();
+		TestScene.Do("wait 1");
 		var previews = AchievementsInGameUpdate.Instance.beginAchievementsPreview;
 		Assert.All(previews, p => Assert.True(p.gameObject.activeSelf));
 		// The goal met at once previews as done; the open ones show their prizes.
@@ -154,13 +176,36 @@ public class HeroesTests {
 		Assert.Equal(0, hero.achievements.counter.GetCoinsTotal());
 		Assert.Equal(0, hero.achievements.counter.GetMetersTotal());
 
-		TestScene.Do("click EndAchievements", "click EndCoins");
+		// The run ends by the back key: the hero's progress is taken, the live goals stop.
 		var result = Heroes.Instance.ProgressCurrentHero();
+		TestScene.Do("key Cancel", "wait 1");
 		Assert.Equal(2, result.startLevel);
 		Assert.Equal(new[] { AchievementStates.INCOMPLETE, AchievementStates.INCOMPLETE, AchievementStates.INCOMPLETE }, result.achievementStates);
 		TestScene.Build(data);
 		Assert.Equal(2, Heroes.Instance.current.GetHeroLevel());
 		Assert.Equal(1, (int)Heroes.Instance.current.achievements.counter.timesPlayed);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheLiveGoalsFollowEachRunAndCountItsMetersOnce() {
+		TestScene.Build();
+		var hero = Heroes.Instance.current;
+		var playTwice = hero.achievements.achievements[1];
+		Run();
+		float first = RunAndDie();
+		Assert.False(playTwice.completed);
+		TestScene.Do("click GameOverOk", "wait 1");
+
+		// The second run meets "play 2 times" while it plays, and pays.
+		Run();
+		TestScene.Do("wait 1");
+		Assert.True(playTwice.completed);
+		Assert.Equal(10, (int)Coins.Instance.coinsFromIngameAchievements);
+		float second = RunAndDie();
+		TestScene.Do("wait 2");
+		Assert.Equal((int)first + (int)second, (int)hero.achievements.counter.metersTotal);
+		Assert.Equal(2, (int)hero.achievements.counter.timesPlayed);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -249,25 +294,28 @@ public class HeroesTests {
 	}
 
 	[Fact]
-	public void MusicFadesInTheMenuTrackThenTheLevelsAndOut() {
+	public void MusicFadesInTheMenuTrackThenTheLevelsAndOutAtTheRunsEnd() {
 		TestScene.Build();
 		var music = Music.Instance;
-		var level = Chunks.Instance.currentLevel;
-		level.music = new AudioClip { length = 100 };
-		TestScene.Do("click MenuMusic", "wait 0.15");
+		// The menu shows at the start with its music.
 		Assert.Same(music.menuMusic, music.music.clip);
-		Assert.InRange(music.music.volume, 0.1f, 0.35f);
+		Assert.InRange(music.music.volume, 0.01f, 0.35f);
 		TestScene.Do("wait 0.5");
 		Assert.Equal(0.4f, music.music.volume, 3);
 
-		TestScene.Do("click StartMusic", "wait 0.5");
-		Assert.Same(level.music, music.music.clip);
+		Run();
+		TestScene.Do("wait 0.5");
+		Assert.Same(Chunks.Instance.currentLevel.music, music.music.clip);
 		Assert.True(music.music.isPlaying);
 		Assert.False(music.ambient.isPlaying);
-		TestScene.Do("click StopMusic", "wait 0.5");
-		Assert.True(music.music.isPlaying);
+		Fail.Instance.HasFailed(EndGameMethods.NORMAL_DEAD);
+		TestScene.Do("wait 1.5");
+		Assert.Equal(ViewNames.GAME_OVER, ViewSwitcher.Instance.ActiveView());
 		TestScene.Do("wait 0.6");
 		Assert.False(music.music.isPlaying);
 		Assert.Equal(0, music.music.volume);
+		TestScene.Do("click GameOverOk", "wait 0.5");
+		Assert.Same(music.menuMusic, music.music.clip);
+		Assert.True(music.music.isPlaying);
 	}
 }

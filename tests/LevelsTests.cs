@@ -12,7 +12,7 @@ public class LevelsTests {
 	public void StartingTheLevelsLaysChunksEndToEndWithGroundBackgroundAndRelics() {
 		TestScene.Build();
 		SlideboyPrefs.passedTutorialLevel = true;
-		TestScene.Do("click PlayLevels", "wait 0.1");
+		TestScene.StartRun();
 
 		Assert.Equal(1, Levels.Instance.currentLevel);
 		Assert.Same(chunks.levels[0], chunks.currentLevel);
@@ -33,11 +33,13 @@ public class LevelsTests {
 		// The camera may follow the hero to the level's end.
 		Assert.Equal(built.Last().end.position.x - 6, CamControl.Instance.maxX, 3);
 
-		TestScene.Do("click DropRelics", "wait 0.1");
+		// The level's start movie drops its relics; they go back with the level.
 		var relics = Relics.Instance.relicContainer.GetComponentsInChildren<Relic>();
 		Assert.NotEmpty(relics);
 		var range = chunks.RangeForRelicDrop();
 		foreach (var relic in relics) Assert.InRange(relic.transform.position.x, range.min, range.max);
+		TestScene.Do("click StopLevels");
+		Assert.Equal(0, Relics.Instance.relicContainer.transform.childCount);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -45,7 +47,7 @@ public class LevelsTests {
 	public void ALevelIsLaidOutTheSameWayAgainAndStoppingPutsEverythingBack() {
 		TestScene.Build();
 		SlideboyPrefs.passedTutorialLevel = true;
-		TestScene.Do("click PlayLevels", "wait 0.1");
+		TestScene.StartRun();
 		var first = Layout();
 		var segments = chunks.chunks.OfType<CompositeChunk>().SelectMany(c => c.segments).ToList();
 
@@ -56,7 +58,8 @@ public class LevelsTests {
 		Assert.All(segments, s => Assert.Same(ObjectPool.Instance.transform, s.transform.parent));
 		Assert.Equal(0, chunks.fillers.transform.childCount);
 
-		TestScene.Do("click PlayLevels", "wait 0.1");
+		TestScene.Do("key Cancel", "wait 1");
+		TestScene.StartRun();
 		Assert.Equal(first, Layout());
 	}
 
@@ -64,7 +67,7 @@ public class LevelsTests {
 	public void TheFirstLevelOfTheTutorialHeroIsTheTutorialChunk() {
 		TestScene.Build();
 		Assert.Equal(HeroDifficulty.BRUTAL, Heroes.Instance.current.difficulty);
-		TestScene.Do("click PlayLevels", "wait 0.1");
+		TestScene.StartRun();
 		Assert.Equal(new[] { "Start", "Tutorial", "End" }, chunks.chunks.Cast<CompositeChunk>().Select(c => c.description.name));
 	}
 
@@ -119,7 +122,9 @@ public class LevelsTests {
 	[Fact]
 	public void SpecialEffectsComeFromThePoolAndGoBack() {
 		TestScene.Build();
-		TestScene.Do("click PlayLevels", "wait 3");
+		SlideboyPrefs.passedTutorialLevel = true;
+		TestScene.StartRun();
+		TestScene.Do("wait 3");
 		var effects = SpecialEffects.Instance;
 		// The background's spawners have sent fireflies and flyers.
 		Assert.NotEmpty(effects.GetComponentsInChildren<FireFly>());

@@ -66,8 +66,10 @@ public class MoviesTests {
 		Tutorials.Instance.DisableTutorials();
 		StartRun();
 		TestScene.Do("wait 3");
+		// The run's start set again, as after a continue.
 		ContinueGame.Instance.didContinueGame = true;
-		TestScene.Do("click PlayLevels", "wait 0.1");
+		Object.FindObjectOfType<StartLevels>().GetComponentInParent<CommandSet>().Execute();
+		TestScene.Do("wait 0.1");
 		var heli = Movies.helicopterControl;
 		Assert.False(ContinueGame.Instance.didContinueGame);
 		Assert.Same(heli.helicopterAttachPoint, Hero.transform.parent);
@@ -132,7 +134,7 @@ public class MoviesTests {
 		// The countdown (2 s) runs only while the player has control.
 		TestScene.Do("wait 2.5");
 		Assert.Equal(1, Time.timeScale);
-		TestScene.Do("wait 1");
+		TestScene.Do("wait 1.5");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, SlideboyPrefs.tutorialsShownWalking);
 		Assert.Contains("text TutorialText: SLIDE TO WALK", Host.Show());
@@ -166,7 +168,8 @@ public class MoviesTests {
 		Assert.True(tutorials.ShouldShow(TutorialNames.WALKING));
 
 		// Queued while a view switch holds a token, it shows once the switch is over, on the PLATFORMER view only.
-		TestScene.Do("wait 0.1", "click EnterHeroSelect", "wait 0.5", "click HeroButton");
+		TestScene.Do("wait 0.1");
+		ViewSwitcher.Instance.SwitchView(ViewNames.PLATFORMER);
 		tutorials.Show(TutorialNames.WALL_JUMPING);
 		Assert.True(ViewSwitcher.Instance.viewSwitchTokens > 0);
 		TestScene.Do("wait 0.1");

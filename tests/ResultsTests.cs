@@ -13,7 +13,7 @@ public class ResultsTests {
 		SlideboyPrefs.passedTutorialLevel = true;
 		SlideboyPrefs.coins = coins;
 		TestScene.Build(Environment.GetEnvironmentVariable("GAME_DATA_DIR"));
-		TestScene.Do("wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 1", "click PlayLevels", "wait 3");
+		TestScene.Do("wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 3");
 	}
 
 	// Dies where the hero is and waits for the screen to switch.
@@ -62,7 +62,7 @@ public class ResultsTests {
 		Assert.False(ContinueGame.Instance.ShowingContinueInterface());
 		Assert.Equal(ViewNames.GAME_OVER, ViewSwitcher.Instance.ActiveView());
 		Ads.Instance.incentAvailable = true;
-		TestScene.Do("click GameOverOk", "click PlayLevels", "wait 3");
+		TestScene.Do("click GameOverOk", "wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 3");
 		Die();
 		Assert.True(ContinueGame.Instance.ShowingContinueInterface());
 		Assert.Empty(Debug.errors);
@@ -185,7 +185,7 @@ public class ResultsTests {
 	public void TheLastRunIsMarkedWhereItEndedOnTheNextRun() {
 		StartRun();
 		SlideboyPrefs.last = 8;
-		TestScene.Do("key Cancel", "wait 1", "click PlayLevels", "wait 3");
+		TestScene.Do("key Cancel", "wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 3");
 		var marker = LastDisplay.Instance.lastContainer.transform.GetChild(0);
 		// 8 m from the level's respawn point.
 		Assert.Equal(8 + Chunks.Instance.currentLevel.respawnPointLocation.x, marker.position.x, 1);
@@ -215,7 +215,7 @@ public class ResultsTests {
 		Assert.Equal(Chunks.Instance.levels[1], Chunks.Instance.currentLevel);
 
 		// A new start of the levels takes up the saved level.
-		TestScene.Do("key Cancel", "wait 1", "click PlayLevels", "wait 1");
+		TestScene.Do("key Cancel", "wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 1");
 		Assert.Equal(2, Levels.Instance.currentLevel);
 		Assert.Empty(Debug.errors);
 	}

@@ -16,7 +16,7 @@ public static class TestScene {
 	}
 
 	// The player picks the first hero (the tutorial's) and plays: the run starts.
-	public static void StartRun() => Do("wait 0.1", "click EnterHeroSelect", "wait 0.5", "click HeroButton", "wait 0.5", "click PlayLevels", "wait 0.1");
+	public static void StartRun() => Do("wait 0.1", "click EnterHeroSelect", "wait 0.5", "click HeroButton", "wait 0.1");
 
 	public static void Do(params string[] lines) {
 		foreach (var line in lines) Host.Do(line);

@@ -1,7 +1,7 @@
 // The scene's objects for issue 8 (blank art): the enemies with their prefab, the hazards (each in a segment
 // prefab of its own, and a chunk description of each in HazardChunks), the hurry-uppers with their warning and
-// javelins, the "go" sign, the chaser with its danger displays, the tremors, and buttons in the PLATFORMER part
-// that run the chaser's and the enemies' commands (ChaserOn, ChaserOff, CollectEnemies).
+// javelins, the "go" sign, the chaser with its danger displays, the tremors, and a button in the PLATFORMER part
+// that runs the enemies' command that nothing in the game runs (CollectEnemies).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,8 +35,6 @@ public static class EnemiesScene {
 		BuildChaser(root);
 		var view = ViewsScene.Part(ViewNames.PLATFORMER);
 		Button("CollectEnemies", view, typeof(CollectEnemiesCommand));
-		Button("ChaserOn", view, typeof(ChaserActivator)).GetComponent<ChaserActivator>().doActivate = true;
-		Button("ChaserOff", view, typeof(ChaserActivator));
 
 		var hero = UnityEngine.Object.FindObjectOfType<Player>();
 		var fall = hero.gameObject.AddComponent<HeroFallKill>();

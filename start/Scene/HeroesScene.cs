@@ -31,13 +31,10 @@ public static class HeroesScene {
 		Prefab("Coins/Coin", CoinPrefab());
 		Prefab("Effects/CoinGain", CoinGainPrefab());
 
-		// Counters of the coins and the commands that start, end and grant them.
+		// Counters of the coins, and the command that grants them (nothing in the game runs it).
 		Counter(root, "CoinsThisGame", CoinNumberTypes.THIS_GAME);
 		Counter(root, "CoinsTotal", CoinNumberTypes.TOTAL);
 		Counter(root, "CoinsBeforeThisGame", CoinNumberTypes.TOTAL_BEFORE_THIS_GAME);
-		Button<CoinsActivator>(root, "StartCoins").doActivate = true;
-		Button<CoinsActivator>(root, "EndCoins");
-		Button<CoinsNextLevelActivator>(root, "NextLevelCoins");
 		Button<AddCoinsCommand>(root, "AddCoins").toAdd = 100;
 
 		// Sounds and music.
@@ -50,9 +47,9 @@ public static class HeroesScene {
 		music.music = Scene.Add("MusicSource", music.transform, typeof(AudioSource)).GetComponent<AudioSource>();
 		music.ambient = Scene.Add("AmbientSource", music.transform, typeof(AudioSource)).GetComponent<AudioSource>();
 		music.menuMusic = new AudioClip { name = "MenuMusic", length = 60 };
-		Button<PlayRunventureMusicCommand>(root, "MenuMusic");
-		Button<MusicActivator>(root, "StartMusic").startMusic = true;
-		Button<MusicActivator>(root, "StopMusic");
+		// The menu music plays as the menu shows.
+		var menuMusic = Scene.Add("MenuMusic", ViewsScene.Part(ViewNames.MENU), typeof(PlayRunventureMusicCommand), typeof(Shown));
+		menuMusic.GetComponent<Shown>().call = menuMusic.GetComponent<PlayRunventureMusicCommand>().Execute;
 
 		AchievementsInGame(root);
 		Fill<AchievementViewFill>("GUI/Collect Coins Fill");
@@ -76,8 +73,6 @@ public static class HeroesScene {
 		};
 		live.levelUpAnimation = Scene.Add("LevelUp", live.transform);
 		live.levelUpAnimation.SetActive(false);
-		Button<ActivateInGameAchievementsUpdateCommand>(root, "StartAchievements").doActivate = true;
-		Button<ActivateInGameAchievementsUpdateCommand>(root, "EndAchievements");
 	}
 
 	// A hero with two rows of three goals: coins in a run, runs played, meters in a run; then coins
@@ -363,9 +358,6 @@ public static class HeroesScene {
 		button.buttonLike = Svg("ButtonLike");
 		button.buttonPay = Svg("ButtonPay");
 		button.buttonText = Label("HeroPrice", button.transform, "");
-		var play = button.gameObject.AddComponent<EnterView>();
-		play.viewToEnter = ViewNames.PLATFORMER;
-		button.startGameCommand = play;
 
 		var buyAll = Part<BuyAllHeroesHighlightedHero>("BuyAll", view);
 		buyAll.selectItem = select;

@@ -1,8 +1,9 @@
 // The scene's objects for issue 7 (blank art): Levels and Chunks with the level data (a level description per
 // flavour, the corridor, their chunk descriptions and segment sets), the fillers, special effects and relics, the
-// pooled prefabs they ask for, and the buttons PlayLevels (StartLevels + ChunksActivator), DropRelics and
-// StopLevels (ChunksActivator + HurryUpperStopCommand); the label LevelInfo shows the level built. The older
-// map generation builds its map far below.
+// pooled prefabs they ask for; the run's start set (StartLevels + ChunksActivator, then the PLATFORMER view),
+// which the hero button's PLAY runs; the relics' drop, which the level's start movie runs; the button StopLevels
+// (ChunksActivator + HurryUpperStopCommand: nothing in the game tears a level down); the label LevelInfo shows
+// the level built. The older map generation builds its map far below.
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -50,12 +51,17 @@ public static class LevelsScene {
 		relics.relicPrefabName = "Levels/Relic";
 		relics.relicContainer = Scene.Add("RelicContainer", root.transform);
 
-		var start = Button("PlayLevels", root, typeof(CommandSet));
+		// The run's start, which the hero button's PLAY runs: the levels, then the view.
+		var start = Scene.Add("RunStart", root.transform, typeof(CommandSet));
+		ViewsScene.Part(ViewNames.HERO_SELECT).GetComponentInChildren<HeroSelectButtonHighlightedHero>(true).startGameCommand = start.GetComponent<CommandSet>();
 		Scene.Add("StartLevelsStep", start.transform, typeof(StartLevels)).GetComponent<StartLevels>().nextLevels = StartLevelsCommand.START_LEVELS;
 		var activate = Scene.Add("ActivateChunks", start.transform, typeof(ChunksActivator)).GetComponent<ChunksActivator>();
 		activate.doActivate = true;
 		activate.order = 1;
-		Button("DropRelics", root, typeof(DropRelicsCommand));
+		var play = Scene.Add("EnterPlatformer", start.transform, typeof(EnterView)).GetComponent<EnterView>();
+		play.viewToEnter = ViewNames.PLATFORMER;
+		play.order = 4;
+		Scene.Add("DropRelics", root.transform, typeof(DropRelicsCommand));
 		// The level torn down, its hurry-uppers stopped with it.
 		var stop = Button("StopLevels", root, typeof(CommandSet));
 		Scene.Add("DeactivateChunks", stop.transform, typeof(ChunksActivator));
@@ -105,6 +111,7 @@ public static class LevelsScene {
 		level.ingroundDecoNameNoRotate = "Levels/InGroundStone";
 		level.enemyName = "Enemies/Enemy";
 		level.footstep = ScriptableObject.CreateInstance<SoundClip>();
+		level.music = new AudioClip { name = name + "Music", length = 60 };
 		return level;
 	}
 
@@ -135,6 +142,8 @@ public static class LevelsScene {
 		trigger.GetComponent<LevelTrigger>().coll = Box(trigger, null, new Vector2(1, 4), Vector2.zero, true);
 		// The camera follows the hero up to the level's end.
 		Add(end.gameObject, "CameraMaxPoint", new Vector3(6, 0), typeof(CameraMaxPoint));
+		// The level's relics go back to the pool with it.
+		Add(end.gameObject, "RelicsPutBack", Vector3.zero, typeof(Shown)).GetComponent<Shown>().hidden = () => Relics.Instance.relicContainer.PutBackChildren();
 
 		var elevator = Segment<ElevatorSegment>("Segments/Elevator", 0);
 		elevator.wideWidth = 6;
@@ -390,5 +399,15 @@ public class LevelLabel : MonoBehaviour {
 			"level " + Levels.Instance.currentLevel + " " + chunks.currentLevel.name.ToUpper() + ": "
 			+ chunks.chunks.Count + " chunks, " + chunks.chunks.OfType<CompositeChunk>().Sum(c => c.segments.Count) + " segments, length "
 			+ chunks.levelLength.ToString("0.0") + ", relics " + Relics.Instance.relicContainer.transform.childCount;
+	}
+}
+
+// Stands in for the state machine's call of a command (the engine's state machines call methods).
+public class CommandAction : HutongGames.PlayMaker.FsmStateAction {
+	public Command command;
+
+	public override void OnEnter() {
+		command.Execute();
+		Finish();
 	}
 }

@@ -1,5 +1,5 @@
 // The scene's objects for issue 10 (blank art): Movies with one PlayMakerFSM a movie, each holding its
-// "Start Movie" actions; the helicopter (its attach point, its ground point at the respawn point); the hero's
+// "Start Movie" actions (the level's start movies, which begin once the level is built, drop its relics); the helicopter (its attach point, its ground point at the respawn point); the hero's
 // movie control with the switch on the hero; the walks' paths and the entrance portal at the level start
 // (LevelStart), the exit portal and the walk into it in the level's end segment; the portal prefab; the camera
 // bars (Caseton); Tutorials with its view in the PLATFORMER part (TutorialCover, TutorialHand,
@@ -76,7 +76,9 @@ public static class MoviesScene {
 
 		// The level starts: control to the movie, the bars open, the hero walks out of the cave, then "go", the
 		// pause button and control back to the player (releasing the hurry-uppers).
+		var dropRelics = new CommandAction { command = Object.FindObjectOfType<DropRelicsCommand>() };
 		movies.levelCaveMovie = Movie("LevelCaveMovie", movies.transform,
+			dropRelics,
 			ToMovie(true),
 			new CameraFadePlayMakerAction { fadeDuration = 0.5f, doFadeIn = true },
 			new HeroMoviePrepare { forAction = HeroMovieActions.CAVE_WALK_IN },
@@ -95,6 +97,7 @@ public static class MoviesScene {
 		// After a continue: the hero hangs from the helicopter coming down over the ground point, drops, falls
 		// under the player's control and lands; the helicopter leaves.
 		movies.helicopterDropoffMovie = Movie("HelicopterDropoffMovie", movies.transform,
+			dropRelics,
 			new ShowContinueInterfacePlayMakerAction { doShow = false },
 			ToMovie(true),
 			Cam(true),

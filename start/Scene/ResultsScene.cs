@@ -4,7 +4,7 @@
 // commands; EndGame and ForfeitGame with theirs (the back key, ForfeitKey, forfeits while playing;
 // PauseForfeit on the pause view); the GAME_OVER part's results (BestText, RelicsSummary, AchievementPanel,
 // GameOverOk) and SumUpGameResults; LastDisplay with its marker prefab; NextLevel with its sets
-// (NextLevelButton and CorridorButton in the NEXT_LEVEL part, PlayEndMovie in the PLATFORMER part);
+// (NextLevelButton and CorridorButton in the NEXT_LEVEL part);
 // SavedLevel with its popup (SaveLevel, SkipSave), offered by a SavedLevelTrigger in the level's end.
 using System;
 using System.Linq;
@@ -33,21 +33,26 @@ public static class ResultsScene {
 		respawn.respawnPointTransform.position = hero.transform.position;
 		hero.AddComponent<HeroRespawn>().respawnPoint = respawn.respawnPointTransform;
 
-		// The start of the levels also starts the run: the continue offered again, coins, the respawn points
-		// of the level, the last run's marker, the hero back on.
+		// The start of the levels also starts the run: the continue offered again, coins, the live goals, the
+		// respawn points of the level, the last run's marker, the level's music, the chaser, the hero back on.
 		var run = UnityEngine.Object.FindObjectOfType<StartLevels>().GetComponentInParent<CommandSet>();
 		var tryAgain = Step<TryAgain>(run, 0);
 		Step<FailResetCommand>(run, 0);
 		Step<CoinsActivator>(run, 0).doActivate = true;
+		Step<ActivateInGameAchievementsUpdateCommand>(run, 0).doActivate = true;
+		Step<MusicActivator>(run, 2).startMusic = true;
+		Step<ChaserActivator>(run, 2).doActivate = true;
 		Step<ResetRespawnPointsCommand>(run, 2);
 		Step<LevelRespawnPointCommand>(run, 2);
 		Step<LastDisplayActivator>(run, 2).doActivate = true;
 		HeroOn(run, 3, hero);
 
-		// The run's end: coins saved, the marker, hurry-uppers and chaser stopped.
+		// The run's end: coins saved, the marker, live goals, music, hurry-uppers and chaser stopped.
 		var end = Scene.Add("EndGame", root, typeof(EndGame)).GetComponent<EndGame>();
 		end.endGameCommands = Set("EndGameCommands", end.transform);
 		Step<CoinsActivator>(end.endGameCommands, 0);
+		Step<ActivateInGameAchievementsUpdateCommand>(end.endGameCommands, 0);
+		Step<MusicActivator>(end.endGameCommands, 0);
 		Step<LastDisplayActivator>(end.endGameCommands, 0);
 		Step<HurryUpperStopCommand>(end.endGameCommands, 0);
 		Step<ChaserActivator>(end.endGameCommands, 0);
@@ -69,6 +74,7 @@ public static class ResultsScene {
 		var coins = Step<CoinsActivator>(tryAgain.tryAgainCommands, 1);
 		coins.doActivate = coins.fromContinue = true;
 		HeroOn(tryAgain.tryAgainCommands, 2, hero);
+		Step<ChaserActivator>(tryAgain.tryAgainCommands, 2).doActivate = true;
 		Step<FailResetCommand>(tryAgain.tryAgainCommands, 2);
 
 		// Results: the best shown (and overwritten) as the game-over view opens, then the run summed up.
@@ -122,9 +128,11 @@ public static class ResultsScene {
 		Step<StartLevels>(next.levelTransitionCommands, 1).nextLevels = StartLevelsCommand.LEVEL_TRANSITION;
 		LevelSteps(next.levelTransitionCommands);
 		var nextView = ViewsScene.Part(ViewNames.NEXT_LEVEL);
-		Button("NextLevelButton", nextView, null).AddComponent<NextLevelActivator>();
+		// The last level's coins go as the next level starts.
+		var nextButton = Button("NextLevelButton", nextView, null);
+		nextButton.AddComponent<CoinsNextLevelActivator>();
+		nextButton.AddComponent<NextLevelActivator>();
 		Button("CorridorButton", nextView, null).AddComponent<CorridorLevelActivator>();
-		Button("PlayEndMovie", platformer, null).AddComponent<PlayEndMovieCommand>();
 
 		var saved = Scene.Add("SavedLevel", root, typeof(SavedLevel)).GetComponent<SavedLevel>();
 		saved.savePopup = Scene.Add("SavePopup", platformer, typeof(CanvasGroup), typeof(ShowSavedLevelInterface));
@@ -147,10 +155,11 @@ public static class ResultsScene {
 		offerSave.GetComponent<BoxCollider2D>().isTrigger = true;
 	}
 
-	// A level built after another, with its own respawn points.
+	// A level built after another, with its own respawn points and music.
 	static void LevelSteps(CommandSet set) {
 		Step<HurryUpperStopCommand>(set, 0);
 		Step<ChunksActivator>(set, 2).doActivate = true;
+		Step<MusicActivator>(set, 3).startMusic = true;
 		Step<ResetRespawnPointsCommand>(set, 2);
 		Step<LevelRespawnPointCommand>(set, 3);
 	}
@@ -224,19 +233,21 @@ public static class ResultsScene {
 		return step;
 	}
 
-	// A button; without a call given, its click runs the command among its components.
+	// A button; without a call given, its click runs the commands among its components, in their order.
 	static GameObject Button(string name, Transform parent, UnityAction onClick) {
 		var go = Scene.Add(name, parent, typeof(Button));
-		go.GetComponent<Button>().onClick.AddListener(onClick ?? (() => go.GetComponent<Command>().Execute()));
+		go.GetComponent<Button>().onClick.AddListener(onClick ?? (() => { foreach (var c in go.GetComponents<Command>()) c.Execute(); }));
 		return go;
 	}
 
 	static void Label(string name, Transform parent, string text) => Scene.Add(name, parent, typeof(Text)).GetComponent<Text>().text = text;
 }
 
-// Stands in for the calls the scene makes as an object shows (its enable).
+// Stands in for the calls the scene makes as an object shows (its enable) and hides (its disable).
 public class Shown : MonoBehaviour {
-	public Action call;
+	public Action call, hidden;
 
-	void OnEnable() => call();
+	void OnEnable() => call?.Invoke();
+
+	void OnDisable() => hidden?.Invoke();
 }
