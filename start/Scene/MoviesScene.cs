@@ -85,9 +85,12 @@ public static class MoviesScene {
 			new HeroMoviePlayMakerAction { action = HeroMovieActions.CAVE_WALK_IN },
 			new MovieRoutinesAction { gogo = MovieRoutineAction.START, pause = MovieRoutineAction.START },
 			ToMovie(false));
-		// The level ends: the camera stays, the hero walks into the exit cave, the bars close, the next level view.
+		// The level ends: the chaser leaves, the camera stays, the hero walks into the exit cave, the bars close, the
+		// next level view.
+		var chaserOff = Scene.Add("ChaserOffAtLevelEnd", root, typeof(ChaserActivator)).GetComponent<ChaserActivator>();
 		movies.nextLevelMovie = Movie("NextLevelMovie", movies.transform,
 			ToMovie(true),
+			new CommandAction { command = chaserOff },
 			new MovieRoutinesAction { gogo = MovieRoutineAction.STOP, pause = MovieRoutineAction.STOP },
 			Cam(true),
 			new HeroMoviePlayMakerAction { action = HeroMovieActions.WALK_TO_CAVE },

@@ -123,6 +123,8 @@ public static class ResultsScene {
 		next.startLevels = Step<StartLevels>(next.nextLevelCommands, 1);
 		next.startLevels.nextLevels = StartLevelsCommand.NEXT_LEVEL;
 		LevelSteps(next.nextLevelCommands);
+		// The chaser, gone at the level's end, comes back with the next level.
+		Step<ChaserActivator>(next.nextLevelCommands, 3).doActivate = true;
 		next.levelTransitionCommands = Set("LevelTransitionCommands", next.transform);
 		Step<PassTutorialLevelCommand>(next.levelTransitionCommands, 0);
 		Step<StartLevels>(next.levelTransitionCommands, 1).nextLevels = StartLevelsCommand.LEVEL_TRANSITION;
