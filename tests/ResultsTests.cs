@@ -209,7 +209,12 @@ public class ResultsTests {
 
 		Hero.transform.position = end + new Vector3(8, 1);
 		WaitFor(() => ViewSwitcher.Instance.ActiveView() == ViewNames.NEXT_LEVEL, 60);
+		// The chaser leaves with the level and comes back with the next one.
+		Assert.False(Chaser.Instance.isWorking);
+		TestScene.Do("wait 5");
+		Assert.False(Fail.Instance.isFinished);
 		TestScene.Do("click NextLevelButton", "wait 0.5");
+		Assert.True(Chaser.Instance.isWorking);
 		Assert.Equal(ViewNames.PLATFORMER, ViewSwitcher.Instance.ActiveView());
 		Assert.Equal(2, Levels.Instance.currentLevel);
 		Assert.Equal(Chunks.Instance.levels[1], Chunks.Instance.currentLevel);
