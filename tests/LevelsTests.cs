@@ -69,6 +69,54 @@ public class LevelsTests {
 	}
 
 	[Fact]
+	public void ACoinTakenInARunCountsAndTheSpecialOneSendsBonusCoins() {
+		TestScene.Build();
+		TestScene.StartRun();
+		TestScene.Do("wait 2");
+		var coins = Coins.Instance;
+		var hero = PlayerControl.Instance.playerMover.transform;
+		bool Playing(SoundClip clip) => Sounds.Instance.GetComponentsInChildren<AudioSource>().Any(s => s.isPlaying && s.clip == clip.clips[0]);
+		var coin = coins.activeCoins.First(c => !c.color.isSpecial);
+		hero.position = coin.transform.position;
+		TestScene.Do("wait 0.1");
+		Assert.Equal(1, (int)coins.coinsInSession);
+		Assert.Equal(1, (int)coins.coinsTotal);
+		Assert.True(Playing(Sounds.Instance.regularCoin));
+		TestScene.Do("wait 0.5");
+		Assert.DoesNotContain(coin, coins.activeCoins);
+
+		// The level's end holds the special coin: it counts too and sends five bonus coins along a path.
+		var special = coins.activeCoins.Single(c => c.color.isSpecial);
+		int shown = coins.activeCoins.Count;
+		hero.position = special.transform.position;
+		TestScene.Do("wait 0.1");
+		Assert.Equal(2, (int)coins.coinsInSession);
+		Assert.True(Playing(Sounds.Instance.specialCoin));
+		Assert.Equal(shown + 5, coins.activeCoins.Count);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void ASpawnedCoinTakenShowsOnItsSpawnAgainWhenItsSegmentIsUsedAgain() {
+		TestScene.Build();
+		TestScene.Do("wait 0.1");
+		Coins.Instance.StartCoins();
+		var segment = ObjectPool.Instance.GetObject("Segments/JungleBonus");
+		var spawn = segment.GetComponentInChildren<CoinSpawn>(true);
+		spawn.probability = 1;
+		segment.SetActive(true);
+		PlayerControl.Instance.playerMover.transform.position = spawn.transform.position;
+		TestScene.Do("wait 1");
+		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
+		segment.PutBack();
+		Assert.Same(segment, ObjectPool.Instance.GetObject("Segments/JungleBonus"));
+		segment.transform.position = new Vector3(30, 0);
+		segment.SetActive(true);
+		Assert.True(spawn.coin.activeInHierarchy);
+		Assert.Equal(spawn.transform.position, spawn.coin.transform.position);
+	}
+
+	[Fact]
 	public void TheCorridorIsItsOneChunk() {
 		TestScene.Build();
 		Levels.Instance.LevelTransition();

@@ -313,6 +313,11 @@ public static class EnemiesScene {
 		Ground(go.transform, ground, width);
 		Prefab("Segments/" + name, go);
 		segments.Add("Segments/" + name);
+		// A coin over the hazard, shown half of the time, never on the tutorial level.
+		var coin = At("Coin", go.transform, width / 2, 2.5f).gameObject.AddComponent<CoinAppearRule>();
+		coin.coinPrefab = "Coins/Coin";
+		coin.probability = 0.5f;
+		coin.dontShowInTutorial = true;
 		return go.transform;
 	}
 

@@ -115,7 +115,7 @@ public static class HeroesScene {
 	}
 
 	// A coin that the player collects on touch: the coin, its blink and its particles.
-	static GameObject CoinPrefab() {
+	internal static GameObject CoinPrefab() {
 		var go = new GameObject("Coin", typeof(CoinView), typeof(BoxCollider2D), typeof(CoinColor));
 		go.GetComponent<BoxCollider2D>().isTrigger = true;
 		var view = go.GetComponent<CoinView>();

@@ -127,12 +127,16 @@ public static class LevelsScene {
 
 		var simple = Segment<SimpleSegment>("Segments/Simple", 8);
 		Ground(simple.gameObject, new Vector3(4, 0), 8);
+		// A row of coins over the ground.
+		foreach (var x in new[] { 3, 5, 7 }) Coin(simple.gameObject, new Vector3(x, 1), 1, 0);
 		var vulture = Segment<VultureSegment>("Segments/Vulture", 8);
 		Ground(vulture.gameObject, new Vector3(4, 0), 8);
 		var end = Segment<SimpleSegment>("Segments/LevelEnd", 12);
 		Ground(end.gameObject, new Vector3(6, 0), 12);
 		var trigger = Add(end.gameObject, "LevelTrigger", new Vector3(8, 2), typeof(BoxCollider2D), typeof(LevelTrigger));
 		trigger.GetComponent<LevelTrigger>().coll = Box(trigger, null, new Vector2(1, 4), Vector2.zero, true);
+		// The special coin, whose bonus coins fly out when it is taken.
+		Coin(end.gameObject, new Vector3(4, 1), 1, 1);
 		// The camera follows the hero up to the level's end.
 		Add(end.gameObject, "CameraMaxPoint", new Vector3(6, 0), typeof(CameraMaxPoint));
 
@@ -166,6 +170,11 @@ public static class LevelsScene {
 		var bonus = Segment<JungleBonusSegment>("Segments/JungleBonus", 4);
 		bonus.ropeSwing = Rope(bonus.gameObject);
 		bonus.ropeSwing.transform.localPosition = new Vector3(2, 6);
+		// A coin under the rope that shows half of the time.
+		var spawn = Add(bonus.gameObject, "CoinSpawn", new Vector3(2, 2), typeof(CoinSpawn)).GetComponent<CoinSpawn>();
+		spawn.probability = 0.5f;
+		spawn.coin = HeroesScene.CoinPrefab();
+		spawn.coin.transform.SetParent(spawn.transform, false);
 
 		var unstable = Segment<UnstablePlatformSegment>("Segments/Unstable", 0);
 		unstable.minPlatformLength = 3;
@@ -336,6 +345,14 @@ public static class LevelsScene {
 		var go = Add(parent, "Ground", at);
 		Box(go, "Ground", new Vector2(width, 1), new Vector2(0, -0.5f), false);
 		return go;
+	}
+
+	// A place where a coin from the pool may show, special (with bonus coins) at the series probability.
+	static void Coin(GameObject parent, Vector3 at, float probability, float seriesProbability) {
+		var rule = Add(parent, "Coin", at, typeof(CoinAppearRule)).GetComponent<CoinAppearRule>();
+		rule.coinPrefab = "Coins/Coin";
+		rule.probability = probability;
+		rule.seriesProbability = seriesProbability;
 	}
 
 	// The zone where the player is on the segment (no relics are dropped over it); scaled by the segment.
