@@ -248,6 +248,18 @@ public class EnemiesTests {
 	}
 
 	[Fact]
+	public void ThePiranhasWaterDrowns() {
+		TestScene.Build();
+		Place("Jungle", 20);
+		// Over the pit, clear of the piranha's jumps.
+		Hero.transform.position = new Vector3(23.6f, 2);
+		TestScene.Do("wait 0.5");
+		Assert.True(Fail.Instance.isFinished);
+		Assert.Single(Fail.Instance.deadContainer.transform.Cast<Transform>(), t => t.name.StartsWith("DrownedBody") && t.gameObject.activeSelf);
+		Assert.DoesNotContain(Fail.Instance.deadContainer.transform.Cast<Transform>(), t => t.name.StartsWith("DeadBody"));
+	}
+
+	[Fact]
 	public void UnstablePlatformCollapsesBlockByBlockOnceLandedOn() {
 		TestScene.Build();
 		var platform = ObjectPool.Instance.GetObject(EnemiesScene.UnstablePlatformPrefab).GetComponent<UnstablePlatform>();

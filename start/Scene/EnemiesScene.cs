@@ -224,6 +224,12 @@ public static class EnemiesScene {
 		hammer.tremor2 = At("Tremor2", hammer.transform, 3, -4);
 
 		var jungle = Segment("Jungle", ground, 10);
+		// The piranha's pit (x 1 to 4) between the banks, with its water, which drowns.
+		var bank = jungle.GetComponentInChildren<BoxCollider2D>(true);
+		bank.size = new Vector2(1, 1);
+		bank.offset = new Vector2(0.5f, -0.5f);
+		Ground(At("FarBank", jungle, 4, 0), ground, 6);
+		Killer(At("Water", jungle, 2.5f, -1).gameObject, 3, 1).GetComponent<DeathTrigger>().deathMethod = EndGameMethods.DROWN;
 		var piranha = Killer(Scene.Add("Piranha", jungle, typeof(SkeletonAnimation), typeof(PiranhaMovement)), 0.5f, 0.5f).GetComponent<PiranhaMovement>();
 		piranha.transform.localPosition = new Vector3(2, -1);
 		piranha.piranhaSkeleton = piranha.GetComponent<SkeletonAnimation>();
