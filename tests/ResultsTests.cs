@@ -71,16 +71,12 @@ public class ResultsTests {
 	[Fact]
 	public void AContinueGoesBackToTheNearestCheckPointBehindTheHero() {
 		StartRun(60);
-		foreach (var x in new[] { 4, 8, 12 }) {
-			var go = new GameObject("CheckPoint");
-			go.transform.position = new Vector3(x, 1);
-			go.AddComponent<CheckPoint>();
-		}
-		Hero.transform.position = new Vector3(10, 0.5f);
+		// The level's first chunk: two plain segments from x 0, each with its checkpoint in the middle (x 4, 12).
+		Hero.transform.position = new Vector3(14, 0.5f);
 		Die();
 		TestScene.Do("click ContinueCoins", "wait 0.1");
-		Assert.Equal(new Vector3(8, 1), RespawnPoint.Instance.currentRespawnPoint);
-		Assert.Equal(8, Hero.transform.position.x, 1);
+		Assert.Equal(new Vector3(12, 1), RespawnPoint.Instance.currentRespawnPoint);
+		Assert.Equal(12, Hero.transform.position.x, 1);
 		// No drop and no movie: the respawn only clears its flag once the level is made again.
 		Assert.False(SingletonBehaviour<TryAgain>.Instance.tryAgainRespawnNeeded);
 		Assert.False(ContinueGame.Instance.didContinueGame);

@@ -127,8 +127,9 @@ public static class LevelsScene {
 
 		var simple = Segment<SimpleSegment>("Segments/Simple", 8);
 		Ground(simple.gameObject, new Vector3(4, 0), 8);
-		// A row of coins over the ground.
+		// A row of coins over the ground, and the point a continue past it starts again from.
 		foreach (var x in new[] { 3, 5, 7 }) Coin(simple.gameObject, new Vector3(x, 1), 1, 0);
+		Add(simple.gameObject, "CheckPoint", new Vector3(4, 1), typeof(CheckPoint));
 		var vulture = Segment<VultureSegment>("Segments/Vulture", 8);
 		Ground(vulture.gameObject, new Vector3(4, 0), 8);
 		var end = Segment<SimpleSegment>("Segments/LevelEnd", 12);
