@@ -152,6 +152,26 @@ public class MoviesTests {
 	}
 
 	[Fact]
+	public void TheJumpingTutorialShowsOnceBeforeTheTutorialLevelsFirstGap() {
+		TestScene.Build();
+		SlideboyPrefs.tutorialsShownWalking = Tutorials.Instance.maxTutorials;
+		StartRun();
+		TestScene.Do("wait 3");
+		var gap = Object.FindObjectsOfType<TutorialTrigger>().Single(t => t.tutorial == TutorialNames.JUMPING);
+		Hero.transform.position = gap.transform.position + Vector3.down * 2.5f;
+		TestScene.Do("wait 0.5");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("text TutorialText: TAP TO JUMP", Host.Show());
+		Assert.Equal("jump", Named("TutorialHand").GetComponent<TutorialSkeletonAnimation>().state.GetCurrent(0).Animation.Name);
+		Assert.Equal(1, SlideboyPrefs.tutorialsShownJumping);
+		// Dismissed, it stays away while the hero stays at the gap.
+		TestScene.Do("key Submit", "wait 1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, SlideboyPrefs.tutorialsShownJumping);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
 	public void TutorialsShowUpToTheirMaximumAndNotDuringAViewSwitch() {
 		TestScene.Build();
 		var tutorials = Tutorials.Instance;

@@ -165,6 +165,7 @@ public static class EnemiesScene {
 		var spawn = At("EnemySpawn", enemy, 6, 0.5f).gameObject.AddComponent<EnemySpawn>();
 		spawn.limitLeft = At("Left", enemy, 2, 0);
 		spawn.limitRight = At("Right", enemy, 10, 0);
+		LevelsScene.Tutorial(enemy, TutorialNames.ENEMY_KILL, 1, 0);
 
 		var spikes = Killer(Scene.Add("Spikes", Segment("Spikes", ground, 8), typeof(SpikesMovement)), 1, 0.5f);
 		spikes.transform.localPosition = new Vector3(4, -0.25f);

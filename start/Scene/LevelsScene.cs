@@ -87,7 +87,8 @@ public static class LevelsScene {
 		level.flavor = flavor;
 		level.first = Chunk("Start", ChunkDifficulties.EASY, Set(2, 2, "Segments/Simple"));
 		level.last = Chunk("End", ChunkDifficulties.EASY, Set(1, 1, "Segments/LevelEnd"));
-		level.tutorial = Chunk("Tutorial", ChunkDifficulties.EASY, Set(1, 1, "Segments/Simple"), Set(1, 1, "Segments/Liane"), Set(1, 1, "Segments/Simple"));
+		level.tutorial = Chunk("Tutorial", ChunkDifficulties.EASY, Set(1, 1, "Segments/Simple"), Set(1, 1, "Segments/Liane"), Set(1, 1, "Segments/Simple"),
+			Set(1, 1, "Segments/Hill"), Set(1, 1, "Segments/Enemy"));
 		level.chunks = new[] {
 			Chunk("Flat", ChunkDifficulties.EASY, Set(2, 3, "Segments/Simple", "Segments/Vulture")),
 			Chunk("Elevators", ChunkDifficulties.EASY, Set(1, 2, "Segments/Elevator"), Set(1, 1, "Segments/Simple")),
@@ -167,6 +168,16 @@ public static class LevelsScene {
 		liane.palisades = new List<StretchablePalisade> { Add(liane.gameObject, "Palisade", Vector3.zero, typeof(SpriteRenderer), typeof(StretchablePalisade)).GetComponent<StretchablePalisade>() };
 		liane.palisades[0].sprite = liane.palisades[0].GetComponent<SpriteRenderer>();
 		liane.influenceZone = Zone(liane.gameObject);
+		// The tutorial level's first gap: the jumping tutorial before it.
+		Tutorial(liane.transform, TutorialNames.JUMPING, -1.5f, 0);
+
+		// The tutorial's wall (a block 2 high) and the slope down its far side.
+		var hill = Segment<SimpleSegment>("Segments/Hill", 12);
+		Ground(hill.gameObject, new Vector3(6, 0), 12);
+		Ground(hill.gameObject, new Vector3(5, 2), 4, 2);
+		Ground(hill.gameObject, new Vector3(8, 1), 2, 1);
+		Tutorial(hill.transform, TutorialNames.WALL_JUMPING, 2, 0);
+		Tutorial(hill.transform, TutorialNames.SLIDING, 6.5f, 2);
 
 		var bonus = Segment<JungleBonusSegment>("Segments/JungleBonus", 4);
 		bonus.ropeSwing = Rope(bonus.gameObject);
@@ -342,9 +353,9 @@ public static class LevelsScene {
 	}
 
 	// Solid ground whose top is at the object's y, centred on its x.
-	static GameObject Ground(GameObject parent, Vector3 at, float width) {
+	static GameObject Ground(GameObject parent, Vector3 at, float width, float depth = 1) {
 		var go = Add(parent, "Ground", at);
-		Box(go, "Ground", new Vector2(width, 1), new Vector2(0, -0.5f), false);
+		Box(go, "Ground", new Vector2(width, depth), new Vector2(0, -depth / 2), false);
 		return go;
 	}
 
@@ -354,6 +365,13 @@ public static class LevelsScene {
 		rule.coinPrefab = "Coins/Coin";
 		rule.probability = probability;
 		rule.seriesProbability = seriesProbability;
+	}
+
+	// A trigger across the level at x that shows the tutorial as the hero enters it (y is the ground's top).
+	internal static void Tutorial(Transform parent, TutorialNames tutorial, float x, float y) {
+		var go = Add(parent.gameObject, tutorial + "Tutorial", new Vector3(x, y + 3), typeof(TutorialTrigger));
+		go.GetComponent<TutorialTrigger>().tutorial = tutorial;
+		Box(go, null, new Vector2(1, 6), Vector2.zero, true);
 	}
 
 	// The zone where the player is on the segment (no relics are dropped over it); scaled by the segment.
@@ -397,6 +415,19 @@ public static class LevelsScene {
 			return block;
 		}).ToArray();
 		return platform;
+	}
+}
+
+// The tutorial level's prefabs show each tutorial where the level first asks for it, as the walking one shows.
+public class TutorialTrigger : MonoBehaviour {
+	public TutorialNames tutorial;
+
+	void OnTriggerEnter2D(Collider2D other) {
+		var tutorials = Tutorials.Instance;
+		if (other.tag == "Player" && tutorials.ShouldShow(tutorial) && Levels.Instance.IsLevelTutorial()) {
+			tutorials.Show(tutorial);
+			tutorials.SaveShown(tutorial);
+		}
 	}
 }
 
