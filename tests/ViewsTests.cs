@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SVGImporter;
 using UnityEngine;
 using UnityEngine.UI;
@@ -184,6 +185,22 @@ public class ViewsTests {
 		TestScene.Do("wait 1");
 		Assert.True(popup.activeSelf);
 		Assert.InRange(bar.bar.fillAmount, 0.4f, 0.6f);
+	}
+
+	[Fact]
+	public void ThePauseViewShowsTheHerosGoals() {
+		TestScene.Build();
+		TestScene.StartRun();
+		TestScene.Do("wait 2", "click PauseButton", "wait 0.1");
+		var show = Host.Show();
+		Assert.Contains("text PauseGoal1Prize: 20", show);
+		Assert.Contains("text PauseGoal2Prize: 10", show);
+		Assert.Contains("text PauseGoal3Prize: 30", show);
+		// Coins in a run, runs played (this one counted), meters in a run.
+		var fills = Object.FindObjectOfType<PauseView>().achievementsPreview.Select(v => v.GetComponentInChildren<AchievementViewFill>()).ToArray();
+		Assert.Equal(new[] { "10", "Play  2 times", "100" }, fills.Select(f => f.aGoal.text));
+		Assert.Equal("(1 more)", fills[1].aLeft.text);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]

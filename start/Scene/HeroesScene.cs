@@ -164,7 +164,7 @@ public static class HeroesScene {
 	}
 
 	// A panel that shows one goal: its progress bar, its prize, and the completed overlay.
-	static AchievementView AchievementView(Transform parent, string name) {
+	internal static AchievementView AchievementView(Transform parent, string name) {
 		var go = Scene.Add(name, parent, typeof(RectTransform), typeof(AchievementView));
 		var view = go.GetComponent<AchievementView>();
 		view.doAnimations = true;

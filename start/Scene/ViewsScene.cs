@@ -3,6 +3,7 @@
 // fades in and out; the menu's options, the buttons that go to a view and back, and the pause view.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SVGImporter;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -49,8 +50,13 @@ public static class ViewsScene {
 		var platformer = Part(ViewNames.PLATFORMER);
 		var pause = Scene.Add("Pause", platformer, typeof(CanvasGroup), typeof(PauseView)).GetComponent<PauseView>();
 		pause.canvas = pause.GetComponent<CanvasGroup>();
-		pause.achievementsPreview = new AchievementView[0];
 		pause.gameObject.SetActive(false);
+		// The hero's goals as they stand in the run; time stops in the pause, so their bars show at once.
+		pause.achievementsPreview = new[] { 1, 2, 3 }.Select(i => HeroesScene.AchievementView(pause.transform, "PauseGoal" + i)).ToArray();
+		foreach (var preview in pause.achievementsPreview) {
+			preview.doAnimations = false;
+			preview.gameObject.SetActive(true);
+		}
 		Label("PauseLabel", pause.transform, "PAUSED");
 		Scene.Add("PauseButton", platformer, typeof(Button)).GetComponent<Button>().onClick.AddListener(pause.Pause);
 		Scene.Add("ResumeButton", pause.transform, typeof(Button)).GetComponent<Button>().onClick.AddListener(pause.UnPause);
