@@ -163,6 +163,7 @@ public static class EnemiesScene {
 		var spawn = At("EnemySpawn", enemy, 6, 0.5f).gameObject.AddComponent<EnemySpawn>();
 		spawn.limitLeft = At("Left", enemy, 2, 0);
 		spawn.limitRight = At("Right", enemy, 10, 0);
+		LevelsScene.Tutorial(enemy, TutorialNames.ENEMY_KILL, 1, 0);
 
 		var spikes = Killer(Scene.Add("Spikes", Segment("Spikes", ground, 8), typeof(SpikesMovement)), 1, 0.5f);
 		spikes.transform.localPosition = new Vector3(4, -0.25f);
@@ -222,6 +223,12 @@ public static class EnemiesScene {
 		hammer.tremor2 = At("Tremor2", hammer.transform, 3, -4);
 
 		var jungle = Segment("Jungle", ground, 10);
+		// The piranha's pit (x 1 to 4) between the banks, with its water, which drowns.
+		var bank = jungle.GetComponentInChildren<BoxCollider2D>(true);
+		bank.size = new Vector2(1, 1);
+		bank.offset = new Vector2(0.5f, -0.5f);
+		Ground(At("FarBank", jungle, 4, 0), ground, 6);
+		Killer(At("Water", jungle, 2.5f, -1).gameObject, 3, 1).GetComponent<DeathTrigger>().deathMethod = EndGameMethods.DROWN;
 		var piranha = Killer(Scene.Add("Piranha", jungle, typeof(SkeletonAnimation), typeof(PiranhaMovement)), 0.5f, 0.5f).GetComponent<PiranhaMovement>();
 		piranha.transform.localPosition = new Vector3(2, -1);
 		piranha.piranhaSkeleton = piranha.GetComponent<SkeletonAnimation>();
@@ -311,6 +318,11 @@ public static class EnemiesScene {
 		Ground(go.transform, ground, width);
 		Prefab("Segments/" + name, go);
 		segments.Add("Segments/" + name);
+		// A coin over the hazard, shown half of the time, never on the tutorial level.
+		var coin = At("Coin", go.transform, width / 2, 2.5f).gameObject.AddComponent<CoinAppearRule>();
+		coin.coinPrefab = "Coins/Coin";
+		coin.probability = 0.5f;
+		coin.dontShowInTutorial = true;
 		return go.transform;
 	}
 

@@ -110,7 +110,7 @@ public static class HeroesScene {
 	}
 
 	// A coin that the player collects on touch: the coin, its blink and its particles.
-	static GameObject CoinPrefab() {
+	internal static GameObject CoinPrefab() {
 		var go = new GameObject("Coin", typeof(CoinView), typeof(BoxCollider2D), typeof(CoinColor));
 		go.GetComponent<BoxCollider2D>().isTrigger = true;
 		var view = go.GetComponent<CoinView>();
@@ -159,7 +159,7 @@ public static class HeroesScene {
 	}
 
 	// A panel that shows one goal: its progress bar, its prize, and the completed overlay.
-	static AchievementView AchievementView(Transform parent, string name) {
+	internal static AchievementView AchievementView(Transform parent, string name) {
 		var go = Scene.Add(name, parent, typeof(RectTransform), typeof(AchievementView));
 		var view = go.GetComponent<AchievementView>();
 		view.doAnimations = true;

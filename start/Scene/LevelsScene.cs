@@ -93,7 +93,8 @@ public static class LevelsScene {
 		level.flavor = flavor;
 		level.first = Chunk("Start", ChunkDifficulties.EASY, Set(2, 2, "Segments/Simple"));
 		level.last = Chunk("End", ChunkDifficulties.EASY, Set(1, 1, "Segments/LevelEnd"));
-		level.tutorial = Chunk("Tutorial", ChunkDifficulties.EASY, Set(1, 1, "Segments/Simple"), Set(1, 1, "Segments/Liane"), Set(1, 1, "Segments/Simple"));
+		level.tutorial = Chunk("Tutorial", ChunkDifficulties.EASY, Set(1, 1, "Segments/Simple"), Set(1, 1, "Segments/Liane"), Set(1, 1, "Segments/Simple"),
+			Set(1, 1, "Segments/Hill"), Set(1, 1, "Segments/Enemy"));
 		level.chunks = new[] {
 			Chunk("Flat", ChunkDifficulties.EASY, Set(2, 3, "Segments/Simple", "Segments/Vulture")),
 			Chunk("Elevators", ChunkDifficulties.EASY, Set(1, 2, "Segments/Elevator"), Set(1, 1, "Segments/Simple")),
@@ -134,12 +135,17 @@ public static class LevelsScene {
 
 		var simple = Segment<SimpleSegment>("Segments/Simple", 8);
 		Ground(simple.gameObject, new Vector3(4, 0), 8);
+		// A row of coins over the ground, and the point a continue past it starts again from.
+		foreach (var x in new[] { 3, 5, 7 }) Coin(simple.gameObject, new Vector3(x, 1), 1, 0);
+		Add(simple.gameObject, "CheckPoint", new Vector3(4, 1), typeof(CheckPoint));
 		var vulture = Segment<VultureSegment>("Segments/Vulture", 8);
 		Ground(vulture.gameObject, new Vector3(4, 0), 8);
 		var end = Segment<SimpleSegment>("Segments/LevelEnd", 12);
 		Ground(end.gameObject, new Vector3(6, 0), 12);
 		var trigger = Add(end.gameObject, "LevelTrigger", new Vector3(8, 2), typeof(BoxCollider2D), typeof(LevelTrigger));
 		trigger.GetComponent<LevelTrigger>().coll = Box(trigger, null, new Vector2(1, 4), Vector2.zero, true);
+		// The special coin, whose bonus coins fly out when it is taken.
+		Coin(end.gameObject, new Vector3(4, 1), 1, 1);
 		// The camera follows the hero up to the level's end.
 		Add(end.gameObject, "CameraMaxPoint", new Vector3(6, 0), typeof(CameraMaxPoint));
 		// The level's relics go back to the pool with it.
@@ -171,10 +177,25 @@ public static class LevelsScene {
 		liane.palisades = new List<StretchablePalisade> { Add(liane.gameObject, "Palisade", Vector3.zero, typeof(SpriteRenderer), typeof(StretchablePalisade)).GetComponent<StretchablePalisade>() };
 		liane.palisades[0].sprite = liane.palisades[0].GetComponent<SpriteRenderer>();
 		liane.influenceZone = Zone(liane.gameObject);
+		// The tutorial level's first gap: the jumping tutorial before it.
+		Tutorial(liane.transform, TutorialNames.JUMPING, -1.5f, 0);
+
+		// The tutorial's wall (a block 2 high) and the slope down its far side.
+		var hill = Segment<SimpleSegment>("Segments/Hill", 12);
+		Ground(hill.gameObject, new Vector3(6, 0), 12);
+		Ground(hill.gameObject, new Vector3(5, 2), 4, 2);
+		Ground(hill.gameObject, new Vector3(8, 1), 2, 1);
+		Tutorial(hill.transform, TutorialNames.WALL_JUMPING, 2, 0);
+		Tutorial(hill.transform, TutorialNames.SLIDING, 6.5f, 2);
 
 		var bonus = Segment<JungleBonusSegment>("Segments/JungleBonus", 4);
 		bonus.ropeSwing = Rope(bonus.gameObject);
 		bonus.ropeSwing.transform.localPosition = new Vector3(2, 6);
+		// A coin under the rope that shows half of the time.
+		var spawn = Add(bonus.gameObject, "CoinSpawn", new Vector3(2, 2), typeof(CoinSpawn)).GetComponent<CoinSpawn>();
+		spawn.probability = 0.5f;
+		spawn.coin = HeroesScene.CoinPrefab();
+		spawn.coin.transform.SetParent(spawn.transform, false);
 
 		var unstable = Segment<UnstablePlatformSegment>("Segments/Unstable", 0);
 		unstable.minPlatformLength = 3;
@@ -341,10 +362,25 @@ public static class LevelsScene {
 	}
 
 	// Solid ground whose top is at the object's y, centred on its x.
-	static GameObject Ground(GameObject parent, Vector3 at, float width) {
+	static GameObject Ground(GameObject parent, Vector3 at, float width, float depth = 1) {
 		var go = Add(parent, "Ground", at);
-		Box(go, "Ground", new Vector2(width, 1), new Vector2(0, -0.5f), false);
+		Box(go, "Ground", new Vector2(width, depth), new Vector2(0, -depth / 2), false);
 		return go;
+	}
+
+	// A place where a coin from the pool may show, special (with bonus coins) at the series probability.
+	static void Coin(GameObject parent, Vector3 at, float probability, float seriesProbability) {
+		var rule = Add(parent, "Coin", at, typeof(CoinAppearRule)).GetComponent<CoinAppearRule>();
+		rule.coinPrefab = "Coins/Coin";
+		rule.probability = probability;
+		rule.seriesProbability = seriesProbability;
+	}
+
+	// A trigger across the level at x that shows the tutorial as the hero enters it (y is the ground's top).
+	internal static void Tutorial(Transform parent, TutorialNames tutorial, float x, float y) {
+		var go = Add(parent.gameObject, tutorial + "Tutorial", new Vector3(x, y + 3), typeof(TutorialTrigger));
+		go.GetComponent<TutorialTrigger>().tutorial = tutorial;
+		Box(go, null, new Vector2(1, 6), Vector2.zero, true);
 	}
 
 	// The zone where the player is on the segment (no relics are dropped over it); scaled by the segment.
@@ -388,6 +424,19 @@ public static class LevelsScene {
 			return block;
 		}).ToArray();
 		return platform;
+	}
+}
+
+// The tutorial level's prefabs show each tutorial where the level first asks for it, as the walking one shows.
+public class TutorialTrigger : MonoBehaviour {
+	public TutorialNames tutorial;
+
+	void OnTriggerEnter2D(Collider2D other) {
+		var tutorials = Tutorials.Instance;
+		if (other.tag == "Player" && tutorials.ShouldShow(tutorial) && Levels.Instance.IsLevelTutorial()) {
+			tutorials.Show(tutorial);
+			tutorials.SaveShown(tutorial);
+		}
 	}
 }
 
