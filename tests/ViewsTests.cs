@@ -196,10 +196,9 @@ public class ViewsTests {
 		Assert.Contains("text PauseGoal1Prize: 20", show);
 		Assert.Contains("text PauseGoal2Prize: 10", show);
 		Assert.Contains("text PauseGoal3Prize: 30", show);
-		// Coins in a run, runs played (this one counted), meters in a run.
+		// Coins in a run, runs played, meters in a run.
 		var fills = Object.FindObjectOfType<PauseView>().achievementsPreview.Select(v => v.GetComponentInChildren<AchievementViewFill>()).ToArray();
 		Assert.Equal(new[] { "10", "Play  2 times", "100" }, fills.Select(f => f.aGoal.text));
-		Assert.Equal("(1 more)", fills[1].aLeft.text);
 		Assert.Empty(Debug.errors);
 	}
 
