@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SumUpRelicsCommand : Command {
+public class SumUpRelicsCommand : OrderedCommand {
 
   public override void Execute () {
     Relics.Instance.SumUpRelics();

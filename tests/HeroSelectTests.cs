@@ -25,7 +25,7 @@ public class HeroSelectTests {
 		var printed = new StringWriter();
 		Console.SetOut(printed);
 		try {
-			if (gameOver) ViewSwitcher.Instance.SwitchView(ViewNames.GAME_OVER);
+			if (gameOver) EndGame.Instance.End(true);
 			TestScene.Do(lines);
 		} finally { Console.SetOut(output); }
 		return printed.ToString();
@@ -172,7 +172,7 @@ public class HeroSelectTests {
 		Levels.Instance.metersRanInThisLevel = 42;
 		string printed = Printed(true, "wait 1");
 		Assert.Contains("SocialLocalUpdater: runventure_total_distance 42", printed);
-		Assert.Contains("Community: run achievement 42", printed);
+		Assert.Single(printed.Split('\n'), line => line.StartsWith("Community: run achievement 42"));
 		Assert.Contains("SocialLocalUpdater: runventure_top_run 42", printed);
 		Assert.Contains("Community: level achievement 2", printed);
 		Assert.Contains("SocialLocalUpdater: runventure_level_max 3", printed);

@@ -13,7 +13,8 @@ public class ResultsTests {
 		SlideboyPrefs.passedTutorialLevel = true;
 		SlideboyPrefs.coins = coins;
 		TestScene.Build(Environment.GetEnvironmentVariable("GAME_DATA_DIR"));
-		TestScene.Do("wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 1", "click PlayLevels", "wait 3");
+		TestScene.StartRun();
+		TestScene.Do("wait 3");
 	}
 
 	// Dies where the hero is and waits for the screen to switch.
@@ -164,6 +165,12 @@ public class ResultsTests {
 		Hero.transform.position = new Vector3(14, 0.5f);
 		TestScene.Do("wait 0.1", "key Cancel", "wait 1");
 		Assert.Equal(ViewNames.MENU, ViewSwitcher.Instance.ActiveView());
+		// The back key's forfeit records the run as a game over does.
+		Assert.Equal(12, SlideboyPrefs.best);
+		Assert.Equal(12, SlideboyPrefs.last);
+		Assert.Equal(12, SlideboyPrefs.totalMeters);
+		Assert.Equal(1, SlideboyPrefs.topLevel);
+		Assert.True(Relics.Instance.relics[3]);
 
 		StartRun();
 		Relics.Instance.CollectedRelic(3);
@@ -184,8 +191,10 @@ public class ResultsTests {
 	[Fact]
 	public void TheLastRunIsMarkedWhereItEndedOnTheNextRun() {
 		StartRun();
-		SlideboyPrefs.last = 8;
-		TestScene.Do("key Cancel", "wait 1", "click PlayLevels", "wait 3");
+		Hero.transform.position = new Vector3(10, 0.5f);
+		TestScene.Do("wait 0.1", "key Cancel", "wait 1");
+		TestScene.StartRun();
+		TestScene.Do("wait 3");
 		var marker = LastDisplay.Instance.lastContainer.transform.GetChild(0);
 		// 8 m from the level's respawn point.
 		Assert.Equal(8 + Chunks.Instance.currentLevel.respawnPointLocation.x, marker.position.x, 1);
@@ -215,7 +224,8 @@ public class ResultsTests {
 		Assert.Equal(Chunks.Instance.levels[1], Chunks.Instance.currentLevel);
 
 		// A new start of the levels takes up the saved level.
-		TestScene.Do("key Cancel", "wait 1", "click PlayLevels", "wait 1");
+		TestScene.Do("wait 3", "key Cancel", "wait 1");
+		TestScene.StartRun();
 		Assert.Equal(2, Levels.Instance.currentLevel);
 		Assert.Empty(Debug.errors);
 	}

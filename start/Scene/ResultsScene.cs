@@ -44,7 +44,9 @@ public static class ResultsScene {
 		Step<LastDisplayActivator>(run, 2).doActivate = true;
 		HeroOn(run, 3, hero);
 
-		// The run's end: coins saved, the marker, hurry-uppers and chaser stopped.
+		// The run's end: coins saved, the marker, hurry-uppers and chaser stopped; the run is summed up below.
+		// A forfeit runs these steps too, keeps the run's relics (the game-over view's summary keeps them
+		// otherwise) and takes the hero out of the level, as a death does, so it cannot end the run again.
 		var end = Scene.Add("EndGame", root, typeof(EndGame)).GetComponent<EndGame>();
 		end.endGameCommands = Set("EndGameCommands", end.transform);
 		Step<CoinsActivator>(end.endGameCommands, 0);
@@ -52,7 +54,10 @@ public static class ResultsScene {
 		Step<HurryUpperStopCommand>(end.endGameCommands, 0);
 		Step<ChaserActivator>(end.endGameCommands, 0);
 		var forfeit = Scene.Add("ForfeitGame", root, typeof(ForfeitGame)).GetComponent<ForfeitGame>();
-		forfeit.forfeitGameCommands = end.endGameCommands;
+		forfeit.forfeitGameCommands = Set("ForfeitGameCommands", forfeit.transform);
+		end.endGameCommands.transform.SetParent(forfeit.forfeitGameCommands.transform);
+		Step<SumUpRelicsCommand>(forfeit.forfeitGameCommands, 0);
+		Step<HeroActivator>(forfeit.forfeitGameCommands, 0).hero = hero;
 
 		// The continue offer; a paid one runs TryAgain's commands, giving up ends the game.
 		var offer = Scene.Add("ContinueGame", root, typeof(ContinueGame)).GetComponent<ContinueGame>();
@@ -71,11 +76,12 @@ public static class ResultsScene {
 		HeroOn(tryAgain.tryAgainCommands, 2, hero);
 		Step<FailResetCommand>(tryAgain.tryAgainCommands, 2);
 
-		// Results: the best shown (and overwritten) as the game-over view opens, then the run summed up.
+		// Results: the run summed up once by the end's steps (its meters, best, last and top level), before
+		// the game-over view shows the best.
 		var over = ViewsScene.Part(ViewNames.GAME_OVER);
-		var sumUp = Scene.Add("SumUpGameResults", root, typeof(SumTotalMeters), typeof(OverwriteBest), typeof(OverwriteLast),
-			typeof(OverwriteTopLevel), typeof(SumUpRelicsCommand), typeof(SumUpGameResults)).GetComponent<SumUpGameResults>();
-		Best("BestText", over, sumUp.GetComponent<OverwriteBest>());
+		Scene.Add("SumUpGameResults", end.endGameCommands.transform, typeof(SumTotalMeters), typeof(OverwriteBest), typeof(OverwriteLast),
+			typeof(OverwriteTopLevel), typeof(SumUpGameResults));
+		Best("BestText", over, null);
 		Best("MenuBestText", ViewsScene.Part(ViewNames.MENU), null);
 		var summary = Scene.Add("RelicsSummary", over, typeof(RelicsSummaryView)).GetComponent<RelicsSummaryView>();
 		summary.relics = Enumerable.Range(0, Relics.Instance.relics.Length).Select(i => {
@@ -86,15 +92,15 @@ public static class ResultsScene {
 			return view;
 		}).ToArray();
 		var panel = AchievementPanel(over);
-		Scene.Add("GameOverResults", over, typeof(Shown)).GetComponent<Shown>().call = () => { sumUp.SumUp(); panel.Proc(); };
+		Scene.Add("GameOverResults", over, typeof(Shown)).GetComponent<Shown>().call = () => panel.Proc();
 		EnterView toMenu = null;
 		toMenu = Button("GameOverOk", over, () => { panel.ResetProc(); toMenu.Execute(); }).AddComponent<EnterView>();
 		toMenu.viewToEnter = ViewNames.MENU;
-		// The remote's back button forfeits while playing.
-		var back = Scene.Add("ForfeitKey", platformer, typeof(ForfeitGameCommand), typeof(AtvCommand));
+		// The remote's back button forfeits while playing: with the pause button, which no movie shows.
+		var back = Scene.Add("ForfeitKey", platformer.Find("PauseButton"), typeof(ForfeitGameCommand), typeof(AtvCommand));
 		back.GetComponent<AtvCommand>().command = back.GetComponent<ForfeitGameCommand>();
 		var pause = platformer.GetComponentInChildren<PauseView>(true);
-		Button("PauseForfeit", pause.transform, () => { sumUp.SumUp(); pause.Forfeit(); });
+		Button("PauseForfeit", pause.transform, pause.Forfeit);
 
 		// Where the last run ended, marked on the next runs.
 		var last = Scene.Add("LastDisplay", root, typeof(LastDisplay)).GetComponent<LastDisplay>();
