@@ -27,6 +27,19 @@ public class ResultsTests {
 		for (float t = 0; t < seconds && !done() && Debug.errors.Count == 0; t += 0.5f) TestScene.Do("wait 0.5");
 	}
 
+	// The hero put on the level's end, where the save is offered (true if it is; it is skipped), then into the
+	// exit, which leads to the next level's view.
+	static bool ThroughTheEnd() {
+		var end = Chunks.Instance.chunks.Last().begin.position;
+		Hero.transform.position = end + new Vector3(2, 1);
+		TestScene.Do("wait 0.1");
+		bool offered = Host.Show().Contains("text SaveText: SAVE THIS LEVEL?");
+		TestScene.Do("click SkipSave", "wait 0.5");
+		Hero.transform.position = end + new Vector3(8, 1);
+		WaitFor(() => ViewSwitcher.Instance.ActiveView() == ViewNames.NEXT_LEVEL, 60);
+		return offered;
+	}
+
 	[Fact]
 	public void ADeathOffersOneContinueThatCoinsPayAndTheHelicopterBringsTheHeroBack() {
 		StartRun(100);
@@ -227,6 +240,20 @@ public class ResultsTests {
 		TestScene.Do("wait 3", "key Cancel", "wait 1");
 		TestScene.StartRun();
 		Assert.Equal(2, Levels.Instance.currentLevel);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheNextLevelsMetersCountFromItsStart() {
+		StartRun();
+		ThroughTheEnd();
+		float meters = Levels.Instance.GetMetersRanTotal();
+		TestScene.Do("click NextLevelButton", "wait 3");
+		// Not from the last level's exit, where the hero stood as the level was built.
+		Assert.Equal(0, Levels.Instance.metersRanInThisLevel, 2);
+		Hero.transform.position = new Vector3(14, 0.5f);
+		TestScene.Do("wait 0.1");
+		Assert.Equal(meters + 12, Levels.Instance.GetMetersRanTotal(), 1);
 		Assert.Empty(Debug.errors);
 	}
 

@@ -122,11 +122,11 @@ public static class ResultsScene {
 		Step<PassTutorialLevelCommand>(next.nextLevelCommands, 0);
 		next.startLevels = Step<StartLevels>(next.nextLevelCommands, 1);
 		next.startLevels.nextLevels = StartLevelsCommand.NEXT_LEVEL;
-		LevelSteps(next.nextLevelCommands);
+		LevelSteps(next.nextLevelCommands, hero);
 		next.levelTransitionCommands = Set("LevelTransitionCommands", next.transform);
 		Step<PassTutorialLevelCommand>(next.levelTransitionCommands, 0);
 		Step<StartLevels>(next.levelTransitionCommands, 1).nextLevels = StartLevelsCommand.LEVEL_TRANSITION;
-		LevelSteps(next.levelTransitionCommands);
+		LevelSteps(next.levelTransitionCommands, hero);
 		var nextView = ViewsScene.Part(ViewNames.NEXT_LEVEL);
 		Button("NextLevelButton", nextView, null).AddComponent<NextLevelActivator>();
 		Button("CorridorButton", nextView, null).AddComponent<CorridorLevelActivator>();
@@ -153,12 +153,15 @@ public static class ResultsScene {
 		offerSave.GetComponent<BoxCollider2D>().isTrigger = true;
 	}
 
-	// A level built after another, with its own respawn points.
-	static void LevelSteps(CommandSet set) {
+	// A level built after another, with its own respawn points; the hero, left at the last level's exit, goes
+	// off and back on at the respawn point, so the new level's meters count from there.
+	static void LevelSteps(CommandSet set, GameObject hero) {
+		Step<HeroActivator>(set, 0).hero = hero;
 		Step<HurryUpperStopCommand>(set, 0);
 		Step<ChunksActivator>(set, 2).doActivate = true;
 		Step<ResetRespawnPointsCommand>(set, 2);
 		Step<LevelRespawnPointCommand>(set, 3);
+		HeroOn(set, 4, hero);
 	}
 
 	static void HeroOn(CommandSet set, int order, GameObject hero) {
