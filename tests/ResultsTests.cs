@@ -258,6 +258,17 @@ public class ResultsTests {
 	}
 
 	[Fact]
+	public void TheNextLevelsEndOffersTheSaveToo() {
+		StartRun();
+		Assert.True(ThroughTheEnd());
+		TestScene.Do("click NextLevelButton", "wait 3");
+		// Its end is the pooled copy of the last one's, where the save was offered.
+		Assert.True(ThroughTheEnd());
+		Assert.Equal(2, Levels.Instance.currentLevel);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
 	public void TheCorridorKeepsTheLevelAndTheSaveOfferTimesOut() {
 		StartRun();
 		ViewSwitcher.Instance.SwitchView(ViewNames.NEXT_LEVEL);
