@@ -228,6 +228,8 @@ public class Chunks : SingletonBehaviour <Chunks> {
 		foreach(AbstractChunk chunk in chunks) {
 			fillers.Fill(chunk, levelBottom);
 		}
+
+		SingletonBehaviour<Movies>.Instance.PlayStartLevelHeliLand();
 	}
 
 	/// <summary>

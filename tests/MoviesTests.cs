@@ -87,19 +87,31 @@ public class MoviesTests {
 	}
 
 	[Fact]
-	public void TheHelicopterLandsTakesTheHeroAndTakesOff() {
+	public void TheCorridorsHelicopterTakesTheHeroToTheNextLevel() {
 		TestScene.Build();
-		TestScene.Do("wait 0.1", "click HeliLand", "wait 2.1");
+		Tutorials.Instance.DisableTutorials();
+		StartRun();
+		TestScene.Do("wait 3");
+		ViewSwitcher.Instance.SwitchView(ViewNames.NEXT_LEVEL);
+		// The bars open (0.5 s) and the helicopter lands on its ground point (2 s).
+		TestScene.Do("click CorridorButton", "wait 2.6");
 		var heli = Movies.helicopterControl;
+		Assert.True(Levels.Instance.isCorridor);
+		Assert.True(HeroMovieControl.Instance.controlledByMovie);
 		Assert.Equal(heli.helicopterGoundPoint.position, heli.helicopter.transform.position);
-		// The hero walks from x -4 to 0 (1 s), then jumps in (0.4 s).
+		Assert.False(Movies.caseton.casetonObject.activeSelf);
+		// The hero walks from x -4 to 0 (1 s), then jumps in (0.4 s), and it takes off at once.
 		TestScene.Do("wait 1.5");
 		Assert.Same(heli.helicopterAttachPoint, Hero.transform.parent);
 		Assert.Equal(new Vector3(0, 0.35f), Hero.transform.localPosition);
-		TestScene.Do("click HeliTakeoff", "wait 3");
+		TestScene.Do("wait 3");
 		Assert.Equal(12, heli.helicopter.transform.position.y);
 		Assert.Same(Movies.playerOriginalAttach, Hero.transform.parent);
 		Assert.Equal(ViewNames.NEXT_LEVEL, ViewSwitcher.Instance.ActiveView());
+		TestScene.Do("click NextLevelButton", "wait 3");
+		Assert.Equal(2, Levels.Instance.currentLevel);
+		Assert.False(Levels.Instance.isCorridor);
+		Assert.False(HeroMovieControl.Instance.controlledByMovie);
 		Assert.Empty(Debug.errors);
 	}
 

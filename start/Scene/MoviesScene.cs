@@ -3,7 +3,7 @@
 // movie control with the switch on the hero; the walks' paths and the entrance portal at the level start
 // (LevelStart), the exit portal and the walk into it in the level's end segment; the portal prefab; the camera
 // bars (Caseton); Tutorials with its view in the PLATFORMER part (TutorialCover, TutorialHand,
-// TutorialText). HeliLand and HeliTakeoff start the two helicopter movies that no script starts.
+// TutorialText). A corridor starts the helicopter's landing, which sends its take-off on.
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -107,9 +107,12 @@ public static class MoviesScene {
 			new HelicopterPlayMakerAction { action = HelicopterActionNames.UP },
 			Cam(false),
 			new MovieRoutinesAction { gogo = MovieRoutineAction.START, pause = MovieRoutineAction.START });
-		// The helicopter lands on its ground point; the hero walks to it and jumps in; the rotor keeps on.
+		// A corridor starts: the bars open, the helicopter lands on its ground point, the hero walks to it and jumps
+		// in; the take-off is sent on while the rotor keeps on.
+		var takeOff = new SendEvent { sendEvent = "Start Movie" };
 		movies.helicopterLandMovie = Movie("HelicopterLandMovie", movies.transform,
 			ToMovie(true),
+			new CameraFadePlayMakerAction { fadeDuration = 0.5f, doFadeIn = true },
 			new ShowGoPlayMakerAction(),
 			new MovieRoutinesAction { pause = MovieRoutineAction.STOP },
 			Cam(true),
@@ -119,16 +122,15 @@ public static class MoviesScene {
 			new HeroMoviePlayMakerAction { action = HeroMovieActions.HELICOPTER_WALK_TO },
 			new HeroMoviePlayMakerAction { action = HeroMovieActions.HELICOPTER_JUMP },
 			Attach(true),
+			takeOff,
 			new HelicopterSoundAction());
 		// It takes off with the hero, the bars close, the hero is let go and the next level view opens.
-		movies.helicopterTakeoffMovie = Movie("HelicopterTakeoffMovie", movies.transform,
+		movies.helicopterTakeoffMovie = takeOff.toFsm = Movie("HelicopterTakeoffMovie", movies.transform,
 			new HelicopterPlayMakerAction { action = HelicopterActionNames.TAKEOFF },
 			new CameraFadePlayMakerAction { fadeDuration = 0.5f, doFadeIn = false },
 			Attach(false),
 			Cam(false),
 			new SwitchScreenPlayMakerAction { toView = ViewNames.NEXT_LEVEL });
-		Scene.Button("HeliLand", root, movies.PlayStartLevelHeliLand);
-		Scene.Button("HeliTakeoff", root, movies.PlayHeliTakeoff);
 		Scene.Add("MovieState", root, typeof(Text), typeof(MovieState));
 
 		var tutorials = Scene.Add("Tutorials", root, typeof(Tutorials)).GetComponent<Tutorials>();

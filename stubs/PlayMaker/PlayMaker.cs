@@ -96,3 +96,19 @@ public class PlayMakerFSM : MonoBehaviour
             EnterNext();
     }
 }
+
+namespace HutongGames.PlayMaker.Actions
+{
+    // PlayMaker's own Send Event action: sends an event to another state machine and finishes.
+    public class SendEvent : FsmStateAction
+    {
+        public PlayMakerFSM toFsm;
+        public string sendEvent;
+
+        public override void OnEnter()
+        {
+            toFsm.SendEvent(sendEvent);
+            Finish();
+        }
+    }
+}
