@@ -51,7 +51,8 @@ public class LevelsTests {
 		var first = Layout();
 		var segments = chunks.chunks.OfType<CompositeChunk>().SelectMany(c => c.segments).ToList();
 
-		TestScene.Do("click StopLevels", "wait 0.1");
+		// Stopped once the start movie gives the hero to the player (who may then forfeit).
+		TestScene.Do("wait 2.5", "click StopLevels", "wait 0.1");
 		Assert.Empty(chunks.chunks);
 		Assert.False(chunks.doGenerate);
 		Assert.All(segments, s => Assert.False(s.gameObject.activeSelf));

@@ -13,7 +13,8 @@ public class ResultsTests {
 		SlideboyPrefs.passedTutorialLevel = true;
 		SlideboyPrefs.coins = coins;
 		TestScene.Build(Environment.GetEnvironmentVariable("GAME_DATA_DIR"));
-		TestScene.Do("wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 3");
+		TestScene.StartRun();
+		TestScene.Do("wait 3");
 	}
 
 	// Dies where the hero is and waits for the screen to switch.
@@ -24,6 +25,19 @@ public class ResultsTests {
 
 	static void WaitFor(Func<bool> done, float seconds) {
 		for (float t = 0; t < seconds && !done() && Debug.errors.Count == 0; t += 0.5f) TestScene.Do("wait 0.5");
+	}
+
+	// The hero put on the level's end, where the save is offered (true if it is; it is skipped), then into the
+	// exit, which leads to the next level's view.
+	static bool ThroughTheEnd() {
+		var end = Chunks.Instance.chunks.Last().begin.position;
+		Hero.transform.position = end + new Vector3(2, 1);
+		TestScene.Do("wait 0.1");
+		bool offered = Host.Show().Contains("text SaveText: SAVE THIS LEVEL?");
+		TestScene.Do("click SkipSave", "wait 0.5");
+		Hero.transform.position = end + new Vector3(8, 1);
+		WaitFor(() => ViewSwitcher.Instance.ActiveView() == ViewNames.NEXT_LEVEL, 60);
+		return offered;
 	}
 
 	[Fact]
@@ -160,6 +174,12 @@ public class ResultsTests {
 		Hero.transform.position = new Vector3(14, 0.5f);
 		TestScene.Do("wait 0.1", "key Cancel", "wait 1");
 		Assert.Equal(ViewNames.MENU, ViewSwitcher.Instance.ActiveView());
+		// The back key's forfeit records the run as a game over does.
+		Assert.Equal(12, SlideboyPrefs.best);
+		Assert.Equal(12, SlideboyPrefs.last);
+		Assert.Equal(12, SlideboyPrefs.totalMeters);
+		Assert.Equal(1, SlideboyPrefs.topLevel);
+		Assert.True(Relics.Instance.relics[3]);
 
 		StartRun();
 		Relics.Instance.CollectedRelic(3);
@@ -180,8 +200,10 @@ public class ResultsTests {
 	[Fact]
 	public void TheLastRunIsMarkedWhereItEndedOnTheNextRun() {
 		StartRun();
-		SlideboyPrefs.last = 8;
-		TestScene.Do("key Cancel", "wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 3");
+		Hero.transform.position = new Vector3(10, 0.5f);
+		TestScene.Do("wait 0.1", "key Cancel", "wait 1");
+		TestScene.StartRun();
+		TestScene.Do("wait 3");
 		var marker = LastDisplay.Instance.lastContainer.transform.GetChild(0);
 		// 8 m from the level's respawn point.
 		Assert.Equal(8 + Chunks.Instance.currentLevel.respawnPointLocation.x, marker.position.x, 1);
@@ -216,7 +238,33 @@ public class ResultsTests {
 		Assert.Equal(Chunks.Instance.levels[1], Chunks.Instance.currentLevel);
 
 		// A new start of the levels takes up the saved level.
-		TestScene.Do("key Cancel", "wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 1");
+		TestScene.Do("wait 3", "key Cancel", "wait 1");
+		TestScene.StartRun();
+		Assert.Equal(2, Levels.Instance.currentLevel);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheNextLevelsMetersCountFromItsStart() {
+		StartRun();
+		ThroughTheEnd();
+		float meters = Levels.Instance.GetMetersRanTotal();
+		TestScene.Do("click NextLevelButton", "wait 3");
+		// Not from the last level's exit, where the hero stood as the level was built.
+		Assert.Equal(0, Levels.Instance.metersRanInThisLevel, 2);
+		Hero.transform.position = new Vector3(14, 0.5f);
+		TestScene.Do("wait 0.1");
+		Assert.Equal(meters + 12, Levels.Instance.GetMetersRanTotal(), 1);
+		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void TheNextLevelsEndOffersTheSaveToo() {
+		StartRun();
+		Assert.True(ThroughTheEnd());
+		TestScene.Do("click NextLevelButton", "wait 3");
+		// Its end is the pooled copy of the last one's, where the save was offered.
+		Assert.True(ThroughTheEnd());
 		Assert.Equal(2, Levels.Instance.currentLevel);
 		Assert.Empty(Debug.errors);
 	}
