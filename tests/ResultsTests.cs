@@ -231,7 +231,12 @@ public class ResultsTests {
 		Assert.False(Chaser.Instance.isWorking);
 		TestScene.Do("wait 5");
 		Assert.False(Fail.Instance.isFinished);
-		TestScene.Do("click NextLevelButton", "wait 0.5");
+		// The last level's coins go as the next level starts.
+		var coins = Coins.Instance.activeCoins.ToList();
+		Assert.NotEmpty(coins);
+		TestScene.Do("click NextLevelButton");
+		Assert.All(coins, c => Assert.True(c.collected));
+		TestScene.Do("wait 0.5");
 		Assert.True(Chaser.Instance.isWorking);
 		Assert.Equal(ViewNames.PLATFORMER, ViewSwitcher.Instance.ActiveView());
 		Assert.Equal(2, Levels.Instance.currentLevel);
