@@ -9,14 +9,11 @@ public class MoviesTests {
 	static Movies Movies => Movies.Instance;
 	static GameObject Named(string name) => GameObject.Find(name);
 
-	// The player picks the first hero (the tutorial's) and the level is built: the level's start movie begins.
-	static void StartRun() => TestScene.StartRun();
-
 	[Fact]
 	public void TheLevelStartsWithTheHeroWalkingOutOfTheCave() {
 		TestScene.Build();
 		Tutorials.Instance.DisableTutorials();
-		StartRun();
+		TestScene.StartRun();
 		Assert.True(HeroMovieControl.Instance.controlledByMovie);
 		Assert.False(Hero.enabled);
 		Assert.True(HurryUppers.Instance.hurryUppersSupressed);
@@ -43,7 +40,7 @@ public class MoviesTests {
 	[Fact]
 	public void TheLevelEndsWithTheHeroWalkingIntoTheExitCave() {
 		TestScene.Build();
-		StartRun();
+		TestScene.StartRun();
 		TestScene.Do("wait 2");
 		var trigger = Object.FindObjectOfType<LevelTrigger>();
 		Hero.transform.position = trigger.transform.position + new Vector3(-1.5f, -1.6f);
@@ -64,7 +61,7 @@ public class MoviesTests {
 	public void AContinueDropsTheHeroFromTheHelicopter() {
 		TestScene.Build();
 		Tutorials.Instance.DisableTutorials();
-		StartRun();
+		TestScene.StartRun();
 		TestScene.Do("wait 3");
 		// The run's start set again, as after a continue.
 		ContinueGame.Instance.didContinueGame = true;
@@ -92,7 +89,7 @@ public class MoviesTests {
 	public void TheCorridorsHelicopterTakesTheHeroToTheNextLevel() {
 		TestScene.Build();
 		Tutorials.Instance.DisableTutorials();
-		StartRun();
+		TestScene.StartRun();
 		TestScene.Do("wait 3");
 		// As at the level's end: the chaser leaves, the next level view opens.
 		Chaser.Instance.Deactivate();
@@ -122,7 +119,7 @@ public class MoviesTests {
 	[Fact]
 	public void PortalsFaceTheirWayAndTheExitMarksTheLastPlace() {
 		TestScene.Build();
-		StartRun();
+		TestScene.StartRun();
 		var entrance = Named("EntrancePortal").GetComponentInChildren<PortalPath>();
 		var exit = Object.FindObjectsOfType<PortalSpawner>().Single(p => !p.isEnterance);
 		var exitPath = exit.GetComponentInChildren<PortalPath>();
@@ -144,7 +141,7 @@ public class MoviesTests {
 	[Fact]
 	public void TheTutorialLevelStopsTimeForTheWalkingTutorialUntilDismissed() {
 		TestScene.Build();
-		StartRun();
+		TestScene.StartRun();
 		// The countdown (2 s) runs only while the player has control.
 		TestScene.Do("wait 2.5");
 		Assert.Equal(1, Time.timeScale);
@@ -171,7 +168,7 @@ public class MoviesTests {
 	public void TheJumpingTutorialShowsOnceBeforeTheTutorialLevelsFirstGap() {
 		TestScene.Build();
 		SlideboyPrefs.tutorialsShownWalking = Tutorials.Instance.maxTutorials;
-		StartRun();
+		TestScene.StartRun();
 		TestScene.Do("wait 3");
 		var gap = Object.FindObjectsOfType<TutorialTrigger>().Single(t => t.tutorial == TutorialNames.JUMPING);
 		Hero.transform.position = gap.transform.position + Vector3.down * 2.5f;
