@@ -63,10 +63,11 @@ public class MoviesTests {
 		Tutorials.Instance.DisableTutorials();
 		TestScene.StartRun();
 		TestScene.Do("wait 3");
-		// The run's start set again, as after a continue.
-		ContinueGame.Instance.didContinueGame = true;
-		Object.FindObjectOfType<StartLevels>().GetComponentInParent<CommandSet>().Execute();
-		TestScene.Do("wait 0.1");
+		// A death, and a continue the coins pay for: with no checkpoint behind the hero, the level is built again
+		// and the helicopter drops the hero.
+		Coins.Instance.AddCoins(60);
+		Fail.Instance.HasFailed(EndGameMethods.NORMAL_DEAD);
+		TestScene.Do("wait 1.5", "click ContinueCoins", "wait 0.1");
 		var heli = Movies.helicopterControl;
 		Assert.False(ContinueGame.Instance.didContinueGame);
 		Assert.Same(heli.helicopterAttachPoint, Hero.transform.parent);

@@ -242,8 +242,11 @@ public class ResultsTests {
 		Assert.Equal(2, Levels.Instance.currentLevel);
 		Assert.Equal(Chunks.Instance.levels[1], Chunks.Instance.currentLevel);
 
-		// A new start of the levels takes up the saved level.
-		TestScene.Do("wait 3", "key Cancel", "wait 1");
+		// A new start of the levels takes up the saved level. The back key forfeits once the level's start movie
+		// gives the player the hero (the pause button shows); the run then starts again from the menu.
+		WaitFor(() => GameObject.Find("PauseButton") != null, 5);
+		TestScene.Do("key Cancel", "wait 1");
+		Assert.Equal(ViewNames.MENU, ViewSwitcher.Instance.ActiveView());
 		TestScene.StartRun();
 		Assert.Equal(2, Levels.Instance.currentLevel);
 		Assert.Empty(Debug.errors);

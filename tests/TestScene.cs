@@ -15,8 +15,11 @@ public static class TestScene {
 		return dataDir;
 	}
 
-	// The player picks the first hero (the tutorial's) and plays: the run starts.
-	public static void StartRun() => Do("wait 0.1", "click EnterHeroSelect", "wait 0.5", "click HeroButton", "wait 0.1");
+	// The player picks the first hero (the tutorial's) and plays, from the menu: the run starts.
+	public static void StartRun() {
+		Do("wait 0.1", "click EnterHeroSelect", "wait 0.5", "click HeroButton", "wait 0.1");
+		Xunit.Assert.Equal(ViewNames.PLATFORMER, ViewSwitcher.Instance.ActiveView());
+	}
 
 	public static void Do(params string[] lines) {
 		foreach (var line in lines) Host.Do(line);
