@@ -229,21 +229,27 @@ public static class HeroesScene {
 		unpack.unpackCost = 100;
 		unpack.heroUnpackCommand = common.GetComponent<CommandSet>();
 
+		// A 300-wide scroller of count 300-wide items, snapped to the item nearest its center.
+		SelectItem Scroller(string name, Transform parent, string itemsName, string centerName, int count) {
+			var select = Part<SelectItem>(name, parent);
+			var rect = (RectTransform)select.transform;
+			rect.sizeDelta = new Vector2(300, 300);
+			select.scroll = select.gameObject.AddComponent<ScrollRect>();
+			select.items = select.scroll.content = (RectTransform)Scene.Add(itemsName, rect, typeof(RectTransform)).transform;
+			select.items.sizeDelta = new Vector2(300 * count, 300);
+			select.rectLocator = select.gameObject.AddComponent<ScrollRectLocator>();
+			select.rectLocator.contentTransform = select.items;
+			select.rectLocator.scrollRectTransform = rect;
+			select.centerCompare = Scene.Add(centerName, rect).transform;
+			select.centerCompare.localPosition = new Vector3(150, 0);
+			select.highlightAtVelocity = 100;
+			return select;
+		}
+
 		// HERO_SELECT: a carousel of 300-wide cards, one a hero, scrolled by dragging HeroCarousel; the
 		// card nearest CarouselCenter is snapped to and highlighted.
 		var view = ViewsScene.Part(ViewNames.HERO_SELECT);
-		var select = Part<SelectItem>("HeroCarousel", view);
-		var carousel = (RectTransform)select.transform;
-		carousel.sizeDelta = new Vector2(300, 300);
-		select.scroll = select.gameObject.AddComponent<ScrollRect>();
-		select.items = select.scroll.content = (RectTransform)Scene.Add("HeroItems", carousel, typeof(RectTransform)).transform;
-		select.items.sizeDelta = new Vector2(300 * heroData.Length, 300);
-		select.rectLocator = select.gameObject.AddComponent<ScrollRectLocator>();
-		select.rectLocator.contentTransform = select.items;
-		select.rectLocator.scrollRectTransform = carousel;
-		select.centerCompare = Scene.Add("CarouselCenter", carousel).transform;
-		select.centerCompare.localPosition = new Vector3(150, 0);
-		select.highlightAtVelocity = 100;
+		var select = Scroller("HeroCarousel", view, "HeroItems", "CarouselCenter", heroData.Length);
 		select.gameObject.AddComponent<SelectItemFromHeroHighlight>().selector = select;
 		var locked = new Material { name = "Locked" };
 		var unlocked = new Material { name = "Unlocked" };
@@ -282,20 +288,9 @@ public static class HeroesScene {
 		// cell highlights its hero once in the carousel, back in HERO_SELECT.
 		var grid = ViewsScene.Part(ViewNames.HERO_GRID);
 		Click("HeroGridButton", view, () => ViewSwitcher.Instance.SwitchView(ViewNames.HERO_GRID));
-		var pages = Part<SelectItem>("HeroGridPages", grid);
-		var pagesRect = (RectTransform)pages.transform;
-		pagesRect.sizeDelta = new Vector2(300, 300);
-		pages.scroll = pages.gameObject.AddComponent<ScrollRect>();
 		// Two pages at least: the locator divides by the scroll range.
 		int pageCount = Mathf.Max(2, (heroData.Length + 11) / 12);
-		pages.items = pages.scroll.content = (RectTransform)Scene.Add("HeroGridItems", pagesRect, typeof(RectTransform)).transform;
-		pages.items.sizeDelta = new Vector2(300 * pageCount, 300);
-		pages.rectLocator = pages.gameObject.AddComponent<ScrollRectLocator>();
-		pages.rectLocator.contentTransform = pages.items;
-		pages.rectLocator.scrollRectTransform = pagesRect;
-		pages.centerCompare = Scene.Add("HeroGridCenter", pagesRect).transform;
-		pages.centerCompare.localPosition = new Vector3(150, 0);
-		pages.highlightAtVelocity = 100;
+		var pages = Scroller("HeroGridPages", grid, "HeroGridItems", "HeroGridCenter", pageCount);
 		pages.gameObject.AddComponent<MultiHeroHighlightItem>().selector = pages;
 		for (int p = 0; p < pageCount; p++) {
 			var page = Scene.Add("HeroGridPage" + p, pages.items, typeof(RectTransform));
