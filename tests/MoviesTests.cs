@@ -70,6 +70,7 @@ public class MoviesTests {
 		TestScene.Do("wait 1.5", "click ContinueCoins", "wait 0.1");
 		var heli = Movies.helicopterControl;
 		Assert.False(ContinueGame.Instance.didContinueGame);
+		Assert.False(Movies.showingPause);
 		Assert.Same(heli.helicopterAttachPoint, Hero.transform.parent);
 		Assert.True(heli.isAnimating);
 		Assert.Equal(2, Movies.camFollow.transform.position.x);

@@ -199,6 +199,8 @@ public class ViewsTests {
 		// Coins in a run, runs played, meters in a run.
 		var fills = Object.FindObjectOfType<PauseView>().achievementsPreview.Select(v => v.GetComponentInChildren<AchievementViewFill>()).ToArray();
 		Assert.Equal(new[] { "10", "Play  2 times", "100" }, fills.Select(f => f.aGoal.text));
+		// As they stand: the run in progress is counted once (the first run leaves one more to play).
+		Assert.Equal("(1 more)", fills[1].aLeft.text);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -209,10 +211,11 @@ public class ViewsTests {
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(GameObject.FindObjectOfType<AutoPauser>().pauseView.gameObject.activeSelf);
 
-		// A run plays: Movies shows the pause button.
-		Switcher.SwitchView(ViewNames.PLATFORMER);
-		Movies.Instance.ShowPause(true);
-		TestScene.Do("wait 0.5", "click PauseButton", "wait 0.1");
+		// A run plays: the pause button shows once the level's start movie gives the hero to the player.
+		SlideboyPrefs.passedTutorialLevel = true;
+		TestScene.StartRun();
+		Assert.Null(GameObject.Find("PauseButton"));
+		TestScene.Do("wait 2.5", "click PauseButton", "wait 0.1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("text PauseLabel: PAUSED", Host.Show());
 		TestScene.Do("click ResumeButton", "wait 0.5");
@@ -222,6 +225,15 @@ public class ViewsTests {
 		TestScene.Do("focus off", "wait 0.1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("text PauseLabel: PAUSED", Host.Show());
+
+		// The run's end takes the pause away: losing focus in the menu does not pause the next run, and the back
+		// key does nothing during its start movie.
+		TestScene.Do("click PauseForfeit", "wait 0.5", "focus off", "focus on");
+		Assert.Equal(ViewNames.MENU, Switcher.ActiveView());
+		TestScene.StartRun();
+		TestScene.Do("key Cancel", "wait 0.5");
+		Assert.Equal(ViewNames.PLATFORMER, Switcher.ActiveView());
+		Assert.Equal(1, Time.timeScale);
 		Assert.Empty(Debug.errors);
 	}
 }

@@ -53,6 +53,8 @@ public static class MoviesScene {
 		// The views' pause button, shown once a movie gives the run to the player.
 		movies.showPause = ViewsScene.Part(ViewNames.PLATFORMER).Find("PauseButton").gameObject;
 		movies.showPause.SetActive(false);
+		// The pause is off once the run's view is left (a game over, a forfeit, the next level).
+		Scene.Add("PauseOff", ViewsScene.Part(ViewNames.PLATFORMER), typeof(Shown)).GetComponent<Shown>().hidden = () => movies.ShowPause(false);
 
 		var heli = Scene.Add("Helicopter", root, typeof(HelicopterEnabler)).GetComponent<HelicopterEnabler>();
 		heli.helicopter = Scene.Add("HelicopterBody", heli.transform);
@@ -74,12 +76,13 @@ public static class MoviesScene {
 		}
 		movies.caseton.casetonObject.SetActive(false);
 
-		// The level starts: control to the movie, the bars open, the hero walks out of the cave, then "go", the
+		// The level starts: control to the movie and the pause hidden, the bars open, the hero walks out of the cave, then "go", the
 		// pause button and control back to the player (releasing the hurry-uppers).
 		var dropRelics = new CommandAction { command = Object.FindObjectOfType<DropRelicsCommand>() };
 		movies.levelCaveMovie = Movie("LevelCaveMovie", movies.transform,
 			dropRelics,
 			ToMovie(true),
+			new MovieRoutinesAction { pause = MovieRoutineAction.STOP },
 			new CameraFadePlayMakerAction { fadeDuration = 0.5f, doFadeIn = true },
 			new HeroMoviePrepare { forAction = HeroMovieActions.CAVE_WALK_IN },
 			new HeroMoviePlayMakerAction { action = HeroMovieActions.CAVE_WALK_IN },
@@ -97,12 +100,13 @@ public static class MoviesScene {
 			new CameraFadePlayMakerAction { fadeDuration = 0.5f, doFadeIn = false },
 			Cam(false),
 			new NextLevelPlayMakerAction());
-		// After a continue: the hero hangs from the helicopter coming down over the ground point, drops, falls
+		// After a continue: the pause hidden, the hero hangs from the helicopter coming down over the ground point, drops, falls
 		// under the player's control and lands; the helicopter leaves.
 		movies.helicopterDropoffMovie = Movie("HelicopterDropoffMovie", movies.transform,
 			dropRelics,
 			new ShowContinueInterfacePlayMakerAction { doShow = false },
 			ToMovie(true),
+			new MovieRoutinesAction { pause = MovieRoutineAction.STOP },
 			Cam(true),
 			new CameraSetToHeliGroundPlayMakerAction(),
 			Attach(true),

@@ -51,10 +51,11 @@ public static class ViewsScene {
 		var pause = Scene.Add("Pause", platformer, typeof(CanvasGroup), typeof(PauseView)).GetComponent<PauseView>();
 		pause.canvas = pause.GetComponent<CanvasGroup>();
 		pause.gameObject.SetActive(false);
-		// The hero's goals as they stand in the run; time stops in the pause, so their bars show at once.
+		// The hero's goals as they stand in the run (the live goals already count the run); time stops in the
+		// pause, so their bars show at once.
 		pause.achievementsPreview = new[] { 1, 2, 3 }.Select(i => HeroesScene.AchievementView(pause.transform, "PauseGoal" + i)).ToArray();
 		foreach (var preview in pause.achievementsPreview) {
-			preview.doAnimations = false;
+			preview.isLive = preview.doAnimations = false;
 			preview.gameObject.SetActive(true);
 		}
 		Label("PauseLabel", pause.transform, "PAUSED");
