@@ -10,8 +10,8 @@ public class RelicAnimation : MonoBehaviour {
   float collectAnimTime = 0.3f;
   public void CollectAnimation()
   {
-    // The bob tween pauses, not dies, so OnEnable can restart it when the object comes back from
-    // the pool.
+    // The bob tween pauses while the relic shrinks; OnEnable makes a new one around the relic's next
+    // place when the object comes back from the pool.
     this.s.Pause();
     this.gameObject.transform.DOScale(0, this.collectAnimTime).OnComplete(() =>
         {
@@ -21,10 +21,9 @@ public class RelicAnimation : MonoBehaviour {
   void OnEnable()
   {
     this.Prepare();
-    if (this.s == null)
-      this.MakeSequence();
-    else
-      this.s.Restart(true, -1);
+    if (this.s != null)
+      this.s.Kill();
+    this.MakeSequence();
   }
   void Prepare()
   {

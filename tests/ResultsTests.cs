@@ -216,6 +216,7 @@ public class ResultsTests {
 	[Fact]
 	public void TheLevelsEndSavesTheNextLevelAndLeadsToIt() {
 		StartRun();
+		var firstPlaces = Relics.Instance.relicContainer.GetComponentsInChildren<Relic>().ToDictionary(r => r, r => r.transform.position.x);
 		var end = Chunks.Instance.chunks.Last().begin.position;
 		Hero.transform.position = end + new Vector3(2, 1);
 		TestScene.Do("wait 0.1");
@@ -249,6 +250,11 @@ public class ResultsTests {
 		Assert.Equal(ViewNames.MENU, ViewSwitcher.Instance.ActiveView());
 		TestScene.StartRun();
 		Assert.Equal(2, Levels.Instance.currentLevel);
+		// The pooled relics dropped again in this second run bob where they are placed, not where they first lay.
+		TestScene.Do("wait 1");
+		var again = Relics.Instance.relicContainer.GetComponentsInChildren<Relic>().Where(firstPlaces.ContainsKey).ToList();
+		Assert.NotEmpty(again);
+		Assert.All(again, r => Assert.NotEqual(firstPlaces[r], r.transform.position.x));
 		Assert.Empty(Debug.errors);
 	}
 
