@@ -33,13 +33,11 @@ public class LevelsTests {
 		// The camera may follow the hero to the level's end.
 		Assert.Equal(built.Last().end.position.x - 6, CamControl.Instance.maxX, 3);
 
-		// The level's start movie drops its relics; they go back with the level.
+		// The level's start movie drops its relics.
 		var relics = Relics.Instance.relicContainer.GetComponentsInChildren<Relic>();
 		Assert.NotEmpty(relics);
 		var range = chunks.RangeForRelicDrop();
 		foreach (var relic in relics) Assert.InRange(relic.transform.position.x, range.min, range.max);
-		TestScene.Do("click StopLevels");
-		Assert.Equal(0, Relics.Instance.relicContainer.transform.childCount);
 		Assert.Empty(Debug.errors);
 	}
 

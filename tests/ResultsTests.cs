@@ -87,9 +87,12 @@ public class ResultsTests {
 		StartRun(60);
 		// The level's first chunk: two plain segments from x 0, each with its checkpoint in the middle (x 4, 12).
 		Hero.transform.position = new Vector3(14, 0.5f);
+		var relics = Relics.Instance.relicContainer.GetComponentsInChildren<Relic>();
 		Die();
 		TestScene.Do("click ContinueCoins", "wait 0.1");
 		Assert.Equal(new Vector3(12, 1), RespawnPoint.Instance.currentRespawnPoint);
+		// The level's relics stay where they lay.
+		Assert.Equal(relics, Relics.Instance.relicContainer.GetComponentsInChildren<Relic>());
 		Assert.Equal(12, Hero.transform.position.x, 1);
 		// No drop and no movie: the respawn only clears its flag once the level is made again.
 		Assert.False(SingletonBehaviour<TryAgain>.Instance.tryAgainRespawnNeeded);

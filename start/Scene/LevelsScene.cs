@@ -148,8 +148,6 @@ public static class LevelsScene {
 		Coin(end.gameObject, new Vector3(4, 1), 1, 1);
 		// The camera follows the hero up to the level's end.
 		Add(end.gameObject, "CameraMaxPoint", new Vector3(6, 0), typeof(CameraMaxPoint));
-		// The level's relics go back to the pool with it.
-		Add(end.gameObject, "RelicsPutBack", Vector3.zero, typeof(Shown)).GetComponent<Shown>().hidden = () => Relics.Instance.relicContainer.PutBackChildren();
 
 		var elevator = Segment<ElevatorSegment>("Segments/Elevator", 0);
 		elevator.wideWidth = 6;
