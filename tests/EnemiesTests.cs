@@ -90,6 +90,9 @@ public class EnemiesTests {
 		Assert.InRange(chaser.transform.position.x, -9f, Hero.transform.position.x - 2);
 		Assert.Equal(Chaser.Instance.ChaserBarFrac(), GameObject.Find("ChaserFill").GetComponent<Image>().fillAmount, 2);
 		Assert.DoesNotContain("DANGER!", Host.Show());
+		// Its head start outlasts the start movie: it keeps its safe pace a while after the player gets the hero.
+		TestScene.Do("wait 2");
+		Assert.Equal(Chaser.Instance.safeDDelta, Chaser.Instance.currentDDelta);
 		bool danger = false;
 		for (int i = 0; i < 100 && !Fail.Instance.isFinished; i++) {
 			TestScene.Do("wait 0.1");

@@ -126,7 +126,7 @@ public static class EnemiesScene {
 		chaser.minDDelta = 3; chaser.maxDDelta = 8; chaser.safeDDelta = 2;
 		chaser.maxDistance = 20; chaser.initialDistance = 10;
 		chaser.minSpeedup = 0.9f; chaser.maxSpeedup = 1.1f;
-		chaser.safeTime = 3; chaser.notChasingTime = 5;
+		chaser.safeTime = 5; chaser.notChasingTime = 5;
 
 		var go = new GameObject("ChaserBody", typeof(SpriteRenderer), typeof(ChaserMovement), typeof(ChaserKill), typeof(ChaserAnimation));
 		var movement = go.GetComponent<ChaserMovement>();
