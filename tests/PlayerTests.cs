@@ -19,6 +19,14 @@ public class PlayerTests {
 
 	static void Near(float expected, float actual, float tolerance = 0.02f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
 
+	// The levels' bonus segment laid in the hero's way, as a level lays it: its liane hangs at x 6.
+	static RopeSwingControl Liane() {
+		var segment = ObjectPool.Instance.GetObject("Segments/JungleBonus");
+		segment.transform.position = new Vector3(4, 0);
+		segment.SetActive(true);
+		return segment.GetComponent<JungleBonusSegment>().ropeSwing;
+	}
+
 	[Fact]
 	public void TheSliderRunsTheHeroAndItsReleaseJumps() {
 		TestScene.Build();
@@ -98,9 +106,9 @@ public class PlayerTests {
 	[Fact]
 	public void TheHeroCatchesARopeSwingsItAndJumpsOff() {
 		TestScene.Build();
-		var rope = UnityEngine.Object.FindObjectOfType<RopeSwingControl>();
+		var rope = Liane();
 		var hero = Hero();
-		TestScene.Do("down Slider 0.5", "drag Slider 1", "wait 0.5", "up Slider", "wait 0.5");
+		TestScene.Do("down Slider 0.5", "drag Slider 1", "wait 0.5", "up Slider", "wait 1");
 		Assert.True(hero.gotRope);
 		Assert.True(rope.catched);
 		Assert.Same(rope, hero.lastRopeGot);
@@ -126,8 +134,8 @@ public class PlayerTests {
 	[Fact]
 	public void ARopeHeldTooLongDropsTheHero() {
 		TestScene.Build();
-		var rope = UnityEngine.Object.FindObjectOfType<RopeSwingControl>();
-		TestScene.Do("down Slider 0.5", "drag Slider 1", "wait 0.5", "up Slider", "wait 0.5");
+		var rope = Liane();
+		TestScene.Do("down Slider 0.5", "drag Slider 1", "wait 0.5", "up Slider", "wait 1");
 		Assert.True(Hero().gotRope);
 		TestScene.Do("wait " + rope.ropeTime);
 		Assert.False(Hero().gotRope);
@@ -222,6 +230,7 @@ public class PlayerTests {
 		TestScene.Build();
 		var spine = UnityEngine.Object.FindObjectOfType<HeroSpineAnimator>();
 		var dust = UnityEngine.Object.FindObjectOfType<HeroDustParticles>().particles;
+		Liane();
 		TestScene.Do("wait 0.2");
 		Assert.Equal(spine.idle, spine.currentAnimation);
 		Assert.False(dust.isPlaying);

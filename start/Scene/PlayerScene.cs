@@ -1,5 +1,5 @@
 // The scene's objects for issue 6 (blank art): ground and a wall on the Ground layer, the hero standing on it,
-// its controls (the slider, and the left/right/jump buttons that UseButtons swaps in), a rope, the camera
+// its controls (the slider, and the left/right/jump buttons that UseButtons swaps in), the camera
 // with its limits and the jump arc. HeroState is the host's picture of the hero (where it is, what it does).
 using System.Collections.Generic;
 using Spine.Unity;
@@ -84,8 +84,6 @@ public static class PlayerScene {
 			trajectory.points.Add(Scene.Add("TrajectoryPoint" + i, trajectory.transform, typeof(SpriteRenderer), typeof(TrajectoryPoint)).GetComponent<TrajectoryPoint>());
 		control.trajectory = trajectory.gameObject;
 
-		BuildRope(root, new Vector3(6, 4.5f));
-
 		// The camera follows the hero between the limit points.
 		var limits = Scene.Add("CamControl", root, typeof(CamControl));
 		Scene.Add("CameraMinPoint", limits.transform, typeof(CameraMinPoint)).transform.position = new Vector3(0, 0);
@@ -110,40 +108,6 @@ public static class PlayerScene {
 		state.player = player;
 		state.arc = trajectory;
 		state.cam = follow.cam;
-	}
-
-	// A rope of three parts hanging from top, each part the next one's parent, with a catch trigger and a drop
-	// point at its lower end.
-	static void BuildRope(Transform root, Vector3 top) {
-		var ropes = Scene.Add("Ropes", root);
-		var rope = Scene.Add("Rope", ropes.transform, typeof(Rigidbody2D), typeof(RopeSwingControl)).GetComponent<RopeSwingControl>();
-		rope.transform.position = top;
-		rope.swingTime = 1;
-		rope.swingInitAngle = 20;
-		rope.swingDir = 1;
-		rope.ropeTime = 3;
-		rope.body = rope.GetComponent<Rigidbody2D>();
-		rope.body.bodyType = RigidbodyType2D.Kinematic;
-		rope.catchPoint = Scene.Add("RopeCatchPoint", ropes.transform).transform;
-		var parts = new List<RopeSwingAnim>();
-		var drops = new List<Transform>();
-		Transform parent = rope.transform;
-		for (int i = 0; i < 3; i++) {
-			var part = Scene.Add("RopePart" + i, parent, typeof(BoxCollider2D), typeof(RopeSwingAnim), typeof(RopeCathTrigger));
-			part.layer = LayerMask.NameToLayer("Rope");
-			part.transform.localPosition = i == 0 ? Vector3.zero : Vector3.down;
-			var box = part.GetComponent<BoxCollider2D>();
-			box.size = new Vector2(0.2f, 1);
-			box.offset = new Vector2(0, -0.5f);
-			part.GetComponent<RopeCathTrigger>().control = rope;
-			var drop = Scene.Add("DropPoint" + i, part.transform).transform;
-			drop.localPosition = Vector3.down;
-			parts.Add(part.GetComponent<RopeSwingAnim>());
-			drops.Add(drop);
-			parent = part.transform;
-		}
-		rope.parts = parts.ToArray();
-		rope.dropPoints = drops.ToArray();
 	}
 
 	static void Box(string name, Transform parent, Vector2 centre, Vector2 size, int layer) {
