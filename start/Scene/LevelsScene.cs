@@ -2,7 +2,8 @@
 // flavour, the corridor, their chunk descriptions and segment sets), the fillers, special effects and relics, the
 // pooled prefabs they ask for; the run's start set (StartLevels + ChunksActivator, then the PLATFORMER view),
 // which the hero button's PLAY runs; the relics' drop, which the level's start movie runs; the button StopLevels
-// (ChunksActivator + HurryUpperStopCommand: nothing in the game tears a level down); the label LevelInfo shows
+// (ChunksActivator + HurryUpperStopCommand: the game tears a level down only as it starts the next one, in
+// Chunks.StartGenerating); the label LevelInfo shows
 // the level built. The older map generation builds its map far below.
 using System;
 using System.Linq;
