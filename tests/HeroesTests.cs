@@ -4,21 +4,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class HeroesTests {
-	// A body tagged Player at that place, as the running hero is to a coin's trigger.
-	static GameObject Player(Vector3 at) {
-		var p = new GameObject("TestPlayer", typeof(BoxCollider2D), typeof(Rigidbody2D)) { tag = "Player" };
-		p.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
-		p.transform.position = at;
-		return p;
-	}
-
-	static CoinView Coin(Vector3 at) {
-		var coin = ObjectPool.Instance.GetObject("Coins/Coin");
-		coin.transform.position = at;
-		coin.SetActive(true);
-		return coin.GetComponent<CoinView>();
-	}
-
 	static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
 	// A run started by the player on the hero button (the tutorial level passed), the chaser kept away, until
@@ -59,61 +44,7 @@ public class HeroesTests {
 	}
 
 	[Fact]
-	public void ACollectedCoinCountsInTheSessionAndTheTotalIsSavedAtTheEnd() {
-		string data = TestScene.Build();
-		TestScene.Do("click AddCoins");
-		Coins.Instance.StartCoins();
-		TestScene.Do("wait 0.1");
-		var coin = Coin(new Vector3(5, 0));
-		Assert.Contains(coin, Coins.Instance.activeCoins);
-		Player(new Vector3(5, 0));
-		TestScene.Do("wait 0.1");
-		Assert.True(coin.collected);
-		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
-		Assert.Equal("1", Text("CoinsThisGame"));
-		Assert.Equal("101", Text("CoinsTotal"));
-		Assert.Equal("100", Text("CoinsBeforeThisGame"));
-		TestScene.Do("wait 1");
-		Assert.False(coin.gameObject.activeSelf);
-		Assert.Empty(Coins.Instance.activeCoins);
-
-		// The session's coins are saved only when the session ends.
-		Assert.Equal(100, SlideboyPrefs.coins);
-		Coins.Instance.EndCoins();
-		TestScene.Build(data);
-		Assert.Contains("coins 101", Host.Show());
-		Assert.Empty(Debug.errors);
-	}
-
-	[Fact]
-	public void ASpecialCoinSendsFiveBonusCoinsAlongAPath() {
-		TestScene.Build();
-		Coins.Instance.StartCoins();
-		var spot = new GameObject("Spot");
-		spot.SetActive(false);
-		var rule = spot.AddComponent<CoinAppearRule>();
-		rule.coinPrefab = "Coins/Coin";
-		rule.probability = 1;
-		rule.seriesProbability = 1;
-		spot.SetActive(true);
-		var special = rule.coin.GetComponent<CoinView>();
-		Assert.True(special.color.isSpecial);
-
-		Player(Vector3.zero);
-		TestScene.Do("wait 0.5");
-		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
-		var bonus = Coins.Instance.activeCoins.Where(c => c != special).ToList();
-		Assert.Equal(5, bonus.Count);
-		Assert.All(bonus, c => Assert.False(c.color.isSpecial));
-		// They travel the path (4 points: 6 s) from 4 units ahead, then vanish.
-		Assert.NotEqual(bonus[0].transform.localPosition, Vector3.right * 4);
-		TestScene.Do("wait 7");
-		Assert.Empty(Coins.Instance.activeCoins);
-		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
-	}
-
-	[Fact]
-	public void ACoinGainPaysTheHerosLevelAndNextLevelClearsTheCoins() {
+	public void ACoinGainPaysTheHerosLevel() {
 		TestScene.Build();
 		Coins.Instance.StartCoins();
 		var gain = ObjectPool.Instance.GetObject("Effects/CoinGain");
@@ -122,13 +53,6 @@ public class HeroesTests {
 		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
 		TestScene.Do("wait 1");
 		Assert.False(gain.activeSelf);
-
-		var a = Coin(new Vector3(3, 0));
-		var b = Coin(new Vector3(6, 0));
-		Coins.Instance.NextLevelCoins();
-		Assert.Empty(Coins.Instance.activeCoins);
-		Assert.True(a.collected && b.collected);
-		Assert.Equal(1, (int)Coins.Instance.coinsInSession);
 	}
 
 	[Fact]

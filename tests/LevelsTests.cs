@@ -72,7 +72,7 @@ public class LevelsTests {
 
 	[Fact]
 	public void ACoinTakenInARunCountsAndTheSpecialOneSendsBonusCoins() {
-		TestScene.Build();
+		string data = TestScene.Build();
 		TestScene.StartRun();
 		TestScene.Do("wait 2");
 		var coins = Coins.Instance;
@@ -83,6 +83,8 @@ public class LevelsTests {
 		TestScene.Do("wait 0.1");
 		Assert.Equal(1, (int)coins.coinsInSession);
 		Assert.Equal(1, (int)coins.coinsTotal);
+		var counters = new[] { "CoinsThisGame", "CoinsTotal", "CoinsBeforeThisGame" }.Select(n => Host.Find(n).GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(new[] { "1", "1", "0" }, counters);
 		Assert.True(Playing(Sounds.Instance.regularCoin));
 		TestScene.Do("wait 0.5");
 		Assert.DoesNotContain(coin, coins.activeCoins);
@@ -95,6 +97,14 @@ public class LevelsTests {
 		Assert.Equal(2, (int)coins.coinsInSession);
 		Assert.True(Playing(Sounds.Instance.specialCoin));
 		Assert.Equal(shown + 5, coins.activeCoins.Count);
+
+		// The run's coins are saved only when the run ends (the back key forfeits it).
+		Assert.Equal(0, SlideboyPrefs.coins);
+		TestScene.Do("key Cancel", "wait 0.5");
+		int total = (int)coins.coinsTotal;
+		Assert.True(total >= 2);
+		TestScene.Build(data);
+		Assert.Contains("coins " + total, Host.Show());
 		Assert.Empty(Debug.errors);
 	}
 

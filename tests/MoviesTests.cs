@@ -93,9 +93,10 @@ public class MoviesTests {
 		Tutorials.Instance.DisableTutorials();
 		TestScene.StartRun();
 		TestScene.Do("wait 3");
-		// As at the level's end: the chaser leaves, the next level view opens.
-		Chaser.Instance.Deactivate();
-		ViewSwitcher.Instance.SwitchView(ViewNames.NEXT_LEVEL);
+		// The hero walks into the level's exit; the next level view opens.
+		Hero.transform.position = Object.FindObjectOfType<LevelTrigger>().transform.position;
+		TestScene.Do("wait 2.5");
+		Assert.Equal(ViewNames.NEXT_LEVEL, ViewSwitcher.Instance.ActiveView());
 		// The bars open (0.5 s) and the helicopter lands on its ground point (2 s).
 		TestScene.Do("click CorridorButton", "wait 2.6");
 		var heli = Movies.helicopterControl;

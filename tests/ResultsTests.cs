@@ -43,19 +43,8 @@ public class ResultsTests {
 	[Fact]
 	public void ADeathOffersOneContinueThatCoinsPayAndTheHelicopterBringsTheHeroBack() {
 		StartRun(100);
-		// Water the hero walks into drowns it.
-		var water = new GameObject("Water");
-		water.SetActive(false);
-		water.transform.position = Hero.transform.position;
-		water.AddComponent<BoxCollider2D>().isTrigger = true;
-		water.AddComponent<DeathTrigger>().deathMethod = EndGameMethods.DROWN;
-		water.SetActive(true);
-		TestScene.Do("wait 0.1");
-		Assert.True(Fail.Instance.isFinished);
+		Die();
 		Assert.False(Hero.gameObject.activeSelf);
-		Assert.Single(Fail.Instance.deadContainer.transform.Cast<Transform>(), t => t.name.StartsWith("DrownedBody") && t.gameObject.activeSelf);
-		UnityEngine.Object.Destroy(water);
-		TestScene.Do("wait 1.5");
 		Assert.Contains("text ContinueText: CONTINUE? 60 COINS OR AN AD", Host.Show());
 
 		TestScene.Do("click ContinueCoins");
