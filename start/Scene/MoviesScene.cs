@@ -1,9 +1,10 @@
 // The scene's objects for issue 10 (blank art): Movies with one PlayMakerFSM a movie, each holding its
-// "Start Movie" actions (the level's start movies, which begin once the level is built, drop its relics); the helicopter (its attach point, its ground point at the respawn point); the hero's
-// movie control with the switch on the hero; the walks' paths and the entrance portal at the level start
-// (LevelStart), the exit portal and the walk into it in the level's end segment; the portal prefab; the camera
-// bars (Caseton); Tutorials with its view in the PLATFORMER part (TutorialCover, TutorialHand,
-// TutorialText). A corridor starts the helicopter's landing, which sends its take-off on.
+// "Start Movie" actions (the level's start movies, which begin once the level is built, drop its relics); the
+// helicopter (its attach point, its ground point at the respawn point); the hero's movie control with the switch
+// on the hero; the walks' paths and the entrance portal at the level start (LevelStart), the exit portal and the
+// walk into it in the level's end segment; the portal prefab; the camera bars (Caseton); Tutorials with its view
+// in the PLATFORMER part (TutorialCover, TutorialHand, TutorialText). A corridor starts the helicopter's landing,
+// which sends its take-off on.
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -76,8 +77,8 @@ public static class MoviesScene {
 		}
 		movies.caseton.casetonObject.SetActive(false);
 
-		// The level starts: control to the movie and the pause hidden, the bars open, the hero walks out of the cave, then "go", the
-		// pause button and control back to the player (releasing the hurry-uppers).
+		// The level starts: control to the movie and the pause hidden, the bars open, the hero walks out of the cave,
+		// then "go", the pause button and control back to the player (releasing the hurry-uppers).
 		var dropRelics = new CommandAction { command = Object.FindObjectOfType<DropRelicsCommand>() };
 		movies.levelCaveMovie = Movie("LevelCaveMovie", movies.transform,
 			dropRelics,
@@ -100,8 +101,8 @@ public static class MoviesScene {
 			new CameraFadePlayMakerAction { fadeDuration = 0.5f, doFadeIn = false },
 			Cam(false),
 			new NextLevelPlayMakerAction());
-		// After a continue: the pause hidden, the hero hangs from the helicopter coming down over the ground point, drops, falls
-		// under the player's control and lands; the helicopter leaves.
+		// After a continue: the pause hidden, the hero hangs from the helicopter coming down over the ground point,
+		// drops, falls under the player's control and lands; the helicopter leaves.
 		movies.helicopterDropoffMovie = Movie("HelicopterDropoffMovie", movies.transform,
 			dropRelics,
 			new ShowContinueInterfacePlayMakerAction { doShow = false },
