@@ -188,10 +188,14 @@ public class ViewsTests {
 	}
 
 	[Fact]
-	public void ThePauseViewShowsTheHerosGoals() {
+	public void TheRunsStartAndThePauseViewShowTheHerosGoals() {
 		TestScene.Build();
 		TestScene.StartRun();
-		TestScene.Do("wait 2", "click PauseButton", "wait 0.1");
+		TestScene.Do("wait 2");
+		// The start of the first run previews its goals as they stand: one more run to play.
+		var preview = AchievementsInGameUpdate.Instance.beginAchievementsPreview[1].GetComponentInChildren<AchievementViewFill>();
+		Assert.Equal(("Play  2 times", "(1 more)"), (preview.aGoal.text, preview.aLeft.text));
+		TestScene.Do("click PauseButton", "wait 0.1");
 		var show = Host.Show();
 		Assert.Contains("text PauseGoal1Prize: 20", show);
 		Assert.Contains("text PauseGoal2Prize: 10", show);

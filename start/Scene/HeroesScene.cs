@@ -163,7 +163,6 @@ public static class HeroesScene {
 		var go = Scene.Add(name, parent, typeof(RectTransform), typeof(AchievementView));
 		var view = go.GetComponent<AchievementView>();
 		view.doAnimations = true;
-		view.isLive = true;
 		view.incomplete = (RectTransform)Scene.Add("Incomplete", go.transform, typeof(RectTransform)).transform;
 		view.aProgressFrac = Scene.Add("Progress", view.incomplete, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
 		view.aPrize = Scene.Add(name + "Prize", view.incomplete, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
@@ -424,7 +423,7 @@ public static class HeroesScene {
 		var goals = Part<SelectedHeroAchievements>("SelectedHeroGoals", select);
 		goals.selectItem = select.GetComponentInChildren<SelectItem>(true);
 		goals.achievementViews = new[] { AchievementView(goals.transform, "HeroGoal1"), AchievementView(goals.transform, "HeroGoal2"), AchievementView(goals.transform, "HeroGoal3") };
-		foreach (var view in goals.achievementViews) view.isLive = view.doAnimations = false;
+		foreach (var view in goals.achievementViews) view.doAnimations = false;
 		goals.background = Part<SVGImporter.SVGImage>("GoalsBackground", goals.transform);
 		goals.relic = Part<SVGImporter.SVGImage>("GoalsRelic", goals.transform);
 		goals.text = Label("GoalsText", goals.transform);

@@ -55,7 +55,7 @@ public static class ViewsScene {
 		// pause, so their bars show at once.
 		pause.achievementsPreview = new[] { 1, 2, 3 }.Select(i => HeroesScene.AchievementView(pause.transform, "PauseGoal" + i)).ToArray();
 		foreach (var preview in pause.achievementsPreview) {
-			preview.isLive = preview.doAnimations = false;
+			preview.doAnimations = false;
 			preview.gameObject.SetActive(true);
 		}
 		Label("PauseLabel", pause.transform, "PAUSED");
