@@ -79,6 +79,12 @@ public class MoviesTests {
 		// leaves.
 		Assert.Same(Movies.playerOriginalAttach, Hero.transform.parent);
 		Assert.True(Hero.enabled);
+		// Once landed the run goes on: the camera follows the hero and the pause shows while the helicopter goes up.
+		for (int i = 0; i < 20 && !PlayerControl.Instance.IsPlayerGrounded(); i++) TestScene.Do("wait 0.1");
+		TestScene.Do("wait 0.5");
+		Assert.True(heli.isAnimating);
+		Assert.True(Movies.showingPause);
+		Assert.True(Movies.camFollow.transform.position.x > 2);
 		TestScene.Do("wait 3");
 		Assert.Equal(0.4f, Hero.transform.position.y, 2);
 		Assert.Equal(12, heli.helicopter.transform.position.y);

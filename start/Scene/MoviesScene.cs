@@ -102,7 +102,8 @@ public static class MoviesScene {
 			Cam(false),
 			new NextLevelPlayMakerAction());
 		// After a continue: the pause hidden, the hero hangs from the helicopter coming down over the ground point,
-		// drops, falls under the player's control and lands; the helicopter leaves.
+		// drops, falls under the player's control and lands; the camera follows again, go and the pause show, and
+		// the helicopter leaves as the run goes on.
 		movies.helicopterDropoffMovie = Movie("HelicopterDropoffMovie", movies.transform,
 			dropRelics,
 			new ShowContinueInterfacePlayMakerAction { doShow = false },
@@ -115,9 +116,9 @@ public static class MoviesScene {
 			Attach(false),
 			ToMovie(false),
 			new WaitForGroundedAction(),
-			new HelicopterPlayMakerAction { action = HelicopterActionNames.UP },
 			Cam(false),
-			new MovieRoutinesAction { gogo = MovieRoutineAction.START, pause = MovieRoutineAction.START });
+			new MovieRoutinesAction { gogo = MovieRoutineAction.START, pause = MovieRoutineAction.START },
+			new HelicopterPlayMakerAction { action = HelicopterActionNames.UP });
 		// A corridor starts: the bars open, the helicopter lands on its ground point, the hero walks to it and jumps
 		// in; the take-off is sent on while the rotor keeps on.
 		var takeOff = new SendEvent { sendEvent = "Start Movie" };
