@@ -68,6 +68,12 @@ public class ResultsTests {
 		TestScene.Do("click GameOverOk", "wait 1", "click EnterHeroSelect", "wait 1", "click HeroButton", "wait 3");
 		Die();
 		Assert.True(ContinueGame.Instance.ShowingContinueInterface());
+		// A forfeit by the back key while it is offered closes the offer: the next run shows none.
+		TestScene.Do("key Cancel", "wait 1");
+		Assert.Equal(ViewNames.MENU, ViewSwitcher.Instance.ActiveView());
+		TestScene.StartRun();
+		TestScene.Do("wait 3");
+		Assert.False(ContinueGame.Instance.ShowingContinueInterface());
 		Assert.Empty(Debug.errors);
 	}
 

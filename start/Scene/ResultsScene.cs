@@ -72,6 +72,8 @@ public static class ResultsScene {
 		Button("ContinueAd", offer.continueInterface.transform, offer.ContinueWithAd);
 		offer.giveUpCommand = Button("ContinueNo", offer.continueInterface.transform, offer.GiveUp).AddComponent<EndGameCommand>();
 		offer.continueInterface.SetActive(false);
+		// A forfeit leaves the run's view with the offer open: it closes as the view hides.
+		Scene.Add("OfferOff", platformer, typeof(Shown)).GetComponent<Shown>().hidden = () => offer.CloseContinueInterface(false);
 		tryAgain.tryAgainCommands = Set("TryAgainCommands", root);
 		Step<ResetRespawnPointsCommand>(tryAgain.tryAgainCommands, 0);
 		Step<HurryUpperStopCommand>(tryAgain.tryAgainCommands, 0);
