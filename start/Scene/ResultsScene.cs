@@ -187,7 +187,7 @@ public static class ResultsScene {
 	static AchievementPanel AchievementPanel(Transform parent) {
 		var panel = Scene.Add("AchievementPanel", parent, typeof(RectTransform), typeof(AchievementPanel)).GetComponent<AchievementPanel>();
 		var at = panel.transform;
-		panel.views = Enumerable.Range(1, 3).Select(i => Goal(at, "ResultGoal" + i)).ToArray();
+		panel.views = Enumerable.Range(1, 3).Select(i => HeroesScene.AchievementView(at, "ResultGoal" + i)).ToArray();
 		var level = panel.levelView = Scene.Add("HeroLevel", at, typeof(HeroLevelView)).GetComponent<HeroLevelView>();
 		level.barSprites = Enumerable.Range(0, HeroData.maxLevel).Select(i => new Sprite()).ToArray();
 		level.levelBadgeSprites = Enumerable.Range(0, HeroData.maxLevel).Select(i => new Sprite()).ToArray();
@@ -211,22 +211,6 @@ public static class ResultsScene {
 		panel.levelUpRevealer.SetActive(false);
 		panel.relic = Scene.Add("ResultRelic", at, typeof(SVGImage)).GetComponent<SVGImage>();
 		return panel;
-	}
-
-	// A goal's panel: its progress bar, its prize, and the completed overlay.
-	static AchievementView Goal(Transform parent, string name) {
-		var view = Scene.Add(name, parent, typeof(RectTransform), typeof(AchievementView)).GetComponent<AchievementView>();
-		view.doAnimations = true;
-		view.incomplete = (RectTransform)Scene.Add("Incomplete", view.transform, typeof(RectTransform)).transform;
-		view.aProgressFrac = Image("Progress", view.incomplete);
-		view.aPrize = Scene.Add(name + "Prize", view.incomplete, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
-		var completed = Scene.Add("Completed", view.transform, typeof(RectTransform), typeof(CanvasGroup));
-		view.completedFade = completed.GetComponent<CanvasGroup>();
-		view.completedFadeRectTransform = (RectTransform)completed.transform;
-		view.theSound = ScriptableObject.CreateInstance<SoundClip>();
-		view.theSound.clips = new[] { new AudioClip { length = 1 } };
-		view.gameObject.SetActive(false);
-		return view;
 	}
 
 	static Image Image(string name, Transform parent) => Scene.Add(name, parent, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
