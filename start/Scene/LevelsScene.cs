@@ -3,8 +3,8 @@
 // pooled prefabs they ask for; the run's start set (StartLevels + ChunksActivator, then the PLATFORMER view),
 // which the hero button's PLAY runs; the relics' drop, which the level's start movie runs; the button StopLevels
 // (ChunksActivator + HurryUpperStopCommand: the game tears a level down only as it starts the next one, in
-// Chunks.StartGenerating); the label LevelInfo shows
-// the level built. The older map generation builds its map far below.
+// Chunks.StartGenerating); the label LevelInfo shows the level built. The older map generation builds its map
+// far below.
 using System;
 using System.Linq;
 using System.Collections.Generic;
