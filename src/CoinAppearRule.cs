@@ -22,7 +22,13 @@ public class CoinAppearRule : MonoBehaviour {
 		
 		if (dontShowInTutorial && Levels.Instance.IsLevelTutorial()) follows = false;
 		
-		if (!follows) return;
+		// A coin no longer under this spawner went back to the pool and may be another spawner's now.
+		if (coin != null && coin.transform.parent != transform) coin = null;
+		// One still here from the last enable hides when no coin should appear.
+		if (!follows) {
+			if (coin != null) coin.SetActive(false);
+			return;
+		}
 		// The coin is reused across re-enables of this spawner rather than fetched from the pool
 		// again.
 		if (coin == null) coin = ObjectPool.Instance.GetObject(coinPrefab);

@@ -129,6 +129,41 @@ public class LevelsTests {
 	}
 
 	[Fact]
+	public void ACoinPlaceShowsACoinOnlyAsItsRollSaysAndLeavesOneItGaveBackToItsNewPlace() {
+		TestScene.Build();
+		TestScene.Do("wait 0.1");
+		Coins.Instance.StartCoins();
+		GameObject Place(float x) {
+			var go = ObjectPool.Instance.GetObject("Segments/Simple");
+			go.transform.position = new Vector3(x, 0);
+			go.SetActive(true);
+			return go;
+		}
+		var hero = PlayerControl.Instance.playerMover.transform;
+		var first = Place(0);
+		var rules = first.GetComponentsInChildren<CoinAppearRule>();
+		var coin = rules[0].coin;
+		hero.position = coin.transform.position;
+		TestScene.Do("wait 1");
+		hero.position = new Vector3(1, 0.5f);
+		// Taken, the coin went back to the pool, and the next place to show a coin got it.
+		var second = Place(20);
+		Assert.Contains(second.GetComponentsInChildren<CoinAppearRule>(), r => r.coin == coin);
+		var holder = coin.transform.parent;
+		first.PutBack();
+		Assert.Same(first, Place(0));
+		Assert.Same(holder, coin.transform.parent);
+		Assert.All(rules, r => Assert.True(r.coin.activeInHierarchy));
+
+		// Used again where the roll gives no coin, the place shows none.
+		first.PutBack();
+		foreach (var r in rules) r.probability = 0;
+		Place(0);
+		Assert.All(rules, r => Assert.False(r.coin.activeInHierarchy));
+		Assert.Equal(3, Coins.Instance.activeCoins.Count);
+	}
+
+	[Fact]
 	public void TheCorridorIsItsOneChunk() {
 		TestScene.Build();
 		Levels.Instance.LevelTransition();
