@@ -93,13 +93,13 @@ public class Gifts : SingletonBehaviour<Gifts> {
 
     void Save() {
         ObscuredPrefs.SetInt(GIFT_IDEX, giftIndex);
-        ObscuredPrefs.SetString(GIFT_TIME, giftTime.ToString(dateFormat));
+        ObscuredPrefs.SetString(GIFT_TIME, giftTime.ToString(dateFormat, CultureInfo.InvariantCulture));
         ObscuredPrefs.SetInt(GIFT_DBLD, doubled == true ? 1 : 0);
     }
 
     void Load() {
         // Computed before giftIndex is loaded; used only when no time is stored.
-        string fallbackStoreDate = NextGiftTime().ToString(dateFormat);
+        string fallbackStoreDate = NextGiftTime().ToString(dateFormat, CultureInfo.InvariantCulture);
         giftIndex = ObscuredPrefs.GetInt(GIFT_IDEX, 0);
         string datetimeString = ObscuredPrefs.GetString(GIFT_TIME, fallbackStoreDate);
         giftTime = DateTime.ParseExact(datetimeString, dateFormat, CultureInfo.InvariantCulture);

@@ -78,6 +78,9 @@ public class ChestsTests {
 	[Fact]
 	public void TheFreeGiftOpensPaysAndSavesTheNextWait() {
 		string data = TestScene.Build();
+		// On a device whose calendar counts the years otherwise.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
 		TestScene.Do("wait 0.1");
 		Assert.Equal("FREE GIFT", Text("FreeGiftLabel"));
 		Assert.True(Active("FreeGiftAura"));
@@ -102,6 +105,8 @@ public class ChestsTests {
 		TestScene.Do("wait 0.1");
 		Assert.Equal(1, (int)Gifts.Instance.giftIndex);
 		Assert.Equal("IN 59m ", Text("FreeGiftLabel"));
+		Assert.InRange(Gifts.Instance.giftTime, DateTime.Now, DateTime.Now.AddHours(1));
+		System.Globalization.CultureInfo.CurrentCulture = culture;
 		Assert.Equal(50, Coins);
 		Assert.Empty(Debug.errors);
 	}
