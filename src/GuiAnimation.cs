@@ -20,6 +20,9 @@ public abstract class GuiAnimation : MonoBehaviour
 			ActualClose();
 			return;
 		}
+		// A close still under way gives back its token here, as its ActualClose is cancelled.
+		if (IsInvoking("ActualClose"))
+			SingletonBehaviour<ViewSwitcher>.Instance.viewSwitchTokens--;
 		CancelInvoke();
 		AnimationLogic(animationDuration);
 		Invoke("ActualClose", animationDuration);

@@ -76,12 +76,18 @@ public class ViewsTests {
 	}
 
 	[Fact]
-	public void ClosingAtOnceGivesBackOnlyTheTokenItTook() {
+	public void ClosingGivesBackOnlyTheTokensItTook() {
 		TestScene.Build();
 		TestScene.Do("wait 0.1");
 		Part(ViewNames.MENU).GetComponent<GuiAnimation>().animationDuration = 0;
 		TestScene.Do("click EnterHeroSelect");
 		Assert.False(Part(ViewNames.MENU).activeSelf);
+		Assert.Equal(0, Switcher.viewSwitchTokens);
+		// Hero select, closed again while it still closes, holds one token until it is closed.
+		TestScene.Do("wait 0.5", "click HeroSelectBack", "click EnterHeroSelect", "click HeroSelectBack");
+		Assert.Equal(1, Switcher.viewSwitchTokens);
+		TestScene.Do("wait 1");
+		Assert.Equal(ViewNames.MENU, Switcher.ActiveView());
 		Assert.Equal(0, Switcher.viewSwitchTokens);
 	}
 
