@@ -18,6 +18,8 @@ public class HeroUnpackGuiAnimation : MonoBehaviour
 
     public RectTransform buttons;
 
+    Vector2 buttonsPosition;
+
 
 
 
@@ -36,12 +38,18 @@ public class HeroUnpackGuiAnimation : MonoBehaviour
         aura.SetActive(true);
         hero.SetActive(true);
         BoxAnimation();
-        // Slides the buttons 150 units down over 0.2 s; OnEnable does not move them back.
+        // Slides the buttons 150 units down over 0.2 s; OnEnable moves them back.
         buttons.DOAnchorPos(buttons.anchoredPosition + Vector2.down * 150, .2f);
+    }
+
+    void Awake()
+    {
+        buttonsPosition = buttons.anchoredPosition;
     }
 
     void OnEnable()
     {
+        buttons.anchoredPosition = buttonsPosition;
         unlockedText.alpha = 0;     
         svg.vectorGraphics = packageBefore.Get();
         svg.transform.localScale = Vector3.one;

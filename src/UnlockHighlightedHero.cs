@@ -31,11 +31,13 @@ public class UnlockHighlightedHero : HighlightedHero
     }
 
     /// <summary>
-    /// A null hero reaches this override when nothing is highlighted, and LikeUnlocks is called on
-    /// it.
+    /// A null hero reaches this override when nothing is highlighted; the last hero stays.
     /// </summary>
     protected override void UpdateWithHero(HeroData data)
     {
+        if (data == null)
+            return;
+
         current = data;
 
         if (current.LikeUnlocks())

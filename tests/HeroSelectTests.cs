@@ -119,6 +119,9 @@ public class HeroSelectTests {
 		Assert.True(Hero("Pirate").IsLocked());
 		TestScene.Do("wait 1.1");
 		Assert.False(Hero("Pirate").IsLocked());
+		// A drag leaves nothing highlighted.
+		TestScene.Do("down HeroCarousel 0.5", "drag HeroCarousel 0.3", "wait 0.1", "up HeroCarousel");
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -127,6 +130,8 @@ public class HeroSelectTests {
 		TestScene.Do("click HeroSelectBack", "click AddCoins", "wait 1", "click EnterUnlocking", "wait 1");
 		Assert.Equal(ViewNames.HERO_UNPACK, View());
 		Assert.Equal("100", GameObject.Find("UnpackCost").GetComponent<UnityEngine.UI.Text>().text);
+		var buttons = Find<HeroUnpackGuiAnimation>().buttons;
+		var place = buttons.anchoredPosition;
 		TestScene.Do("click UnpackButton", "wait 0.1");
 		// With two heroes owned only the cheap-level heroes that are bought can be won: the Monk.
 		Assert.False(Hero("Monk").IsLocked());
@@ -137,6 +142,9 @@ public class HeroSelectTests {
 		Assert.Equal(Hero("Monk"), Highlighted());
 		Assert.False(GameObject.Find("Hero Item: Monk").GetComponent<HeroCarouselItemView>().padlocks[0].activeSelf);
 		Assert.Equal(0, ViewSwitcher.Instance.viewSwitchTokens);
+		// The unpack view, entered again, has its buttons back in place.
+		TestScene.Do("click HeroSelectBack", "click AddCoins", "wait 1", "click EnterUnlocking", "wait 1");
+		Assert.Equal(place, buttons.anchoredPosition);
 		Assert.Empty(Debug.errors);
 	}
 
