@@ -34,8 +34,8 @@ public class HeroCarouselItemView : MonoBehaviour, IPointerClickHandler
     public Material unlockedBgMaterial;
 
     /// <summary>
-    /// Shared by all cards and filled in Start; a click refreshes every card's checkmark through
-    /// it.
+    /// Shared by all cards, filled in Start and left in OnDestroy; a click refreshes every card's
+    /// checkmark through it.
     /// </summary>
     static List<HeroCarouselItemView> instances;
 
@@ -69,6 +69,9 @@ public class HeroCarouselItemView : MonoBehaviour, IPointerClickHandler
     /// </summary>
     public void UpdateCheckmark()
     {
+        // A fade still running ends first, so the check below sees the state it leaves.
+        currentCheckmark.DOKill(true);
+        currentCheckmark.transform.DOKill(true);
         bool doActivate = data == Heroes.Instance.current;
         if (doActivate == currentCheckmark.enabled)
             return;
@@ -116,6 +119,12 @@ public class HeroCarouselItemView : MonoBehaviour, IPointerClickHandler
         instances.Add(this);
 
         RefreshView();
+    }
+
+    void OnDestroy()
+    {
+        if (instances != null)
+            instances.Remove(this);
     }
 
 
