@@ -7,9 +7,8 @@ public class Chunk:MonoBehaviour
 
 	public float getWidth ()
 	{
-		// The width is the distance between the start and end anchors, assuming they lie on
-		// opposite sides of the origin.
-		return Mathf.Abs (start.localPosition.x + end.localPosition.x);
+		// The width is the distance between the start and end anchors.
+		return Mathf.Abs (end.localPosition.x - start.localPosition.x);
 	}
 
 	public void PlaceAfterChunk(Chunk previousChunk)

@@ -34,9 +34,8 @@ public class CollectCoinsAchievementThisGame : AbstractAchievmenet
     public override bool LiveCheckProgress()
     {
         if (completed) return completed;
-        // Adds the run's coins to the stored progress, which can already hold this run's coins
-        // once CheckProgress has run.
-        return (progressCollectCoins + Coins.Instance.coinsInSession) >= goalsCollectCoins;
+        // Only this run's coins count; the stored progress is an earlier run's.
+        return Coins.Instance.coinsInSession >= goalsCollectCoins;
     }
 
     public override string Description(bool live = false)
@@ -56,7 +55,7 @@ public class CollectCoinsAchievementThisGame : AbstractAchievmenet
 
     public override float LiveProgressFrac()
     {
-        return ((float)(progressCollectCoins + Coins.Instance.coinsInSession) / (float)goalsCollectCoins);
+        return ((float)Coins.Instance.coinsInSession / (float)goalsCollectCoins);
     }
 
     public override string Goal()
