@@ -38,6 +38,10 @@ public class AchievementView : MonoBehaviour
 		{
 			s.Kill(false);
 		}
+		// The tweens and the hand-over of an earlier Show would run on over the new content.
+		CancelInvoke();
+		incomplete.DOKill();
+		completedFade.DOKill();
         
 		switch (completeState)
 		{

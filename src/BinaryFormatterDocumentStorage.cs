@@ -19,7 +19,7 @@ public class BinaryFormatterDocumentStorage: AbstractDocumentStorage {
 			SingletonBehaviour<BenchmarkCounter>.Instance.StartCounting(saveOperationName);
 		
 		BinaryFormatter b = new BinaryFormatter ();
-		FileStream file = File.Create(path);
+		using FileStream file = File.Create(path);
 		b.Serialize (file , graph);
 		file.Close();
 		
@@ -36,7 +36,7 @@ public class BinaryFormatterDocumentStorage: AbstractDocumentStorage {
 		T returnValue = null;
 		if (File.Exists (path)) {
 			BinaryFormatter b = new BinaryFormatter ();
-			FileStream file = File.Open (path, FileMode.Open);
+			using FileStream file = File.Open (path, FileMode.Open);
 			returnValue = (T)b.Deserialize (file);
 			file.Close ();
 		}

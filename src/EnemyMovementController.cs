@@ -54,14 +54,15 @@ public class EnemyMovementController : MonoBehaviour
 
   private Vector2 Gravity()
   {
-    // Accumulated fall speed is dropped on landing; otherwise it only gets one frame of gravity
-    // added.
+    // Accumulated fall speed is dropped on landing; otherwise each frame adds one frame of gravity
+    // to it.
     if (controller.collisions.below)
     {
       gravMovement = Vector2.zero;
     }
 
-    return gravMovement + Vector2.down * Time.deltaTime * gravity;
+    gravMovement += Vector2.down * Time.deltaTime * gravity;
+    return gravMovement;
   }
 
   private Vector2 Movement()

@@ -44,8 +44,7 @@ public class Fillers : MonoBehaviour
 
     void AddDeco(AbstractChunk toChunk)
     {
-        // The same roll picks the prefab name and whether it rotates, so the rotating prefab
-        // always gets rotation.
+        // The same roll picks the prefab name; the rotating prefab, and only it, gets rotation.
         var random = UnityEngine.Random.value;
         var name = (random > 0.5f) ? SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName : SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoNameNoRotate;
         var name2 = (random <= 0.5f) ? SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName : SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoNameNoRotate;
@@ -61,7 +60,7 @@ public class Fillers : MonoBehaviour
             return;
         }
 
-        AddDecoWithPrefabName(toChunk, finalName, (random > 0.5f));
+        AddDecoWithPrefabName(toChunk, finalName, finalName == SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName);
     }
 
     void AddDecoWithPrefabName(AbstractChunk toChunk, string prefabName, bool doRotate)

@@ -35,9 +35,6 @@ public class HeroRevealGuiAnimation : MonoBehaviour {
     /// </summary>
     void Prepare()
     {
-        graphic.Skeleton.FlipX = true;
-        graphic.AnimationState.SetAnimation(0, idle ,true);
-
         // hotswap no getting called on deserialized skeletons cause they dont have SkeletonData Asset attached, so explicity re-set them, 
         if(UnpackHero.Instance.unpackedHero != null)
         {
@@ -46,6 +43,10 @@ public class HeroRevealGuiAnimation : MonoBehaviour {
             graphic.initialSkinName = UnpackHero.Instance.unpackedHero.GetCurrentSkin();
             graphic.Initialize(true);
         }
+
+        // Set after Initialize, which replaces the skeleton and its state.
+        graphic.Skeleton.FlipX = true;
+        graphic.AnimationState.SetAnimation(0, idle ,true);
 
         graphic.enabled = false;
         // Called by name, so renaming Reveal breaks this without a compile error.

@@ -159,6 +159,8 @@ public class HeroSpineAnimator : MonoBehaviour
 
 		animationState.SetAnimation (0, skewSlide, true);
 		animationState.TimeScale = 1f;
+
+		CancelInvoke ();
 	}
 
 	public void WallClimb ()
@@ -174,6 +176,8 @@ public class HeroSpineAnimator : MonoBehaviour
 
 		animationState.SetAnimation (0, wallClimb, true);
 		animationState.TimeScale = 1f;
+
+		CancelInvoke ();
 	}
 
 	public void Swing()
@@ -185,6 +189,8 @@ public class HeroSpineAnimator : MonoBehaviour
 
 		animationState.SetAnimation (0, swinging, true);
 		animationState.TimeScale = 1f;
+
+		CancelInvoke ();
 	}
 
 	public void SetDirection(int x)

@@ -58,11 +58,12 @@ public class IceballDestroy : MonoBehaviour
         left.transform.DORotate(new Vector3(0, 0, Random.Range(45f, 90f)), 0.5f, RotateMode.LocalAxisAdd).SetEase(Ease.Linear);
         right.transform.DORotate(new Vector3(0, 0, Random.Range(-45f, -90f)), 0.5f, RotateMode.LocalAxisAdd).SetEase(Ease.Linear);
 
-        // Two fades run on the same colour to transparent over the same time.
+        // Two fades run on the same colour to transparent over the same time; both have the renderer
+        // as their target, so the DOKill above stops them.
         center.DOColor(Color.white.Transparent(0), 0.5f);
         DOTween.To(
 			() => center.color, val => center.color = val, 
-			Color.white.Transparent(0), 0.5f);
+			Color.white.Transparent(0), 0.5f).SetTarget(center);
     }
 
 

@@ -43,13 +43,12 @@ public class JavelinBreakAnimation : MonoBehaviour
         svg.transform.DOKill();
 
         if(!onlyFade)
-            svg.transform.DOLocalRotate(new Vector3(0,0,Random.Range(-720,720)), animationTime, RotateMode.Fast).SetEase(Ease.Linear);
+            svg.transform.DOLocalRotate(new Vector3(0,0,Random.Range(-720,720)), animationTime, RotateMode.FastBeyond360).SetEase(Ease.Linear);
         if(!onlyFade)
             svg.transform.DOMoveX(svg.transform.position.x + Random.Range(-5f,5f),animationTime).SetEase(Ease.Linear);
-        // Pieces fly up over half the time and yoyo back down. A loop count of -2 is neither -1
-        // nor positive, so what DOTween does with it is up to the library.
+        // Pieces fly up over half the time and yoyo back down once.
         if(!onlyFade)
-        svg.transform.DOMoveY(svg.transform.position.y + Random.Range(4f,8f), animationTime*0.5f).SetEase(Ease.OutSine).SetLoops(-2, LoopType.Yoyo);
+        svg.transform.DOMoveY(svg.transform.position.y + Random.Range(4f,8f), animationTime*0.5f).SetEase(Ease.OutSine).SetLoops(2, LoopType.Yoyo);
 
         // The fade takes the last quarter: with animationTime 1 it starts at 0.75 s and ends at 1
         // s.

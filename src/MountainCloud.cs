@@ -30,8 +30,9 @@ public class MountainCloud : MonoBehaviour
 
 		var randomScale = Vector3.one * scale;
 
-		// randomScale is never applied to the transform.
-		randomScale.x = Random.value > 0.5 ? 1 : -1;
+		// A random horizontal flip.
+		randomScale.x *= Random.value > 0.5 ? 1 : -1;
+		transform.localScale = randomScale;
 
 		image.vectorGraphics = spirtes[Random.Range(0, spirtes.Count)];
 	}

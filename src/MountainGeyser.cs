@@ -54,7 +54,7 @@ public class MountainGeyser : MonoBehaviour
 		}
 		else
 		{
-			stream.localScale = Vector3.one; 
+			stream.localScale = maxScale; 
 			stream.localPosition = endPos;
 			boil.localPosition = boilStartPos + Vector3.down * 1f;
 			particle.localScale = Vector3.one*1.5f;

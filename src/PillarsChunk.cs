@@ -63,8 +63,8 @@ public class PillarsChunk : AbstractChunk
         // Aligns this pillar's begin marker with the current cursor.
         prefab.transform.localPosition = startPoint - p.begin.localPosition; 
 
-        // Each pillar gets its own random period of 2.5 to 4 seconds.
-        var r = Random.Range(2.5f, 4f);
+        // Each pillar gets its own random period between the chunk's minimum and maximum.
+        var r = Random.Range(minRepeatRate, maxRepeatRate);
 
         p.Set(r);
         prefab.SetActive(true);

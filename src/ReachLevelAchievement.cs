@@ -25,7 +25,8 @@ public class ReachLevelAchievement : AbstractAchievmenet
         
         if (progressReachLevel >= goalsReachLevel)
         {
-            progressReachLevel = goalsReachLevel;
+            // Stored without the offset, as in Progress(HeroCounter).
+            progressReachLevel = goalsReachLevel - charOffset;
             Coins.Instance.AddCoins(prizeAmount, false);
             completed = true;
         }

@@ -18,9 +18,9 @@ public class SegmentSet : ScriptableObject
 
 	public Segment GetRandom()
 	{
-		// Skips the previous segment and picks randomly among the rest; with only one segment, the
-		// second call finds nothing. The exclude flag is not consulted here.
-		var randomSegment = segments.Where(s => s != lastGivenSegment).OrderBy(s => Random.value).FirstOrDefault();
+		// With the exclude flag, skips the previous segment and picks randomly among the rest; with
+		// only one segment, the second call then finds nothing.
+		var randomSegment = segments.Where(s => !excludeLastGivenSegment || s != lastGivenSegment).OrderBy(s => Random.value).FirstOrDefault();
 
 		if(randomSegment == null)
 		{
@@ -28,6 +28,7 @@ public class SegmentSet : ScriptableObject
 			return null;
 		}
 
+		lastGivenSegment = randomSegment;
 		var obj = SingletonBehaviour<ObjectPool>.Instance.GetObject(randomSegment);
 		return obj.GetComponent<Segment>();
 	}

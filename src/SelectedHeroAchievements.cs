@@ -103,6 +103,9 @@ public class SelectedHeroAchievements : HighlightedHero
             }
 
         }
+        // Views past this hero's achievements keep no earlier hero's.
+        for (int i = achievements.Length; i < achievementViews.Length; i++)
+            achievementViews[i].gameObject.SetActive(false);
     }
 
     void UpdateBackground(HeroData withData)

@@ -35,6 +35,7 @@ public class TombSword : MonoBehaviour
 			return;
 
 		list.Remove (this);
+		transform.DOKill (false);
 	}
 
 	void Animate(float delay)

@@ -225,6 +225,8 @@ public static class LevelsScene {
 		var pillars = Prefab("Chunks/Pillars", typeof(PillarsChunk)).GetComponent<PillarsChunk>();
 		Ends(pillars.gameObject, 0, out pillars.begin, out pillars.end);
 		pillars.maxPillars = 3;
+		pillars.minRepeatRate = 2.5f;
+		pillars.maxRepeatRate = 4;
 		// The pillar and the platform prefabs are the hazards' (issue 8).
 		pillars.segments = new[] { "Pillars/Pillar" };
 

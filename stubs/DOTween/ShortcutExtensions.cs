@@ -55,7 +55,8 @@ namespace DG.Tweening
 		public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
 			Rotate(t, true, endValue, duration, mode);
 
-		// Fast: to the given angles the short way round; LocalAxisAdd: turns by the given angles about the object's own axes.
+		// Fast: to the given angles the short way round; FastBeyond360: to them the whole way, full turns included;
+		// LocalAxisAdd: turns by the given angles about the object's own axes.
 		static Tweener Rotate(Transform t, bool local, Vector3 end, float duration, RotateMode mode)
 		{
 			Quaternion from = Quaternion.identity;
@@ -66,11 +67,12 @@ namespace DG.Tweening
 				from = local ? t.localRotation : t.rotation;
 				euler = from.eulerAngles;
 				if (mode == RotateMode.Fast) change = new Vector3(Wrap(end.x - euler.x), Wrap(end.y - euler.y), Wrap(end.z - euler.z));
+				else if (mode == RotateMode.FastBeyond360) change = end - euler;
 				return change.magnitude;
 			};
 			tw.apply = f =>
 			{
-				Quaternion q = mode == RotateMode.Fast ? Quaternion.Euler(euler + change * f) : from * Quaternion.Euler(change * f);
+				Quaternion q = mode != RotateMode.LocalAxisAdd ? Quaternion.Euler(euler + change * f) : from * Quaternion.Euler(change * f);
 				if (local) t.localRotation = q; else t.rotation = q;
 			};
 			return tw;

@@ -10,7 +10,7 @@ namespace DG.Tweening
 	public enum LoopType { Restart, Yoyo }
 	public enum PathType { Linear, CatmullRom }
 	public enum PathMode { Ignore, Sidescroller2D }
-	public enum RotateMode { Fast, LocalAxisAdd }
+	public enum RotateMode { Fast, FastBeyond360, LocalAxisAdd }
 	public enum UpdateType { Normal }
 
 	// A tween's timeline: its delay, then `loops` runs of `duration` (loops < 0: endless).
@@ -237,6 +237,8 @@ namespace DG.Tweening
 		public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops < 0 ? -1 : Math.Max(loops, 1); return t; }
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loopType = loopType; return t.SetLoops(loops); }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
+		// The target that DOKill on it finds.
+		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
 		// The duration becomes a speed (units per second); sequences and nested tweens ignore it.
 		public static T SetSpeedBased<T>(this T t) where T : Tween { t.speedBased = true; return t; }
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
