@@ -25,9 +25,9 @@ public abstract class ObstacleEmmiterControl : MonoBehaviour {
 		if(started) {
 			countdown -= Time.deltaTime;
 			if(countdown <= 0) {
-				bool isOn = IsOn();
-				// Passes the current state so the subclass toggles it; the next wait is the
-				// on-time if it was on.
+				bool isOn = !IsOn();
+				// Turns the emitter to the other state; the next wait is the on-time if it is
+				// now on.
 				Trigger(isOn);
 				countdown = isOn ? GetFlameTime() : GetDelayTime();
 			}

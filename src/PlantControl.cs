@@ -28,8 +28,8 @@ public class PlantControl : ObstacleEmmiterControl
 
     protected override bool IsOn()
     {
-        // Reports on while the fumes are not playing.
-        return !fumesParticle.isPlaying;
+        // Reports on while the fumes are playing.
+        return fumesParticle.isPlaying;
     }
 
     void StartPlantAnim()

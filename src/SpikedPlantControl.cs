@@ -47,8 +47,8 @@ public class SpikedPlantControl : ObstacleEmmiterControl
         {
             bigPlant.SetActive(true);
             smallPlant.SetActive(false);
-            // The big plant is active at this point, so this stores false.
-            isBigPlant = !bigPlant.activeSelf;
+            // The big plant is active at this point, so this stores true.
+            isBigPlant = bigPlant.activeSelf;
         }));
         s.Append(transform.DOScale(1f, 0.1f).SetEase(Ease.Linear));
     }
@@ -64,8 +64,8 @@ public class SpikedPlantControl : ObstacleEmmiterControl
         {
             bigPlant.SetActive(false);
             smallPlant.SetActive(true);
-            // The big plant is inactive at this point, so this stores true.
-            isBigPlant = !bigPlant.activeSelf;
+            // The big plant is inactive at this point, so this stores false.
+            isBigPlant = bigPlant.activeSelf;
         }));
         s.Append(transform.DOScale(1f, 0.1f).SetEase(Ease.Linear));
     }

@@ -22,10 +22,10 @@ public class TempleFlamerControl : ObstacleEmmiterControl
 	}
 
 	/// <summary>
-	/// Reports on when the first particle system is not playing; needs at least one entry.
+	/// Reports on while the first particle system is playing; needs at least one entry.
 	/// </summary>
 	protected override bool IsOn ()
 	{
-		return !particles [0].isPlaying;
+		return particles [0].isPlaying;
 	}
 }

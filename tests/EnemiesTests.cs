@@ -299,4 +299,28 @@ public class EnemiesTests {
 		Assert.Contains(placed[5].GetComponentsInChildren<ParticleSystem>(), p => p.isPlaying);
 		Assert.Empty(Debug.errors);
 	}
+
+	[Fact]
+	public void PlantsTurnOffAfterTheirFlameTimeAndOnAgainAfterTheirDelay() {
+		TestScene.Build();
+		Cheats.Instance.invulnerability = true;
+		var jungle = Place("Jungle", 20);
+		var plant = jungle.GetComponentInChildren<PlantControl>();
+		var spiked = jungle.GetComponentInChildren<SpikedPlantControl>();
+		Hero.transform.position = new Vector3(26.5f, 0.5f);
+		// The scene's times (spiked 1.5 s, plant 2 s, on and off alike), less 5% a difficulty step.
+		float k = 1 - 0.05f * (int)Levels.Instance.CurrentDifficulty(), waited = 0;
+		void Until(float t, bool big, bool fumes) {
+			TestScene.Do(System.FormattableString.Invariant($"wait {t - waited}"));
+			waited = t;
+			Assert.Equal(big, spiked.bigPlant.activeSelf);
+			Assert.Equal(big, spiked.isBigPlant);
+			Assert.Equal(fumes, plant.fumesParticle.isPlaying);
+		}
+		Until(0.5f, true, true);
+		Until(1.5f * k + 0.3f, false, true);
+		Until(2 * k + 0.4f, false, false);
+		Until(3 * k + 0.3f, true, false);
+		Until(4 * k + 0.4f, true, true);
+	}
 }
