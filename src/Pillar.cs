@@ -33,6 +33,12 @@ public class Pillar : MonoBehaviour
 		_startedAnimating = false;
 	}
 
+	private void OnDisable()
+	{
+		if (ApplicationIsQuitting.isQuit) return;
+		if (anim != null)
+			anim.Kill();
+	}
 
 	private void Update()
 	{

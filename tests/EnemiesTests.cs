@@ -323,4 +323,21 @@ public class EnemiesTests {
 		Until(3 * k + 0.3f, true, false);
 		Until(4 * k + 0.4f, true, true);
 	}
+
+	[Fact]
+	public void APillarReturnedToThePoolStopsMoving() {
+		TestScene.Build();
+		var chunk = ObjectPool.Instance.GetObject("Chunks/Pillars").GetComponent<PillarsChunk>();
+		chunk.gameObject.SetActive(true);
+		chunk.transform.position = new Vector3(20, 0);
+		chunk.Build(0);
+		var stone = chunk.pillars[0].pillar.transform;
+		Hero.transform.position = new Vector3(20, 0.5f);
+		TestScene.Do("wait 0.5");
+		Assert.True(stone.localPosition.y > 0);
+		chunk.TearDown();
+		float y = stone.localPosition.y;
+		TestScene.Do("wait 1");
+		Assert.Equal(y, stone.localPosition.y);
+	}
 }
