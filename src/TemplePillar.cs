@@ -29,7 +29,7 @@ public class TemplePillar : MonoBehaviour
 	{
 		// Resting height is the pillar's Y at load; the pillar drops to it and rises back to
 		// startHeight.
-		initHeight = transform.localPosition.y;
+		initHeight = pillar.transform.localPosition.y;
 	}
 
 	/// <summary>

@@ -195,8 +195,10 @@ public class EnemiesTests {
 		Hero.transform.position = new Vector3(1, 0.5f);
 		TestScene.Do("wait 3");
 		Vector3 rest = camera.position;
-		Place("TemplePillar", 0);
+		var stone = Place("TemplePillar", 0).GetComponentInChildren<TemplePillar>().pillar.transform;
 		TestScene.Do("wait 0.4");
+		// It drops to its own resting height, on the ground.
+		Assert.Equal(0, stone.position.y, 3);
 		Assert.True(Tremors.Instance.strength > 0);
 		Assert.True(Vector3.Distance(rest, camera.position) > 1e-4f);
 		Assert.False(Fail.Instance.isFinished);

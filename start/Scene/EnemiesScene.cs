@@ -171,8 +171,10 @@ public static class EnemiesScene {
 		move.moveAmount = Vector3.up * 0.5f; move.moveTime = 0.2f; move.delay = 1;
 
 		var temple = Scene.Add("TemplePillar", Segment("TemplePillar", ground, 8), typeof(TemplePillar)).GetComponent<TemplePillar>();
-		temple.transform.localPosition = new Vector3(4, 0);
+		// The root stands above the ground, and the stone rests below it, on the ground.
+		temple.transform.localPosition = new Vector3(4, 1);
 		temple.pillar = Crusher("Stone", temple.transform).gameObject;
+		temple.pillar.transform.localPosition = new Vector3(0, -1);
 		temple.startHeight = 4; temple.activationDistance = 6; temple.dropTime = 0.3f; temple.delayTime = 1;
 		temple.soundTarget = temple.gnd = At("Base", temple.transform.parent, 4, 0);
 
