@@ -16,6 +16,12 @@ public class TempleFlamesSound : MonoBehaviour
 		StopSound ();
 	}
 
+	void OnDisable()
+	{
+		if (ApplicationIsQuitting.isQuit) return;
+		StopSound ();
+	}
+
 	void Update()
 	{
 		// Sound plays while the player is within distance and the run is not finished, and is

@@ -22,6 +22,11 @@ public class TombFumes : MonoBehaviour
 		StartFume ();
 	}
 
+	void OnDisable()
+	{
+		CancelInvoke ();
+	}
+
 	void StartFume()
 	{
 		// Wraps to the start after the last fume; fumes must not be empty, or Current is unusable.

@@ -342,4 +342,35 @@ public class EnemiesTests {
 		TestScene.Do("wait 1");
 		Assert.Equal(y, stone.localPosition.y);
 	}
+
+	[Fact]
+	public void HiddenTombFumesAndTempleFlamesStopTheirCyclesAndSound() {
+		TestScene.Build();
+		Cheats.Instance.invulnerability = true;
+		var tomb = Place("Tomb", 20);
+		var fumes = tomb.GetComponentInChildren<TombFumes>().fumes;
+		var temple = Place("Temple", 40);
+		var clip = ScriptableObject.CreateInstance<SoundClip>();
+		clip.clips = new[] { new AudioClip { length = 1 } };
+		clip.loop = true;
+		temple.GetComponentInChildren<TempleFlamesSound>().sound = clip;
+		Hero.transform.position = new Vector3(41, 0.5f);
+		bool Sounding() => Sounds.Instance.GetComponentsInChildren<SoundMaker>().Any(m => m.source.clip == clip.clips[0] && m.source.isPlaying);
+		TestScene.Do("wait 0.5");
+		Assert.True(Sounding());
+		temple.SetActive(false);
+		TestScene.Do("wait 0.2");
+		Assert.False(Sounding());
+
+		// Re-enabled with a fume pending: one fume toggles a second later, not before.
+		tomb.SetActive(false);
+		tomb.SetActive(true);
+		TestScene.Do("wait 0.1");
+		string State() => string.Join(",", fumes.Select(f => f.isPlaying));
+		string state = State();
+		TestScene.Do("wait 0.8");
+		Assert.Equal(state, State());
+		TestScene.Do("wait 0.2");
+		Assert.NotEqual(state, State());
+	}
 }
