@@ -195,8 +195,10 @@ public class EnemiesTests {
 		Hero.transform.position = new Vector3(1, 0.5f);
 		TestScene.Do("wait 3");
 		Vector3 rest = camera.position;
-		Place("TemplePillar", 0);
+		var stone = Place("TemplePillar", 0).GetComponentInChildren<TemplePillar>().pillar.transform;
 		TestScene.Do("wait 0.4");
+		// It drops to its own resting height, on the ground.
+		Assert.Equal(0, stone.position.y, 3);
 		Assert.True(Tremors.Instance.strength > 0);
 		Assert.True(Vector3.Distance(rest, camera.position) > 1e-4f);
 		Assert.False(Fail.Instance.isFinished);
@@ -298,5 +300,77 @@ public class EnemiesTests {
 		Assert.True(placed[3].GetComponentInChildren<PlantControl>().fumesParticle.isPlaying || placed[3].GetComponentInChildren<SpikedPlantControl>().isBigPlant);
 		Assert.Contains(placed[5].GetComponentsInChildren<ParticleSystem>(), p => p.isPlaying);
 		Assert.Empty(Debug.errors);
+	}
+
+	[Fact]
+	public void PlantsTurnOffAfterTheirFlameTimeAndOnAgainAfterTheirDelay() {
+		TestScene.Build();
+		Cheats.Instance.invulnerability = true;
+		var jungle = Place("Jungle", 20);
+		var plant = jungle.GetComponentInChildren<PlantControl>();
+		var spiked = jungle.GetComponentInChildren<SpikedPlantControl>();
+		Hero.transform.position = new Vector3(26.5f, 0.5f);
+		// The scene's times (spiked 1.5 s, plant 2 s, on and off alike), less 5% a difficulty step.
+		float k = 1 - 0.05f * (int)Levels.Instance.CurrentDifficulty(), waited = 0;
+		void Until(float t, bool big, bool fumes) {
+			TestScene.Do(System.FormattableString.Invariant($"wait {t - waited}"));
+			waited = t;
+			Assert.Equal(big, spiked.bigPlant.activeSelf);
+			Assert.Equal(big, spiked.isBigPlant);
+			Assert.Equal(fumes, plant.fumesParticle.isPlaying);
+		}
+		Until(0.5f, true, true);
+		Until(1.5f * k + 0.3f, false, true);
+		Until(2 * k + 0.4f, false, false);
+		Until(3 * k + 0.3f, true, false);
+		Until(4 * k + 0.4f, true, true);
+	}
+
+	[Fact]
+	public void APillarReturnedToThePoolStopsMoving() {
+		TestScene.Build();
+		var chunk = ObjectPool.Instance.GetObject("Chunks/Pillars").GetComponent<PillarsChunk>();
+		chunk.gameObject.SetActive(true);
+		chunk.transform.position = new Vector3(20, 0);
+		chunk.Build(0);
+		var stone = chunk.pillars[0].pillar.transform;
+		Hero.transform.position = new Vector3(20, 0.5f);
+		TestScene.Do("wait 0.5");
+		Assert.True(stone.localPosition.y > 0);
+		chunk.TearDown();
+		float y = stone.localPosition.y;
+		TestScene.Do("wait 1");
+		Assert.Equal(y, stone.localPosition.y);
+	}
+
+	[Fact]
+	public void HiddenTombFumesAndTempleFlamesStopTheirCyclesAndSound() {
+		TestScene.Build();
+		Cheats.Instance.invulnerability = true;
+		var tomb = Place("Tomb", 20);
+		var fumes = tomb.GetComponentInChildren<TombFumes>().fumes;
+		var temple = Place("Temple", 40);
+		var clip = ScriptableObject.CreateInstance<SoundClip>();
+		clip.clips = new[] { new AudioClip { length = 1 } };
+		clip.loop = true;
+		temple.GetComponentInChildren<TempleFlamesSound>().sound = clip;
+		Hero.transform.position = new Vector3(41, 0.5f);
+		bool Sounding() => Sounds.Instance.GetComponentsInChildren<SoundMaker>().Any(m => m.source.clip == clip.clips[0] && m.source.isPlaying);
+		TestScene.Do("wait 0.5");
+		Assert.True(Sounding());
+		temple.SetActive(false);
+		TestScene.Do("wait 0.2");
+		Assert.False(Sounding());
+
+		// Re-enabled with a fume pending: one fume toggles a second later, not before.
+		tomb.SetActive(false);
+		tomb.SetActive(true);
+		TestScene.Do("wait 0.1");
+		string State() => string.Join(",", fumes.Select(f => f.isPlaying));
+		string state = State();
+		TestScene.Do("wait 0.8");
+		Assert.Equal(state, State());
+		TestScene.Do("wait 0.2");
+		Assert.NotEqual(state, State());
 	}
 }
