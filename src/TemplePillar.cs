@@ -44,6 +44,13 @@ public class TemplePillar : MonoBehaviour
 		pillar.transform.localPosition = new Vector3 (pillar.transform.localPosition.x, startHeight, pillar.transform.localPosition.z);
 	}
 
+	void OnDisable()
+	{
+		if (ApplicationIsQuitting.isQuit) return;
+		if (anim != null)
+			anim.Kill ();
+	}
+
 	void Update()
 	{
 		if (!_startedAnimating) 

@@ -327,7 +327,7 @@ public class EnemiesTests {
 	}
 
 	[Fact]
-	public void APillarReturnedToThePoolStopsMoving() {
+	public void PillarsReturnedToThePoolStopMoving() {
 		TestScene.Build();
 		var chunk = ObjectPool.Instance.GetObject("Chunks/Pillars").GetComponent<PillarsChunk>();
 		chunk.gameObject.SetActive(true);
@@ -339,6 +339,15 @@ public class EnemiesTests {
 		Assert.True(stone.localPosition.y > 0);
 		chunk.TearDown();
 		float y = stone.localPosition.y;
+		TestScene.Do("wait 1");
+		Assert.Equal(y, stone.localPosition.y);
+
+		var temple = Place("TemplePillar", 0);
+		stone = temple.GetComponentInChildren<TemplePillar>().pillar.transform;
+		Hero.transform.position = new Vector3(1, 0.5f);
+		TestScene.Do("wait 0.1");
+		temple.PutBack();
+		y = stone.localPosition.y;
 		TestScene.Do("wait 1");
 		Assert.Equal(y, stone.localPosition.y);
 	}
