@@ -7,7 +7,7 @@ public class EnemiesTests {
 	static Player Hero => PlayerControl.Instance.playerMover;
 
 	// One of the scene's hazard segments, placed at x.
-	static GameObject Place(string segment, float x) {
+	internal static GameObject Place(string segment, float x) {
 		var go = ObjectPool.Instance.GetObject("Segments/" + segment);
 		go.transform.position = new Vector3(x, 0);
 		go.SetActive(true);
@@ -359,8 +359,7 @@ public class EnemiesTests {
 		var tomb = Place("Tomb", 20);
 		var fumes = tomb.GetComponentInChildren<TombFumes>().fumes;
 		var temple = Place("Temple", 40);
-		var clip = ScriptableObject.CreateInstance<SoundClip>();
-		clip.clips = new[] { new AudioClip { length = 1 } };
+		var clip = HeroesScene.Sound(1);
 		clip.loop = true;
 		temple.GetComponentInChildren<TempleFlamesSound>().sound = clip;
 		Hero.transform.position = new Vector3(41, 0.5f);

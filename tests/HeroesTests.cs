@@ -198,8 +198,7 @@ public class HeroesTests {
 		Assert.False(coin.gameObject.activeSelf);
 
 		// A spatial loop follows its target: silent at the edge, louder as the target nears.
-		var clip = ScriptableObject.CreateInstance<SoundClip>();
-		clip.clips = new[] { new AudioClip { length = 1 } };
+		var clip = HeroesScene.Sound(1);
 		clip.loop = true;
 		var target = new GameObject("Target");
 		target.transform.position = ear + new Vector3(20, 0);

@@ -133,12 +133,7 @@ public class LevelsTests {
 		TestScene.Build();
 		TestScene.Do("wait 0.1");
 		Coins.Instance.StartCoins();
-		GameObject Place(float x) {
-			var go = ObjectPool.Instance.GetObject("Segments/Simple");
-			go.transform.position = new Vector3(x, 0);
-			go.SetActive(true);
-			return go;
-		}
+		GameObject Place(float x) => EnemiesTests.Place("Simple", x);
 		var hero = PlayerControl.Instance.playerMover.transform;
 		var first = Place(0);
 		var rules = first.GetComponentsInChildren<CoinAppearRule>();

@@ -152,7 +152,7 @@ public static class HeroesScene {
 		return command;
 	}
 
-	static SoundClip Sound(float seconds) {
+	public static SoundClip Sound(float seconds) {
 		var clip = ScriptableObject.CreateInstance<SoundClip>();
 		clip.clips = new[] { new AudioClip { length = seconds } };
 		return clip;
