@@ -3,23 +3,23 @@ using DG.Tweening;
 
 public class BackgroundSun : MonoBehaviour {
 	public Vector2 heightRange;
-	float y;
+	float height;
 
 	float CameraWidth()
 	{
-		var left = HelperFunctions.GetCameraSize(Camera.main);
+		var cameraSize = HelperFunctions.GetCameraSize(Camera.main);
 		
-		return left.x;
+		return cameraSize.x;
 	}
 	
 	float LevelWidth()
 	{
-		float n = SingletonBehaviour<Chunks>.Instance.GetLength();
+		float length = SingletonBehaviour<Chunks>.Instance.GetLength();
 		// A zero length would divide by zero in Offset, so 1 is used instead.
-		if (n == 0)
+		if (length == 0)
 			return 1;
 		
-		return n;
+		return length;
 	}
 
 	float Offset()
@@ -31,7 +31,7 @@ public class BackgroundSun : MonoBehaviour {
 		
 	void OnEnable()
 	{
-		y = Random.Range(heightRange.x, heightRange.y);
+		height = Random.Range(heightRange.x, heightRange.y);
 	}
 	
 	void LateUpdate()
@@ -43,9 +43,9 @@ public class BackgroundSun : MonoBehaviour {
 	{
 		
 		var x = Camera.main.transform.position.x + Offset();
-		var z = Camera.main.transform.position.y + y;
+		var y = Camera.main.transform.position.y + height;
 		
-		transform.position = new Vector3(x, z, transform.position.z);
+		transform.position = new Vector3(x, y, transform.position.z);
 	}
 	
 }
