@@ -10,7 +10,7 @@ public class ChunkGenerator : SingletonBehaviour<ChunkGenerator>
 	public string startChunk;
 	public string endChunk;
 
-    int i;
+    int nextChunkIndex;
 
 	/// <summary>
 	/// chunkNames must not be empty, or the index lookup fails.
@@ -23,10 +23,10 @@ public class ChunkGenerator : SingletonBehaviour<ChunkGenerator>
     public Chunk GetNextChunk()
     {
         // Cycles through chunkNames in order, wrapping back to the first.
-        if (i == chunkNames.Count)
-            i = 0;
-        var chunk = GetChunkWithName(chunkNames[i]);
-        i++;
+        if (nextChunkIndex == chunkNames.Count)
+            nextChunkIndex = 0;
+        var chunk = GetChunkWithName(chunkNames[nextChunkIndex]);
+        nextChunkIndex++;
         return chunk;
     }
 
