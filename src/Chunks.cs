@@ -157,8 +157,8 @@ public class Chunks : SingletonBehaviour <Chunks> {
         // The seed mixes the run seed, the level number and the hero name, so the same hero on the
         // same level in the same run gets the same layout.
         int hash = SingletonBehaviour<Heroes>.Instance.current.GetName().GetHashCode();
-		int grand = SingletonBehaviour<Pseudorandom>.Instance.currentRandomSeed + SingletonBehaviour<Levels>.Instance.currentLevel + hash + 1;
-		SingletonBehaviour<Pseudorandom>.Instance.SeedForLevel(grand);
+		int seed = SingletonBehaviour<Pseudorandom>.Instance.currentRandomSeed + SingletonBehaviour<Levels>.Instance.currentLevel + hash + 1;
+		SingletonBehaviour<Pseudorandom>.Instance.SeedForLevel(seed);
 	
 		// The first chunk is only added when the list is empty, so a repeated call does not place
 		// a second opening chunk.
@@ -240,9 +240,9 @@ public class Chunks : SingletonBehaviour <Chunks> {
 		GameObject go = SingletonBehaviour<ObjectPool>.Instance.GetObject(chunkPrefab);
 		CompositeChunk created = go.GetComponent<CompositeChunk>();
 		created.transform.SetParent(chunkContainer);
-		Vector3 epic = Vector3.zero;
-		if(chunks.Count != 0) epic = chunks.Last().end.position;
-		created.transform.position = epic - created.begin.localPosition;
+		Vector3 beginPosition = Vector3.zero;
+		if(chunks.Count != 0) beginPosition = chunks.Last().end.position;
+		created.transform.position = beginPosition - created.begin.localPosition;
 		go.SetActive(true);
 		// placedChunks is passed as the per-chunk seed, so it must be incremented after every
 		// placement.
