@@ -16,16 +16,16 @@ public class CoinAppearRule : MonoBehaviour {
 	{
 		// Both rolls are always drawn, so the Pseudorandom sequence advances by two per enable
 		// whether or not a coin appears.
-		bool follows = Coins.Instance.coinsEnabled 
+		bool appears = Coins.Instance.coinsEnabled 
 			&& Pseudorandom.Instance.Value() < probability;
 		bool bonus = Pseudorandom.Instance.Value() < seriesProbability;
 		
-		if (dontShowInTutorial && Levels.Instance.IsLevelTutorial()) follows = false;
+		if (dontShowInTutorial && Levels.Instance.IsLevelTutorial()) appears = false;
 		
 		// A coin no longer under this spawner went back to the pool and may be another spawner's now.
 		if (coin != null && coin.transform.parent != transform) coin = null;
 		// One still here from the last enable hides when no coin should appear.
-		if (!follows) {
+		if (!appears) {
 			if (coin != null) coin.SetActive(false);
 			return;
 		}
