@@ -24,7 +24,7 @@ public class ChaserMovement : MonoBehaviour
     {
         // Starts on the negative x axis at initialDistance from the origin, not relative to the
         // player.
-        transform.position = new Vector3(- Chaser.Instance.initialDistance, -0, 0);
+        transform.position = new Vector3(- Chaser.Instance.initialDistance, 0, 0);
 
         playerTrack.Clear();
 
