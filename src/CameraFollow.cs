@@ -15,7 +15,7 @@ public class CameraFollow : MonoBehaviour
 
 	private FocusArea focusArea;
 
-    public float maxRange = (float)int.MaxValue;
+    public float maxRange = int.MaxValue;
 
 
     public void SetMaxRange(float range)
