@@ -18,9 +18,9 @@ public class BinaryFormatterDocumentStorage: AbstractDocumentStorage {
 		if (benchmark)
 			SingletonBehaviour<BenchmarkCounter>.Instance.StartCounting(saveOperationName);
 		
-		BinaryFormatter b = new BinaryFormatter ();
+		BinaryFormatter formatter = new BinaryFormatter ();
 		using FileStream file = File.Create(path);
-		b.Serialize (file , graph);
+		formatter.Serialize (file , graph);
 		file.Close();
 		
 		if (benchmark)
@@ -35,9 +35,9 @@ public class BinaryFormatterDocumentStorage: AbstractDocumentStorage {
 		
 		T returnValue = null;
 		if (File.Exists (path)) {
-			BinaryFormatter b = new BinaryFormatter ();
+			BinaryFormatter formatter = new BinaryFormatter ();
 			using FileStream file = File.Open (path, FileMode.Open);
-			returnValue = (T)b.Deserialize (file);
+			returnValue = (T)formatter.Deserialize (file);
 			file.Close ();
 		}
 		if (benchmark)
