@@ -78,7 +78,6 @@ public class AchievementsInGameUpdate : SingletonBehaviour<AchievementsInGameUpd
     public void PreviewAchievements()
     {
         previewAchievements = true;
-        return;
     }
 
     void ActualPreviewAchievements()
