@@ -22,14 +22,14 @@ public class ElevatorSegment : Segment {
 
 	public override void Prepare(int segmentIndex, int chunkIndex) {
 		// A random segment uses a level from 7 to 14, since the upper bound is excluded for ints.
-		int poziom = random ? SingletonBehaviour<Pseudorandom>.Instance.Range(7,15) : SingletonBehaviour<Levels>.Instance.currentLevel;
+		int level = random ? SingletonBehaviour<Pseudorandom>.Instance.Range(7,15) : SingletonBehaviour<Levels>.Instance.currentLevel;
 		
 		bool elevatorPresence = SingletonBehaviour<Pseudorandom>.Instance.Value() > 0.5f;
 
 		float lastWidth = 0;
 
 		// Above level 7 the first platform is narrow; above level 10 the second one is too.
-		if(poziom > 7) {
+		if(level > 7) {
 			widePlatform[0].gameObject.SetActive(false);
 			MakePlatform(false, false, narrowPlatform[0], lastWidth);
 			lastWidth += narrowWidth;
@@ -46,7 +46,7 @@ public class ElevatorSegment : Segment {
 			elevator.gameObject.SetActive(false);
 		}
 
-		if(poziom > 10) {
+		if(level > 10) {
 			widePlatform[1].gameObject.SetActive(false);
 			// The second platform is raised only when an elevator precedes it.
 			MakePlatform(false, elevatorPresence, narrowPlatform[1], lastWidth);
@@ -71,17 +71,17 @@ public class ElevatorSegment : Segment {
 		return 0f;
 	}
 
-	void MakeElevatorPlatform(float width) {
-		MakePlatform(false, false, elevator, width);
+	void MakeElevatorPlatform(float slotStart) {
+		MakePlatform(false, false, elevator, slotStart);
 	}
 
-	void MakePlatform(bool wide, bool high, Transform platform, float width) {
+	void MakePlatform(bool wide, bool high, Transform platform, float slotStart) {
 		// Platforms are centred in their slot; e.g. a wide one starting at 0 with wideWidth 6 sits
 		// at x 3.
-		float newwidth = width + (wide ? wideWidth*0.5f : narrowWidth * 0.5f);
-		float newheight = high ? highPoint : lowPoint;
+		float x = slotStart + (wide ? wideWidth*0.5f : narrowWidth * 0.5f);
+		float y = high ? highPoint : lowPoint;
 
-		platform.localPosition = new Vector3(newwidth, newheight, platform.localPosition.z);
+		platform.localPosition = new Vector3(x, y, platform.localPosition.z);
 
 		platform.gameObject.SetActive(true);
 	}
