@@ -121,31 +121,31 @@ public class EnemyMovementController : MonoBehaviour
     }
   }
 
-  private void ChangeDirection(bool to)
+  private void ChangeDirection(bool toRight)
   {
     // Every turn starts a pause; movement and walk animation wait until it counts down to exactly
     // zero.
     idleCountdown = CurrentIdleTime();
-    movingRight = to;
+    movingRight = toRight;
   }
 
   private float CurrentIdleTime()
   {
     // Level 1 gives 1.0; each level adds about 0.0357, reaching the 1.5 cap at level 15 (1 +
     // 0.03571 * 14 ≈ 1.5).
-    float multAfter25 = 1f + 0.03571f * (SingletonBehaviour<Levels>.Instance.currentLevel - 1f);
-    multAfter25 = Mathf.Clamp(multAfter25, 1f, 1.5f);
+    float levelMultiplier = 1f + 0.03571f * (SingletonBehaviour<Levels>.Instance.currentLevel - 1f);
+    levelMultiplier = Mathf.Clamp(levelMultiplier, 1f, 1.5f);
 
     // Higher levels shorten the pause: at the cap an idleTime of 1 s becomes about 0.67 s.
-    return idleTime / multAfter25;
+    return idleTime / levelMultiplier;
   }
 
   private float CurrentSpeed()
   {
-    float multAfter25 = 1f + 0.03571f * (SingletonBehaviour<Levels>.Instance.currentLevel - 1f);
-    multAfter25 = Mathf.Clamp(multAfter25, 1f, 1.5f);
+    float levelMultiplier = 1f + 0.03571f * (SingletonBehaviour<Levels>.Instance.currentLevel - 1f);
+    levelMultiplier = Mathf.Clamp(levelMultiplier, 1f, 1.5f);
 
     // Same multiplier as the pause, so speed grows by up to 50%.
-    return movementSpeed * multAfter25;
+    return movementSpeed * levelMultiplier;
   }
 }
