@@ -67,13 +67,13 @@ public class EnemySpine : MonoBehaviour
     nowAnimation = death;
   }
 
-  public void SetDirection(int right)
+  public void SetDirection(int direction)
   {
     if(!started) { return; }
-    if(nowDir == right) { return; }
+    if(nowDir == direction) { return; }
 
-    skeleton.skeleton.FlipX = (right > 0);
-    nowDir = right;
+    skeleton.skeleton.FlipX = (direction > 0);
+    nowDir = direction;
   }
 
   /// <summary>
