@@ -22,10 +22,10 @@ public class Fillers : MonoBehaviour
         var color = SingletonBehaviour<Chunks>.Instance.currentLevel.groundColor;
         // Width spans begin to end; height is levelBottom minus the chunk bottom, so it is
         // negative when levelBottom is lower, e.g. -10 - (-2) = -8.
-        var siwe = new Vector3(chunk.end.transform.position.x - chunk.begin.transform.position.x, levelBottom - chunk.BottomPosition(), 1);
+        var size = new Vector3(chunk.end.transform.position.x - chunk.begin.transform.position.x, levelBottom - chunk.BottomPosition(), 1);
         // Centred horizontally, e.g. begin 10 and end 30 give x = 20.
-        var location = new Vector3(chunk.begin.transform.position.x + (siwe.x / 2), chunk.BottomPosition(), 0);
-        filler.Set(location, siwe, color);
+        var location = new Vector3(chunk.begin.transform.position.x + (size.x / 2), chunk.BottomPosition(), 0);
+        filler.Set(location, size, color);
         obj.SetActive(true);
 
         foreach (var groundBg in SingletonBehaviour<Chunks>.Instance.currentLevel.groundBgs)
@@ -35,8 +35,8 @@ public class Fillers : MonoBehaviour
 
         // About one decoration per two units of chunk width, truncated: a width of 7 gives 3, and
         // a width under 2 gives none.
-        var num = (int)((chunk.end.position.x - chunk.begin.position.x) / 2);
-        for (var i = 0; i < num; i++)
+        var decoCount = (int)((chunk.end.position.x - chunk.begin.position.x) / 2);
+        for (var i = 0; i < decoCount; i++)
         {
             AddDeco(chunk);
         }
@@ -46,13 +46,13 @@ public class Fillers : MonoBehaviour
     {
         // The same roll picks the prefab name; the rotating prefab, and only it, gets rotation.
         var random = UnityEngine.Random.value;
-        var name = (random > 0.5f) ? SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName : SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoNameNoRotate;
-        var name2 = (random <= 0.5f) ? SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName : SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoNameNoRotate;
-        var finalName = name;
+        var chosenName = (random > 0.5f) ? SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName : SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoNameNoRotate;
+        var otherName = (random <= 0.5f) ? SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoName : SingletonBehaviour<Chunks>.Instance.currentLevel.ingroundDecoNameNoRotate;
+        var finalName = chosenName;
         // Falls back to the other prefab name when the chosen one is empty.
         if (finalName == null || finalName.Length == 0)
         {
-            finalName = name2;
+            finalName = otherName;
         }
         // Neither name is set for this level, so no decoration is added.
         if (finalName == null || finalName.Length == 0)
@@ -67,10 +67,10 @@ public class Fillers : MonoBehaviour
     {
         // Decorations go 1.3 to 5.3 units below the lower end of the chunk.
         var height = Mathf.Min(toChunk.begin.position.y, toChunk.end.position.y);
-        var vec = (UnityEngine.Random.Range(height - 5.3f, height - 1.3f) * Vector3.up) + (UnityEngine.Random.Range(toChunk.begin.position.x , toChunk.end.position.x) * Vector3.right);
+        var position = (UnityEngine.Random.Range(height - 5.3f, height - 1.3f) * Vector3.up) + (UnityEngine.Random.Range(toChunk.begin.position.x , toChunk.end.position.x) * Vector3.right);
         var obj = SingletonBehaviour<ObjectPool>.Instance.GetObject(prefabName);
         obj.transform.SetParent(fillersContainer);
-        obj.transform.position = vec;
+        obj.transform.position = position;
 
         // Only the rotating variant gets a random tilt of ±30° and a scale of 0.8 to 1.2.
         if (doRotate)
