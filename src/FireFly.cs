@@ -21,7 +21,7 @@ public class FireFly : MonoBehaviour {
 	public float maxDistance;
 
 	public List<Vector3> path;
-	Sequence s;
+	Sequence sequence;
 	float scale;
 
 	// Use this for initialization
@@ -49,9 +49,9 @@ public class FireFly : MonoBehaviour {
 		transform.localScale = Vector3.zero;
 		transform.rotation = Quaternion.identity;
 		
-		if (s != null)
+		if (sequence != null)
 		{
-			s.Kill(false);
+			sequence.Kill(false);
 		}
 
 		var time = Random.Range(minTime, maxTime);
@@ -63,17 +63,17 @@ public class FireFly : MonoBehaviour {
 
 
 
-		s = DOTween.Sequence();
+		sequence = DOTween.Sequence();
 
-		s.Append(transform.DOLocalPath (path.Select(p => p + transform.localPosition).ToArray(), time, PathType.CatmullRom, PathMode.Sidescroller2D)
+		sequence.Append(transform.DOLocalPath (path.Select(p => p + transform.localPosition).ToArray(), time, PathType.CatmullRom, PathMode.Sidescroller2D)
 			.SetOptions (true)
 			.SetEase (Ease.Linear));
 
 		// Two yoyo loops of half the path time scale the fly up and back to zero, timed to finish
 		// with the path.
-		s.Insert(0, transform.DOScale(scale, time*0.5f).SetLoops(2, LoopType.Yoyo));
+		sequence.Insert(0, transform.DOScale(scale, time*0.5f).SetLoops(2, LoopType.Yoyo));
 
-		s.OnComplete(()=>
+		sequence.OnComplete(()=>
 			{
 				// The fly returns to the pool when its path ends; the sequence is rebuilt on the
 				// next enable.
