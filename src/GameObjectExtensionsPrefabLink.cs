@@ -18,8 +18,8 @@ public static class GameObjectExtensionsPrefabLink
     public static void LinkPrefab(this GameObject me, string prefabPath)
     {
 
-        PrefabLink k = me.GetPrefabLink();
-        k.Link(prefabPath);
+        PrefabLink link = me.GetPrefabLink();
+        link.Link(prefabPath);
 
     }
 
