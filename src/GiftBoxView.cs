@@ -55,10 +55,8 @@ public class GiftBoxView : MonoBehaviour
         giftButton.interactable = false;
 
         // we split the timings up
-        float one = withTime * 0.1f;
-        float two = withTime * 0.4f;
-        float three = withTime * 0.1f;
-        float four = withTime * 0.4f;
+        float settleTime = withTime * 0.1f;
+        float openTime = withTime * 0.4f;
 
         Sounds.Instance.PlayUI(confetti);
 
@@ -66,20 +64,20 @@ public class GiftBoxView : MonoBehaviour
         // sequence tweens the same properties.
         myTrans.DOKill();
         giftAnimation = DOTween.Sequence();
-        giftAnimation.Insert(0, myTrans.DOAnchorPos(Vector2.zero, one));
-        giftAnimation.Insert(0, transform.DORotateQuaternion(Quaternion.identity, one));
-        giftAnimation.Insert(0, transform.DOScale(1, one));
+        giftAnimation.Insert(0, myTrans.DOAnchorPos(Vector2.zero, settleTime));
+        giftAnimation.Insert(0, transform.DORotateQuaternion(Quaternion.identity, settleTime));
+        giftAnimation.Insert(0, transform.DOScale(1, settleTime));
 
         // Offsets are from the rest positions captured in Awake: lid up 40, box down 20, coins up
         // 20.
-        giftAnimation.Insert(one, lid.DOAnchorPos(lidPos + Vector2.up * 40, two));
-        giftAnimation.Insert(one, box.DOAnchorPos(boxPos + Vector2.down * 20, two));
-        giftAnimation.Insert(one, coins.DOAnchorPos(coinsPos + Vector2.up * 20, two));
-        giftAnimation.Insert(one, transform.DOScale(1.25f, two));
+        giftAnimation.Insert(settleTime, lid.DOAnchorPos(lidPos + Vector2.up * 40, openTime));
+        giftAnimation.Insert(settleTime, box.DOAnchorPos(boxPos + Vector2.down * 20, openTime));
+        giftAnimation.Insert(settleTime, coins.DOAnchorPos(coinsPos + Vector2.up * 20, openTime));
+        giftAnimation.Insert(settleTime, transform.DOScale(1.25f, openTime));
 
         // The opening sound starts with the lid movement and the fanfares play when it ends.
-        giftAnimation.InsertCallback(one, ()=> { Sounds.Instance.PlayUI(opening); });
-        giftAnimation.InsertCallback(one + two, () => { Sounds.Instance.PlayUI(fanfares); });
+        giftAnimation.InsertCallback(settleTime, ()=> { Sounds.Instance.PlayUI(opening); });
+        giftAnimation.InsertCallback(settleTime + openTime, () => { Sounds.Instance.PlayUI(fanfares); });
     }
 
 	void Awake () 
