@@ -79,10 +79,10 @@ public class HeroAchievements : MonoBehaviour
 			}
 			var levelAfterUpdate = GetLevelFromAchievements ();
 			if (levelAfterUpdate == 3) {
-				// Despite the name, this selects the second row again, so Subtract runs on the
-				// achievements just completed.
-				var firstRowAchis = achievements.Skip (HeroData.maxProgress).Take (HeroData.maxProgress);
-				foreach (var achievement in firstRowAchis) {
+				// This selects the second row again, so Subtract runs on the achievements just
+				// completed.
+				var completedRowAchis = achievements.Skip (HeroData.maxProgress).Take (HeroData.maxProgress);
+				foreach (var achievement in completedRowAchis) {
 					achievement.Subtract (counter);
 				}
 				return levelAfterUpdate;
