@@ -26,10 +26,10 @@ public class HurryUppers : SingletonBehaviour<HurryUppers>
         var upper = SingletonBehaviour<ObjectPool>.Instance.GetObject(description.hurryUpperName);
         upper.SetActive(true);
         upper.transform.SetParent(hurryUpperSpawnsContainer.transform);
-        var height = upper.GetComponent<HurryUpper>();
-        height.Setup(chunk);
+        var hurryUpper = upper.GetComponent<HurryUpper>();
+        hurryUpper.Setup(chunk);
         // Dictionary.Add throws if the same chunk is added twice before StopHurryUppers clears it.
-        activeHurryUppers.Add(chunk,height);
+        activeHurryUppers.Add(chunk,hurryUpper);
     }
     
     public void SupressHurryUppers(bool doSupress)
@@ -64,12 +64,12 @@ public class HurryUppers : SingletonBehaviour<HurryUppers>
             return;
         }
 
-        HurryUpper height = null;
-        var find = activeHurryUppers.TryGetValue(chunk, out height);
+        HurryUpper hurryUpper = null;
+        activeHurryUppers.TryGetValue(chunk, out hurryUpper);
         
-        if(height != null && !SingletonBehaviour<Cheats>.Instance.disableHurryUppers)
+        if(hurryUpper != null && !SingletonBehaviour<Cheats>.Instance.disableHurryUppers)
         {
-            height.ActiveUpdate();
+            hurryUpper.ActiveUpdate();
         }
     }
 
