@@ -128,13 +128,13 @@ public class Levels : SingletonBehaviour<Levels>
 	}
 
 
-	public void  SetMetersRanInThisLevel(float _meters)
+	public void  SetMetersRanInThisLevel(float meters)
 	{
-		var was = metersRanInThisLevel;
+		var previousMeters = metersRanInThisLevel;
 		// Meters only ever grow, so stepping backward cannot lower progress. The timestamp changes
 		// only on a real increase.
-		metersRanInThisLevel = Mathf.Max (_meters - Chunks.Instance.currentLevel.respawnPointLocation.x, metersRanInThisLevel);
-		lastTimeMetersUpdated = was < metersRanInThisLevel ? Time.time : lastTimeMetersUpdated; 
+		metersRanInThisLevel = Mathf.Max (meters - Chunks.Instance.currentLevel.respawnPointLocation.x, metersRanInThisLevel);
+		lastTimeMetersUpdated = previousMeters < metersRanInThisLevel ? Time.time : lastTimeMetersUpdated; 
 	}
 
 	public float GetMetersRanTotal()
