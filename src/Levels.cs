@@ -176,8 +176,7 @@ public class Levels : SingletonBehaviour<Levels>
 
 	public bool  IsLevelCorridor()
 	{
-		bool x = true;
-		return isCorridor == x;
+		return isCorridor;
 	}
 
 	void Refresh ()
