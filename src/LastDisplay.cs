@@ -45,9 +45,9 @@ public class LastDisplay : SingletonBehaviour<LastDisplay>
 		working = false;
 	}
 
-	public void SetLastMaxPlace (float lastm)
+	public void SetLastMaxPlace (float maxPlace)
 	{
-		lastMaxPlace = lastm;
+		lastMaxPlace = maxPlace;
 	}
 
 	void Update ()
