@@ -10,26 +10,26 @@ public class LavaAlphaAnimation : MonoBehaviour
 	[Range(0 , 1)]
 	public float minAlpha;
 
-	private Tween t;
+	private Tween alphaTween;
 
 	private void OnEnable()
 	{
 		var color = Color.white;
-		var c1 = color;
-		c1.a = minAlpha;
+		var minAlphaColor = color;
+		minAlphaColor.a = minAlpha;
 
 		// Resets to full alpha before the tween is reused, so Restart begins from opaque.
 		svg.color = color;
 
 		// Builds the tween once and restarts it later, so enabling again never piles up tweens.
-		if (t == null)
+		if (alphaTween == null)
 		{
-			t = DOTween.To( () => svg.color , 
+			alphaTween = DOTween.To( () => svg.color , 
 				x => svg.color = x  , 
-				c1, 
+				minAlphaColor, 
 				period).SetLoops(-1 , LoopType.Yoyo).SetEase(Ease.Linear);
 		}
 		else
-			t.Restart();
+			alphaTween.Restart();
 	}
 }
