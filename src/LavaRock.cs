@@ -11,7 +11,7 @@ public class LavaRock : MonoBehaviour
 
 	private Vector3 initialLocal;
 
-	private Sequence s;
+	private Sequence sequence;
 
 	void Awake()
 	{
@@ -60,17 +60,17 @@ public class LavaRock : MonoBehaviour
 
 	void KillSeq()
 	{
-		if(s != null)
-			s.Kill (false);
+		if(sequence != null)
+			sequence.Kill (false);
 	}
 
 	void MakeSeq()
 	{
 		transform.localPosition = initialLocal;
 
-		s = DOTween.Sequence ();
+		sequence = DOTween.Sequence ();
 
-		s.AppendCallback (() => 
+		sequence.AppendCallback (() => 
 		{
 			SingletonBehaviour<Sounds>.Instance.PlayFollowing(sfx, transform, false, 9 );
 		});
@@ -80,11 +80,11 @@ public class LavaRock : MonoBehaviour
 		Vector3 up = initialLocal + Vector3.up * 8;
 		Vector3 down = initialLocal;
 
-		s.Append (transform.DOLocalPath (new []{ up, down }, 2, PathType.Linear, PathMode.Ignore)
+		sequence.Append (transform.DOLocalPath (new []{ up, down }, 2, PathType.Linear, PathMode.Ignore)
 			.SetEase (SingletonBehaviour<Chunks>.Instance.lavaCurve));
 
-		s.AppendInterval (1);
+		sequence.AppendInterval (1);
 
-		s.SetLoops (int.MaxValue);
+		sequence.SetLoops (int.MaxValue);
 	}
 }
