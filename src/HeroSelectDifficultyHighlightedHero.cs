@@ -19,7 +19,7 @@ public class HeroSelectDifficultyHighlightedHero : HighlightedHero
     public Color enabledFontColor;
     public Text text;
 
-    Sequence s;
+    Sequence flipSequence;
 
     public float scale;
 
@@ -47,10 +47,10 @@ public class HeroSelectDifficultyHighlightedHero : HighlightedHero
     void KillSeq()
     {
         transform.DOKill();
-        if (s != null)
+        if (flipSequence != null)
         {
-            s.Kill();
-            s = null;
+            flipSequence.Kill();
+            flipSequence = null;
         }
     }
 
@@ -61,10 +61,10 @@ public class HeroSelectDifficultyHighlightedHero : HighlightedHero
     void Sequence(HeroData withData)
     {
         KillSeq();
-        s = DOTween.Sequence();
-        s.Append(transform.DOScale(Vector3.zero + Vector3.right * scale, .125f));
-        s.InsertCallback(.125f, () => UpdateGraphics(withData));
-        s.Append(transform.DOScale(Vector3.one * scale, .125f));
+        flipSequence = DOTween.Sequence();
+        flipSequence.Append(transform.DOScale(Vector3.zero + Vector3.right * scale, .125f));
+        flipSequence.InsertCallback(.125f, () => UpdateGraphics(withData));
+        flipSequence.Append(transform.DOScale(Vector3.one * scale, .125f));
     }
 
 
