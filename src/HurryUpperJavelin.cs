@@ -72,10 +72,10 @@ public class HurryUpperJavelin : MonoBehaviour
 
     }
 
-    private Vector3 CalcJavelinStart(Transform playerPosition)
+    private Vector3 CalcJavelinStart(Transform player)
     {
-        float y = playerPosition.position.y;
-        float x = playerPosition.position.x + UnityEngine.Random.Range(-randomizationRange,randomizationRange);
+        float y = player.position.y;
+        float x = player.position.x + UnityEngine.Random.Range(-randomizationRange,randomizationRange);
         return new Vector3(x, y, transform.position.z) + throwOffset;
     }
 
