@@ -71,8 +71,8 @@ public class LevelDescription : ScriptableObject
                 return SingletonBehaviour<Pseudorandom>.Instance.Value();
             });
 
-            foreach (var t in randomOrder)
-                generatedChunkIndexes.Add(t);
+            foreach (var index in randomOrder)
+                generatedChunkIndexes.Add(index);
 		} 
 		
 		// Assumes chunks is not empty; an empty array leaves the list short and this indexing
