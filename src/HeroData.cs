@@ -212,13 +212,13 @@ public class HeroData : MonoBehaviour
 			_cachedLevel = maxLevel;
 		}
 
-		if (completed == 3) {
+		if (completed == maxProgress) {
 			_cachedProgress = 0;
 		}
-		if (completed > 3) {
-			_cachedProgress = completed - 3;
+		if (completed > maxProgress) {
+			_cachedProgress = completed - maxProgress;
 		}
-		if (completed < 3) {
+		if (completed < maxProgress) {
 			_cachedProgress = completed;
 		}
 	}
