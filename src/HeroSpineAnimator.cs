@@ -59,7 +59,7 @@ public class HeroSpineAnimator : MonoBehaviour
 			return;
 		}
 		animationState.TimeScale = 1f;
-		Spine.TrackEntry entry = animationState.SetAnimation (0, idle, true);
+		animationState.SetAnimation (0, idle, true);
 		currentAnimation = idle;
 
 		AdjustPositionToAnimation ();
