@@ -28,36 +28,36 @@ public class MountainHammer : MonoBehaviour
 		if (PlayerControl.Instance.HeroInRange(transform , 7.5f))
 		{
 			started = true;
-			DoIt();
+			StartSwinging();
 		}
 	}
 
 
-	private void DoIt()
+	private void StartSwinging()
 	{		
 		transform.localRotation = Quaternion.Euler(Vector3.forward * -180);
 		theSeq = DOTween.Sequence();
 
 		// Relative half-turns: it swings 180 one way, shakes the ground, pauses, then swings back.
-		theSeq.Append( transform.DORotate( Vector3.forward * 180 , GetSpeed(), RotateMode.LocalAxisAdd).SetEase(theCurve).OnComplete( () => { 
+		theSeq.Append( transform.DORotate( Vector3.forward * 180 , GetSwingTime(), RotateMode.LocalAxisAdd).SetEase(theCurve).OnComplete( () => { 
 			Tremors.Instance.GiveTremors(20 , tremor1); 
 		}) );
-		theSeq.AppendInterval(GetSpeed()*0.5f);
-		theSeq.Append( transform.DORotate( Vector3.forward * -180 , GetSpeed(), RotateMode.LocalAxisAdd).SetEase(theCurve).OnComplete( () => { 
+		theSeq.AppendInterval(GetSwingTime()*0.5f);
+		theSeq.Append( transform.DORotate( Vector3.forward * -180 , GetSwingTime(), RotateMode.LocalAxisAdd).SetEase(theCurve).OnComplete( () => { 
 			Tremors.Instance.GiveTremors(20 , tremor2);
 		}));
-		theSeq.AppendInterval(GetSpeed()*0.5f);
+		theSeq.AppendInterval(GetSwingTime()*0.5f);
 
 		theSeq.SetLoops(-1);
 
 	}
 
-	private float GetSpeed()
+	private float GetSwingTime()
 	{
 		// Each level above the first takes 1/16 off the swing time, capped at 1 second after 16
 		// levels.
-		float quot = (Levels.Instance.currentLevel - 1) * 0.0625f; // 0.0625 * 16 = 1
-		quot = Mathf.Clamp(quot , 0 , 1);
-		return hammerTime - quot; 
+		float reduction = (Levels.Instance.currentLevel - 1) * 0.0625f; // 0.0625 * 16 = 1
+		reduction = Mathf.Clamp(reduction , 0 , 1);
+		return hammerTime - reduction; 
 	}
 }
