@@ -7,13 +7,13 @@ public class OverwriteBest : OrderedCommand {
 	{
 		int now = (int)Levels.Instance.GetMetersRanTotal();
 		
-		int last = SlideboyPrefs.best;
+		int best = SlideboyPrefs.best;
 		
 		// The achievement is reported every run, not only on a new best.
 		Community.Instance.ReportRunAchievement(now);
 		
 		// Only a strictly greater distance is saved and sent to the leaderboard.
-		if (now > last) {
+		if (now > best) {
 			SlideboyPrefs.best = now;
 			SocialLocalUpdater.Instance.ReportScore(now, TopTables.runventure_top_run);
 		}
