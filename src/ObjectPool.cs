@@ -42,9 +42,9 @@ public class ObjectPool : SingletonBehaviour<ObjectPool> {
 		s.AppendLine ("Object Pool Status :");
 		int totalObjCount = 0;
 		foreach (var objs in dictionary) {
-			int cou = objs.Value.GetObjectCount();
-			s.AppendLine (" PREFAB: " +objs.Key + " COUNT: " + cou);
-			totalObjCount +=cou;
+			int count = objs.Value.GetObjectCount();
+			s.AppendLine (" PREFAB: " +objs.Key + " COUNT: " + count);
+			totalObjCount +=count;
 		}
 		s.AppendLine (" TOTAL: "+totalObjCount);
 		CDebug.Log (s.ToString ());
