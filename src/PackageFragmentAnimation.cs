@@ -31,13 +31,13 @@ public class PackageFragmentAnimation : MonoBehaviour
     /// </summary>
     void MakeSequence()
     {
-        float rnd = Random.value*360;
-        float rot = Random.value*720;
-        float rnd2 = Random.value*360;
-        float heght = Random.value*100 + 100;
+        float direction = Random.value*360;
+        float spin = Random.value*720;
+        float startAngle = Random.value*360;
+        float height = Random.value*100 + 100;
 
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, rnd));
-        image.transform.rotation = Quaternion.Euler(new Vector3(0, 0, rnd2));
+        transform.rotation = Quaternion.Euler(new Vector3(0, 0, direction));
+        image.transform.rotation = Quaternion.Euler(new Vector3(0, 0, startAngle));
         image.vectorGraphics = assets[Random.Range(0, assets.Count)];
         image.SetNativeSize();
 
@@ -47,8 +47,8 @@ public class PackageFragmentAnimation : MonoBehaviour
         if(s != null)
             s.Kill();
         s = DOTween.Sequence();
-        s.Append(image.transform.DOLocalMove(image.transform.localPosition + Vector3.up*heght, animationDuration));
-        s.Append(image.transform.DORotate(new Vector3(0, 0, rnd2 + rot), animationDuration));
+        s.Append(image.transform.DOLocalMove(image.transform.localPosition + Vector3.up*height, animationDuration));
+        s.Append(image.transform.DORotate(new Vector3(0, 0, startAngle + spin), animationDuration));
     }
 
     
