@@ -55,22 +55,22 @@ public class PillarsChunk : AbstractChunk
     
     private void AddPillar(int chunkIndex)
     {
-        var prefab = ObjectPool.Instance.GetObject(segments[Random.Range(0, segments.Length)]);
+        var pillarObject = ObjectPool.Instance.GetObject(segments[Random.Range(0, segments.Length)]);
 
-        var p = prefab.GetComponent<Pillar>();
+        var pillar = pillarObject.GetComponent<Pillar>();
 
-        prefab.transform.SetParent(transform);
+        pillarObject.transform.SetParent(transform);
         // Aligns this pillar's begin marker with the current cursor.
-        prefab.transform.localPosition = startPoint - p.begin.localPosition; 
+        pillarObject.transform.localPosition = startPoint - pillar.begin.localPosition; 
 
         // Each pillar gets its own random period between the chunk's minimum and maximum.
-        var r = Random.Range(minRepeatRate, maxRepeatRate);
+        var repeatTime = Random.Range(minRepeatRate, maxRepeatRate);
 
-        p.Set(r);
-        prefab.SetActive(true);
+        pillar.Set(repeatTime);
+        pillarObject.SetActive(true);
 
         // Moves the cursor by the pillar's begin-to-end span.
-        startPoint += p.end.localPosition - p.begin.localPosition;
-        pillars.Add(p);
+        startPoint += pillar.end.localPosition - pillar.begin.localPosition;
+        pillars.Add(pillar);
     }
 }
