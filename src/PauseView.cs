@@ -55,7 +55,6 @@ public class PauseView : MonoBehaviour
 
 	void UpdateAchievement(AbstractAchievmenet achievement, AchievementView view) {
 
-		float fract = achievement.ProgressFrac ();
 		view.Show (achievement, 
 					achievement.ProgressFrac(), 
 					(achievement.ProgressFrac () >= 1 || achievement.completed)? AchievementStates.COMPLETED : AchievementStates.INPROGRESS, null);
