@@ -38,13 +38,13 @@ public class PhysicsObject : MonoBehaviour
 		velocity.x = targetVelocity.x;
 		
 		// Perpendicular to the ground normal, so horizontal motion follows slopes.
-		var rotateVelocity = new Vector2(groundNormal.y, -groundNormal.x);
-		var movementSoFar = velocity * Time.fixedDeltaTime;
-		var deltaXvel = rotateVelocity * movementSoFar.x;
-		var deltaYvel = Vector2.up * movementSoFar.y;
+		var alongGround = new Vector2(groundNormal.y, -groundNormal.x);
+		var deltaPosition = velocity * Time.fixedDeltaTime;
+		var moveAlongGround = alongGround * deltaPosition.x;
+		var moveVertical = Vector2.up * deltaPosition.y;
 		// Along the slope first, then vertical; only the vertical pass updates groundNormal.
-		Movement(deltaXvel, false);
-		Movement(deltaYvel, true);
+		Movement(moveAlongGround, false);
+		Movement(moveVertical, true);
 	}
 
 	void Movement(Vector2 move, bool yMovement)
