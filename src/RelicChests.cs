@@ -47,8 +47,8 @@ public class RelicChests : SingletonBehaviour<RelicChests> {
   {
     SingletonBehaviour<Coins>.Instance.AddCoins(this.GetPrize(this.numberUnlocked), false);
     // The needed count is passed on as the first argument to Mark, together with the chest index.
-    int bossIndex = this.NeededForUnlock(this.numberUnlocked);
-    SingletonBehaviour<Heroes>.Instance.Mark(bossIndex, this.numberUnlocked);
+    int heroesCount = this.NeededForUnlock(this.numberUnlocked);
+    SingletonBehaviour<Heroes>.Instance.Mark(heroesCount, this.numberUnlocked);
     // Increment after paying out and marking, because those use the old index; the achievement
     // report below subtracts one to match.
     this.numberUnlocked++;
