@@ -12,11 +12,11 @@ public class RelicChestProgressBar : MonoBehaviour {
   {
     // forNextChest shows the goal of the chest after the one being unlocked, whose progress starts
     // at zero.
-    int bossIndex = RelicChests.Instance.NumberOfUnlocked() + (this.forNextChest ? 1 : 0);
+    int chestIndex = RelicChests.Instance.NumberOfUnlocked() + (this.forNextChest ? 1 : 0);
     // Past the last chest there is no goal, so the texts are left as they were.
-    if (bossIndex >= RelicChests.Instance.MaxUnlocks())
+    if (chestIndex >= RelicChests.Instance.MaxUnlocks())
       return;
-    int goal = RelicChests.Instance.NeededForUnlock(bossIndex);
+    int goal = RelicChests.Instance.NeededForUnlock(chestIndex);
     int curr = RelicChests.Instance.currentProgress;
     this.unlockGoal.text = goal.ToString() + "X";
     this.unlockProgress.text = (this.forNextChest ? "0" : curr.ToString()) + "/" + goal.ToString();
