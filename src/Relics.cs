@@ -32,8 +32,7 @@ public class Relics : SingletonBehaviour<Relics> {
   }
   public bool IsRelicCollected(int relicIndex)
   {
-    bool testVar = true;
-    return this.relics[relicIndex] == testVar;
+    return this.relics[relicIndex];
   }
   public void SumUpRelics()
   {
