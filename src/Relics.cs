@@ -45,8 +45,8 @@ public class Relics : SingletonBehaviour<Relics> {
   }
   public void SaveRelics()
   {
-    string[] byte_relics = this.relics.Select(val => FromBool(val)).ToArray();
-    JsonWrapper jwrapper = new JsonWrapper(byte_relics);
+    string[] relicStrings = this.relics.Select(val => FromBool(val)).ToArray();
+    JsonWrapper jwrapper = new JsonWrapper(relicStrings);
     string json = JsonUtility.ToJson(jwrapper);
     PlayerPrefs.SetString("RELICS_TEST", json);
   }
@@ -72,10 +72,10 @@ public class Relics : SingletonBehaviour<Relics> {
     string storage = PlayerPrefs.GetString("RELICS_TEST", string.Empty);
     if (storage.Length == 0)
       return;
-    JsonWrapper json = JsonWrapper.FromJson(storage);
+    JsonWrapper wrapper = JsonWrapper.FromJson(storage);
     // Replaces the array with the saved one and takes its length; anything other than "YES" reads
     // as false.
-    this.relics = json.values.Select(val => FromString(val)).ToArray();
+    this.relics = wrapper.values.Select(val => FromString(val)).ToArray();
   }
   bool FromString(string s)
   {
