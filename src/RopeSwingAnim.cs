@@ -14,22 +14,22 @@ public class RopeSwingAnim : MonoBehaviour
    public float soundMaxDistance = 7f;
 
 
-   public void ChangeIntensityInput(float _newInt)
+   public void ChangeIntensityInput(float newIntensity)
    {
-      currentIntensity = _newInt;
+      currentIntensity = newIntensity;
    }
 
-   public void StartSwing(float _a, float _t, float _dir)
+   public void StartSwing(float newAngle, float newSwingTime, float startDir)
    {
       transform.DOKill();
-      // Only the magnitude is kept; the side to swing toward comes from the sign of _dir.
-      angle = Mathf.Abs(_a);
-      swingTime = _t;
-      swingingDir = Mathf.Sign(_dir);
+      // Only the magnitude is kept; the side to swing toward comes from the sign of startDir.
+      angle = Mathf.Abs(newAngle);
+      swingTime = newSwingTime;
+      swingingDir = Mathf.Sign(startDir);
       currentIntensity = alwaysMaxSwing ? 1 : 0;
       lastUsedIntensity = alwaysMaxSwing ? 1 : 0;
-      // Starts half-way out on the _dir side, and MakeAnim flips the direction before its first
-      // tween, so the first swing heads away from it.
+      // Starts half-way out on the startDir side, and MakeAnim flips the direction before its
+      // first tween, so the first swing heads away from it.
       transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle * 0.5f * swingingDir));
       MakeAnim();
    }
@@ -52,16 +52,16 @@ public class RopeSwingAnim : MonoBehaviour
 	      lastUsedIntensity *= 0.5f;
       }
       
-      float _angle = angle * swingingDir;
+      float targetAngle = angle * swingingDir;
 
       if (!alwaysMaxSwing)
       {
 	      // Scales the swing to between 25% and 100% of angle, so a rope without input still
 	      // moves.
-	      _angle *= Mathf.Abs(lastUsedIntensity) * 0.75f + 0.25f;
+	      targetAngle *= Mathf.Abs(lastUsedIntensity) * 0.75f + 0.25f;
       }
       
-      transform.DOLocalRotate(new Vector3(0, 0, _angle), swingTime)
+      transform.DOLocalRotate(new Vector3(0, 0, targetAngle), swingTime)
 	      .SetEase(Ease.InOutSine).OnComplete(() =>
 	      {
 		      // Each finished half-swing starts the next, so the loop runs until DOKill is called.
