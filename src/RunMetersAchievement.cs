@@ -19,7 +19,7 @@ public class RunMetersAchievement : AbstractAchievmenet
         var metersRan = (int)Levels.Instance.GetMetersRanTotal();
 
         if (progressMetersRan < metersRan)
-            progressMetersRan = (int)metersRan;
+            progressMetersRan = metersRan;
 
         if (progressMetersRan > goalsMetersRan)
         {
@@ -62,7 +62,7 @@ public class RunMetersAchievement : AbstractAchievmenet
     {
         // Uses the meters as a float divided by the int goal, so the result is a fraction and can
         // exceed 1.
-        return (float)Levels.Instance.GetMetersRanTotal() / (int)goalsMetersRan;
+        return Levels.Instance.GetMetersRanTotal() / (int)goalsMetersRan;
     }
 
     public override string Goal()
