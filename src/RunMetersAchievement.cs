@@ -84,9 +84,7 @@ public class RunMetersAchievement : AbstractAchievmenet
     {
         if (completed) return;
 
-        int after = withHeroCounter.GetMetersThisGame();
-
-        progressMetersRan = after;
+        progressMetersRan = withHeroCounter.GetMetersThisGame();
 
         completed = progressMetersRan >= goalsMetersRan;
 
