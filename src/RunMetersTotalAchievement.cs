@@ -39,10 +39,7 @@ public class RunMetersTotalAchievement : AbstractAchievmenet
         if (completed) return completed;
         // Predicts completion using the stored total plus this run's meters, without changing
         // state.
-        var a = (int)progressMetersRanTotal + (int)Levels.Instance.GetMetersRanTotal();
-        var b = goalsMetersRanTotal;
-        var c = a >= b;
-        return c;
+        return (int)progressMetersRanTotal + (int)Levels.Instance.GetMetersRanTotal() >= goalsMetersRanTotal;
     }
 
     public override string Description(bool live = false)
