@@ -9,7 +9,7 @@ public class SlopesDownChunk : AbstractChunk
 	{
 		// Chance starts at half the chunk index, e.g. 0 at index 0, 1.0 at index 2, and halves
 		// after each spike so later spikes in the same chunk grow rarer.
-		float spikesProbability = ((float)chunkIndex) * 0.5f;
+		float spikesProbability = chunkIndex * 0.5f;
 
 		// spikes must be at least as long as noSpikes.
 		for (int i = 0; i < noSpikes.Length; i++) 
