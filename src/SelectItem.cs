@@ -94,11 +94,11 @@ public class SelectItem : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
         scroll.horizontal = false;
         isAnimating = true;
-        Vector2 anchoredPos = new Vector2(rectLocator.GetScrollRectLocation(t.gameObject), 0);
+        Vector2 targetPosition = new Vector2(rectLocator.GetScrollRectLocation(t.gameObject), 0);
         scrollingAnim = DOTween.To(() => scroll.normalizedPosition, (s) =>
         {
             scroll.normalizedPosition = s;
-        }, anchoredPos, .25f).OnComplete(() =>
+        }, targetPosition, .25f).OnComplete(() =>
         {
             AnimEnd(t.gameObject);
         });
