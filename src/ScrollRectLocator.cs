@@ -17,8 +17,8 @@ public class ScrollRectLocator : MonoBehaviour
         RectTransform t = ofItem.transform as RectTransform;
 
         float scrollRectWidth = contentTransform.rect.width - scrollRectTransform.rect.width;
-        float trans = t.anchoredPosition.x - scrollRectTransform.rect.width*.5f;
-        float norm = trans/scrollRectWidth;
+        float itemOffset = t.anchoredPosition.x - scrollRectTransform.rect.width*.5f;
+        float norm = itemOffset/scrollRectWidth;
 
         return norm;
     }
