@@ -30,50 +30,49 @@ public class UnstablePlatformSegment : Segment
 		
 		// The lower bound rises with the level until it reaches the cap, so later levels always
 		// get the most platforms.
-		int p = maxPlatforms - 2 + Levels.Instance.currentLevel;
-		if (p > maxPlatforms) p = maxPlatforms;
+		int minPlatforms = maxPlatforms - 2 + Levels.Instance.currentLevel;
+		if (minPlatforms > maxPlatforms) minPlatforms = maxPlatforms;
 
-		int platformsNum = Pseudorandom.Instance.Range(p , maxPlatforms + 1);
+		int platformsNum = Pseudorandom.Instance.Range(minPlatforms , maxPlatforms + 1);
 
 		// At least two platforms, and never more than there are pooled.
 		platformsNum = Mathf.Clamp( platformsNum , 2 , platforms.Length);
 
 		Debug.Log("Has platforms num: " + platformsNum);
 
-		int pl = maxPlatformLength;
-		int maxL = minPlatformLength;
+		int maxLength = maxPlatformLength;
+		int minLength = minPlatformLength;
 
-		float go = maxPlatformGap;
-		float go1 = minPlatformGap;
+		float maxGap = maxPlatformGap;
+		float minGap = minPlatformGap;
 
 		// Gaps shrink by 0.05 per level, at most 0.5, e.g. level 4 takes 0.2 off.
 		float gapsSubstract = (Levels.Instance.currentLevel * 0.05f);
 		gapsSubstract = Mathf.Clamp(gapsSubstract , 0 , 0.5f);
 
-		go = go - gapsSubstract;
-		go1 = go1 - gapsSubstract;
+		maxGap = maxGap - gapsSubstract;
+		minGap = minGap - gapsSubstract;
 
 		// In early chunks the gap range narrows from both sides.
 		if (chunkIndex < 3)
 		{
-			go = go - 0.1f;
-			go1 = go1 + 0.1f;
+			maxGap = maxGap - 0.1f;
+			minGap = minGap + 0.1f;
 		}
 			
-		// The names are swapped: miTi holds the maximum time and maTi the minimum.
-		float miTi = maxPlatformTime;
-		float maTi = minPlatformTime;
+		float maxTime = maxPlatformTime;
+		float minTime = minPlatformTime;
 
 		if (segmentIndex == 0)
 		{
-			miTi = miTi + 0.2f;
-			maTi = maTi + 0.1f;
+			maxTime = maxTime + 0.2f;
+			minTime = minTime + 0.1f;
 		}
 
 		if (chunkIndex < 3)
 		{
-			miTi = miTi + 0.1f;
-			maTi = maTi + 0.1f;
+			maxTime = maxTime + 0.1f;
+			minTime = minTime + 0.1f;
 		}
 			
 			
@@ -87,12 +86,12 @@ public class UnstablePlatformSegment : Segment
 				platforms[i].gameObject.SetActive(false);			
 			else
 			{
-				float gap = Pseudorandom.Instance.Range( go1 , go ); 
+				float gap = Pseudorandom.Instance.Range( minGap , maxGap ); 
 				float height = Pseudorandom.Instance.Range(minPlatformHeight , maxPlatformHeight);
-				int length = Pseudorandom.Instance.Range( maxL , pl );
+				int length = Pseudorandom.Instance.Range( minLength , maxLength );
 				// The last three platforms use a shorter length range.
-				if (i + 3 >= platformsNum) length = Pseudorandom.Instance.Range( maxL -2, pl - 4);
-				float time = Pseudorandom.Instance.Range( maTi , miTi );
+				if (i + 3 >= platformsNum) length = Pseudorandom.Instance.Range( minLength -2, maxLength - 4);
+				float time = Pseudorandom.Instance.Range( minTime , maxTime );
 				// Each difficulty step cuts the time by 5%.
 				time = time * (1f - 0.05f * (int) Levels.Instance.CurrentDifficulty());
 
@@ -107,17 +106,17 @@ public class UnstablePlatformSegment : Segment
 
 		}
 
-		startWalk += Pseudorandom.Instance.Range( go1 , go ) * 0.5f ;
+		startWalk += Pseudorandom.Instance.Range( minGap , maxGap ) * 0.5f ;
 
 		end.transform.localPosition = new Vector3(startWalk , end.transform.localPosition.y , end.transform.localPosition.z);
 
 		begin.transform.localPosition = new Vector3(0, begin.transform.localPosition.y, begin.transform.localPosition.z);
 
-		float val = end.transform.localPosition.x - begin.transform.localPosition.x;
+		float width = end.transform.localPosition.x - begin.transform.localPosition.x;
 			
 		// The water is centred on the segment and as wide as it.
-		float transform = val * 0.5f;
-		water.Set(val , transform);
+		float center = width * 0.5f;
+		water.Set(width , center);
 
 	}
 
