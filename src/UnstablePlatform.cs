@@ -41,9 +41,7 @@ public class UnstablePlatform : MonoBehaviour
 
 		for (int i = 0; i < segments.Length; i++)
 		{
-			int k = i + 1;
-
-			if  (k> width) 
+			if  (i + 1 > width) 
 			{ 
 				segments[i].gameObject.SetActive(false);
 				continue;
@@ -73,20 +71,20 @@ public class UnstablePlatform : MonoBehaviour
 		UpdateCollider();
 
 		// Returns the built length so the caller can advance its layout cursor.
-		return (((float)width) * segmentWidth);
+		return (width * segmentWidth);
 	}
 
 	private void UpdateCollider()
 	{
 		var off = ground.offset;
 		var size = ground.size;
-		var gr = (nowWidth) * segmentWidth;				
+		var colliderWidth = (nowWidth) * segmentWidth;				
 		// Blocks fall from index 0, so the collider keeps its right edge fixed: with initial 4,
 		// now 2, width 1, the centre is at 3 and the size is 2.
-		var gr1 = ((2*initialWidth - nowWidth) * 0.5f) * segmentWidth;
+		var colliderCenter = ((2*initialWidth - nowWidth) * 0.5f) * segmentWidth;
 
-		off.x = gr1;
-		size.x = gr;			
+		off.x = colliderCenter;
+		size.x = colliderWidth;			
 
 		ground.offset = off;
 		ground.size = size;
@@ -104,30 +102,30 @@ public class UnstablePlatform : MonoBehaviour
 		
 		countdown = countdown + Time.deltaTime;
 
-		float f , g;
+		float delay , duration;
 
 		// Below level 4 the countdown is delayed by the ratio before collapse begins; from level 4
 		// on it starts at once.
 		if (Levels.Instance.currentLevel < 4)
 		{
-			f = fallTimeToStableTimeRatio;
-			g = platformTime;
+			delay = fallTimeToStableTimeRatio;
+			duration = platformTime;
 		}
 		else
 		{
-			f = 0;
-			g = platformTime;
+			delay = 0;
+			duration = platformTime;
 		}
 
-		if (countdown - f  > 0 && segments[0].isShaking == false && nowWidth == initialWidth)		
+		if (countdown - delay  > 0 && segments[0].isShaking == false && nowWidth == initialWidth)		
 			segments[0].StartShake();
 
 		// Drops blocks until the time the remaining blocks need fits within the time left; several
 		// can fall in one frame after a long frame.
-		while (nowWidth > 0 && nowWidth * singleFallTime > g - (countdown - f)) 
+		while (nowWidth > 0 && nowWidth * singleFallTime > duration - (countdown - delay)) 
 		{
-			var p = initialWidth - nowWidth;
-			FallBlock(p);
+			var nextIndex = initialWidth - nowWidth;
+			FallBlock(nextIndex);
 		}
 
 		UpdateCollider();
