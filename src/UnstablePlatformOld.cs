@@ -87,9 +87,9 @@ public class UnstablePlatformOld : MonoBehaviour
 		while(placed < width)
 		{
 			// Blocks alternate: even counts take a width block, odd counts a deco block.
-			bool building = blocks % 2 == 1;
+			bool deco = blocks % 2 == 1;
 
-			UnstablePlatformBlock b = building ? GetDecoBlock() : GetBuildingBlock();
+			UnstablePlatformBlock b = deco ? GetDecoBlock() : GetBuildingBlock();
 
 			t = b.transform;
 			
