@@ -36,7 +36,7 @@ public class TrajectoryDrawer : MonoBehaviour
 		}
 
         // Full jump time (up and down)
-		float jumpApexTime = player.timeToJumpApex * 2;
+		float fullJumpTime = player.timeToJumpApex * 2;
 
         // If grounded THEN we can finally draw the trajectory
 		if (controller.collisions.below)
@@ -44,7 +44,7 @@ public class TrajectoryDrawer : MonoBehaviour
             // Adjust timing so when the Hero jumps diagonally the trajectory is consistent
 
 			float trajectoryTime = player.timeToJumpApex * 2 * Mathf.Abs (player.directionalInput.x);
-			DrawOnGroundTrajectory (trajectoryTime, jumpApexTime);
+			DrawOnGroundTrajectory (trajectoryTime, fullJumpTime);
         }
         else
         {
@@ -53,7 +53,7 @@ public class TrajectoryDrawer : MonoBehaviour
 				// Do same timing consistency on grabbing rope
 
 				float trajectoryTime = player.timeToJumpApex * 2 * Mathf.Abs (player.directionalInput.x);
-				DrawOnGroundTrajectory (trajectoryTime, jumpApexTime);
+				DrawOnGroundTrajectory (trajectoryTime, fullJumpTime);
 				return;
 			}
 			if (player.wallSliding)
@@ -68,7 +68,7 @@ public class TrajectoryDrawer : MonoBehaviour
 				// Do same timing consistency on wall grabbing, but this is for wall jumps 
 
 				float trajectoryTime = player.timeToJumpApex * 2 * Mathf.Abs (player.directionalInput.x);
-				DrawWallSlidingTrajectory (trajectoryTime, jumpApexTime);
+				DrawWallSlidingTrajectory (trajectoryTime, fullJumpTime);
 				return;
 			}
             // Don't draw if not jumping
@@ -119,7 +119,7 @@ public class TrajectoryDrawer : MonoBehaviour
 	void DrawTrajectory(float trajectoryTime, float jumpSpeed, float playerSpeed, float maxTrajectoryTime)
     {
         // Split the trajectory time evenly across the points
-		float timePerPoint = trajectoryTime / (float)points.Count;
+		float timePerPoint = trajectoryTime / points.Count;
 
 		for (int i = 0; i < points.Count; i++)
         {
