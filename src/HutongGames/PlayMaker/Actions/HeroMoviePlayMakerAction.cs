@@ -8,19 +8,19 @@ namespace HutongGames.PlayMaker.Actions
 	{
 		public HeroMovieActions action;
 
-		HeroMovieMover mver;
+		HeroMovieMover mover;
 		
 		public override void OnEnter()
 		{
 			// Drives the hero move each update until the mover reports it is finished.
-			mver = HeroMovieControl.Instance.HeroMovieAction (this.action);
-			mver.StartMove ();
+			mover = HeroMovieControl.Instance.HeroMovieAction (this.action);
+			mover.StartMove ();
 		}
 
 		public override void OnUpdate()
 		{
-			mver.MoveUpdate ();
-			if (mver.isFinished)
+			mover.MoveUpdate ();
+			if (mover.isFinished)
 			{
 				Finish ();
 			}
