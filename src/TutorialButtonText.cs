@@ -8,7 +8,7 @@ public class TutorialButtonText : MonoBehaviour
     /// <summary>
     /// Last shown tutorial state, so Update only touches objects when it changes.
     /// </summary>
-    bool buff = false;
+    bool shownPassedTutorial = false;
 
     void Update()
     {
@@ -23,11 +23,11 @@ public class TutorialButtonText : MonoBehaviour
 
     void UpdateButton(bool force = false)
     {
-        if (buff == SlideboyPrefs.passedTutorialLevel && !force)
+        if (shownPassedTutorial == SlideboyPrefs.passedTutorialLevel && !force)
             return;
 
-        buff = SlideboyPrefs.passedTutorialLevel;
-        textOn.SetActive(!buff);
-        textOff.SetActive(buff);
+        shownPassedTutorial = SlideboyPrefs.passedTutorialLevel;
+        textOn.SetActive(!shownPassedTutorial);
+        textOff.SetActive(shownPassedTutorial);
     }
 }
