@@ -105,6 +105,6 @@ public class ViewData : MonoBehaviour
 				return false;
 			}
 			return anim.isAnimating;
-		}).Where(theBool => theBool).Any();
+		}).Where(animating => animating).Any();
 	}
 }
