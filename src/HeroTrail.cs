@@ -31,8 +31,8 @@ public class HeroTrail : MonoBehaviour
 		trail.sortingLayerName = "Game";
 		trail.sortingOrder = -1;
 
-		// Only level 3 heroes get the animated trail. Others have it zeroed and frozen.
-		if(Heroes.Instance.current.GetHeroLevel() != 3)
+		// Only max-level heroes get the animated trail. Others have it zeroed and frozen.
+		if(Heroes.Instance.current.GetHeroLevel() != HeroData.maxLevel)
         {
 			trail.time = 0f;
 			dontAnim = true;
