@@ -19,7 +19,7 @@ public class FrameAnimation : MonoBehaviour
 	}
 
 	public Sprite CurrentFrame () {
-		// Blank art has no frames to show.
+		// Without frames there is nothing to show.
 		if (frames == null || frames.Length == 0) {
 			return null;
 		}

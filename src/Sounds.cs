@@ -54,7 +54,7 @@ public class Sounds : SingletonBehaviour<Sounds>
 
 	SoundMaker Make(SoundClip clip, Vector3 position, Transform target, bool spatial, float distance)
 	{
-		// A missing sound (blank art) still hands back a maker, which frees itself on its next Update.
+		// A missing sound still hands back a maker, which frees itself on its next Update.
 		SoundMaker maker = makers.Find (m => !m.gameObject.activeSelf);
 		if (maker == null) {
 			GameObject go = new GameObject ("SoundMaker");

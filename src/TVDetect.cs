@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Whether the game runs on a TV, which switches some views and distances. This host is not one.
+/// Whether the game runs on a TV, which switches some views and distances.
 /// </summary>
 public class TVDetect : SingletonBehaviour<TVDetect>
 {
